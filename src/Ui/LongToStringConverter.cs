@@ -1,0 +1,34 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+namespace Ui
+{
+	[ValueConversion(typeof(long), typeof(string))]
+	public class LongToStringConverter : IValueConverter
+	{
+		static LongToStringConverter()
+		{
+			MainWindow4.RegisterResourceResolver();
+		}
+
+		object IValueConverter.Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			// The unboxing cast needs a boxed long; null or a boxed int throws here.
+			long partialValue = (long)value;
+
+			// long.MinValue marks a missing size, so it is caught before formatting and shown as
+			// the stock text.
+			if (partialValue == long.MinValue)
+			{
+				return MainWindow4.LoadCachedString(881668470);
+			}
+
+			return AppUtilities.FormatByteSize(partialValue);
+		}
+
+		object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			throw new NotSupportedException();
+		}
+	}
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Windows;
+using System.Windows.Input;
+using TorrentRover;
+
+namespace Ui
+{
+    public partial class MainWindow5 : System.Windows.Window
+    {
+        private void SaveActivationState(object sender, EventArgs e)
+        {
+            // Stores the current path so the app can be brought back to it later.
+            TorrentRover.Properties.Settings.Default.LastTrfActivated = MainApplication.GetCurrentTrfPath();
+        }
+        private void OpenHelpLink(object sender, MouseButtonEventArgs e)
+        {
+            AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668543));
+        }
+        private void OpenSupportLink(object sender, MouseButtonEventArgs e)
+        {
+            AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225855));
+        }
+        private void OpenForumLink(object sender, MouseButtonEventArgs e)
+        {
+            AppUtilities.WriteSettings(MainWindow4.LookupString(2046535759));
+        }
+        private void OpenDocsLink(object sender, MouseButtonEventArgs e)
+        {
+            AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668540));
+        }
+        private void OpenReleaseLink(object sender, MouseButtonEventArgs e)
+        {
+            AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225854));
+        }
+        private void OpenContactLink(object sender, MouseButtonEventArgs e)
+        {
+            AppUtilities.WriteSettings(MainWindow4.LookupString(2046535758));
+        }
+        private void OpenHomeLink(object sender, MouseButtonEventArgs e)
+        {
+            AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668541));
+        }
+        private void ApplyStartupOptions(object sender, System.Windows.RoutedEventArgs e)
+        {
+            // The panel is hidden for good only when the box is ticked; otherwise it is just
+            // collapsed for this session.
+            if (this.GettingStartedCheckBox.IsChecked == true)
+            {
+                TorrentRover.Properties.Settings.Default.ShowGettingStarted = false;
+                TorrentRover.Properties.Settings.Default.Save();
+            }
+
+            OptionsGrid.Visibility = Visibility.Collapsed;
+            // Focus moves to the search box once the panel is gone.
+            this.searchBox.Focus();
+        }
+
+        private void ValidateCellEdit(object sender, Microsoft.Windows.Controls.DataGridCellEditEndingEventArgs e)
+        {
+            RoverData rover;
+            Microsoft.Windows.Controls.DataGridColumn searchColumn;
+            string cellName;
+            bool bumpOnceChecked = false;
+
+            rover = (RoverData)e.Row.DataContext;
+
+            searchColumn = e.Column;
+            cellName = searchColumn.Header.ToString();
+
+            // The column is identified by its header text, so renaming a header stops edits in
+            // that column from triggering a rerun.
+            if (cellName == MainWindow4.LookupString(2046535789)
+            || cellName == MainWindow4.LoadCachedString(881668499)
+            || cellName == MainWindow4.DecodeString(1267225696)
+            || cellName == MainWindow4.LookupString(2046535857)
+            || cellName == MainWindow4.LoadCachedString(881668530)
+            )
+                bumpOnceChecked = true;
+
+            // Results refresh only when one of the listed columns was edited and the rover is not
+            // already running, so an in-progress search is never restarted by an edit.
+            if (bumpOnceChecked && rover.Status != RoverStatus.Running)
+            {
+                // Both checks are needed before touching LastRoverSearch; with a null or empty
+                // search list there is nothing to rerun.
+                if (rover.RoverSearches != null)
+                    if (rover.RoverSearches.Count > 0)
+                        if (System.DateTime.Now - rover.LastRoverSearch.DateLastRan > new TimeSpan(0, 0, 5))
+                        {
+                            rover.LastRoverSearch.UpdateTorrents();
+                        }
+            }
+        }
+    }
+}

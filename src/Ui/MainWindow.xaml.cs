@@ -1,0 +1,279 @@
+using System;
+using System.Windows;
+using System.Collections.Specialized;
+using System.Reflection;
+using System.Windows.Controls;
+using System.Windows.Input;
+using SparkTechnology.WPF.TaskbarNotification;
+using TorrentRover;
+using TorrentRover.Properties;
+
+namespace Ui
+{
+    public partial class MainWindow5 : System.Windows.Window
+    {
+        #region Private Event Handlers
+
+        /// <summary>
+        /// Keeps each rover's Rank contiguous after a removal and records the new count as the
+        /// active index. With ranks 1..5, removing rank 2 turns 3, 4 and 5 into 2, 3 and 4.
+        /// </summary>
+        void OnRoversChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            MainApplication.ActiveTrfIndex = rovers.Count;
+
+            // Queued through the dispatcher so the grid gets focus after the collection change has
+            // finished, not while it is still being raised.
+            Application.Current.Dispatcher.BeginInvoke(new Action(FocusRoverGrid), new object[0]);
+
+            if (e.Action == NotifyCollectionChangedAction.Remove && e.OldItems != null && e.OldItems.Count >= 1)
+            {
+                // Each removed item shifts every higher rank down by one. Removed items are no
+                // longer in rovers, so only the remaining entries are renumbered.
+                foreach (RoverData removed in e.OldItems)
+                    foreach (var item in rovers)
+                    {
+                        if (item.Rank > removed.Rank)
+                            item.Rank -= 1;
+                    }
+            }
+        }
+
+        public void RefreshView()
+        {
+            InitializeTray(null, null);
+        }
+
+        void InitializeTray(object sender, EventArgs e)
+        {
+            // The tray icon is created and its handlers attached only once. Later calls just
+            // update visibility, so the handlers are never added twice.
+            if (MainApplication.TrayIcon == null)
+            {
+                MainApplication.TrayIcon = new TaskbarIcon();
+                MainApplication.TrayIcon.Icon = System.Drawing.Icon.ExtractAssociatedIcon(Assembly.GetEntryAssembly().Location);
+
+                MainApplication.TrayIcon.TrayLeftMouseUp += OnTrayMouseClick;
+                MainApplication.TrayIcon.TrayRightMouseUp += OnTrayContextMenuOpen;
+                // Both handlers run on a right-button release, so the context menu opens and the
+                // windows are restored together.
+                MainApplication.TrayIcon.TrayRightMouseUp += OnTrayOpenClicked;
+                UpdateTitleAndTooltip();
+                MainApplication.TrayIcon.TrayBalloonTipClicked += OnRefreshClick;
+            }
+
+            // When this window is minimized, every open window of the application is minimized
+            // with it.
+            bool IsMinimized = WindowState == WindowState.Minimized;
+
+            if (IsMinimized)
+                foreach (Window item in Application.Current.Windows)
+                    item.WindowState = WindowState.Minimized;
+
+            // Hidden from the taskbar while paused, or while minimized with MinimizeToTray on.
+            ShowInTaskbar = !MainApplication.IsPaused && (!Settings.Default.MinimizeToTray || !IsMinimized);
+            // AlwaysShowTray wins. Otherwise the icon shows only when MinimizeToTray is on and the
+            // window is minimized.
+            MainApplication.TrayIcon.Visibility = Settings.Default.AlwaysShowTray ? Visibility.Visible : Settings.Default.MinimizeToTray ? IsMinimized ? Visibility.Visible : Visibility.Collapsed : Visibility.Collapsed;
+
+            if (IsMinimized)
+            {
+                // IsMonitoring is set after the first balloon, so the notice appears only once and
+                // not on every minimize.
+                if (!MainApplication.IsMonitoring)
+                    if (Settings.Default.MinimizeToTray)
+                    {
+                        MainApplication.TrayIcon.ShowBalloonTip("Torrent Rover", "Torrent Rover has been minimized to the tray!", BalloonIcon.Info);
+                        MainApplication.IsMonitoring = true;
+                    }
+            }
+        }
+
+        public void UpdateTitleAndTooltip()
+        {
+            Title = AppUtilities.GetSecondaryPath();
+
+            if (Settings.Default.ShowSearchInTitle && searchComboBox.SelectedItem != null)
+                Title = Title + MainWindow4.DecodeString(1267225652) + (searchComboBox.SelectedItem as RoverSearch).Search;
+
+            if (Settings.Default.ShowRoversFileInTitle && !string.IsNullOrWhiteSpace(MainApplication.GetCurrentTrfPath()))
+                Title = Title + MainWindow4.LookupString(2046535783) + MainApplication.GetCurrentTrfPath();
+
+            // The tooltip view is reused if one is already attached. A new one is created and
+            // attached only when none exists.
+            StatusView ttt = null;
+
+            if (MainApplication.TrayIcon.TrayToolTip == null)
+                ttt = new StatusView();
+            else
+                ttt = (StatusView)MainApplication.TrayIcon.TrayToolTip;
+
+            ttt.StatusLabel.Text = AppUtilities.GetSecondaryPath();
+            ttt.TitleLabel.Text = MainWindow4.DecodeString(1267225651);
+
+            if (Settings.Default.ShowRoversFileInTooltip && !string.IsNullOrWhiteSpace(MainApplication.GetCurrentTrfPath()))
+                ttt.TitleLabel.Text = ttt.TitleLabel.Text + MainApplication.GetCurrentTrfPath();
+
+            // A line break separates the search from earlier title text. When the title is still
+            // blank, the search is added without one.
+            if (Settings.Default.ShowSearchInTooltip && searchComboBox.SelectedItem != null)
+                ttt.TitleLabel.Text = ttt.TitleLabel.Text + (string.IsNullOrWhiteSpace(ttt.TitleLabel.Text) ? (searchComboBox.SelectedItem as RoverSearch).Search : "\n" + (searchComboBox.SelectedItem as RoverSearch).Search);
+
+            // The title label is collapsed when it is empty, so the tooltip shows no blank row.
+            if (!string.IsNullOrEmpty(ttt.TitleLabel.Text))
+                  ttt.TitleLabel.Visibility = Visibility.Visible;
+
+            else ttt.TitleLabel.Visibility = Visibility.Collapsed;
+
+            if (MainApplication.TrayIcon.TrayToolTip == null)
+                MainApplication.TrayIcon.TrayToolTip = ttt;
+
+            // The taskbar description mirrors the tooltip content, with each part on its own line.
+            taskbarInfo.Description = AppUtilities.GetSecondaryPath();
+
+            if (Settings.Default.ShowRoversFileInTooltip)
+                if (!string.IsNullOrEmpty(MainApplication.GetCurrentTrfPath()))
+                    taskbarInfo.Description = taskbarInfo.Description + "\n" + MainApplication.GetCurrentTrfPath();
+
+            if (Settings.Default.ShowSearchInTooltip)
+                if (searchComboBox.SelectedItem != null)
+                    taskbarInfo.Description = taskbarInfo.Description + "\n" + (searchComboBox.SelectedItem as RoverSearch).Search;
+        }
+
+        void OnRefreshClick(object sender, RoutedEventArgs e)
+        {
+            RestoreWindows();
+        }
+
+        void OnTrayOpenClicked(object sender, RoutedEventArgs e)
+        {
+            RestoreWindows();
+        }
+
+        void OnTrayContextMenuOpen(object sender, RoutedEventArgs e)
+        {
+            MainApplication.TrayIcon.ContextMenu = (ContextMenu)this.FindResource(MainWindow4.LoadCachedString(881668510));
+            MainApplication.TrayIcon.ContextMenu.IsOpen = true;
+        }
+
+        void OnTrayMouseClick(object sender, RoutedEventArgs e)
+        {
+            if (Settings.Default.SingleClickTrayToOpen)
+            {
+                RestoreWindows();
+            }
+        }
+
+        void RestoreWindows()
+        {
+            // Restoring clears the paused state before the windows are brought back.
+            MainApplication.IsPaused = false;
+
+            foreach (Window window in Application.Current.Windows)
+            {
+                if (window.WindowState == WindowState.Minimized)
+                    window.WindowState = WindowState.Normal;
+
+                window.Activate();
+            }
+        }
+
+        private void OnExitClick(object sender, RoutedEventArgs e)
+        {
+            // Set before Close so the close path can tell this exit apart from an ordinary window
+            // close.
+            MainApplication.IsRefreshing = true;
+            Close();
+        }
+
+        private void OnSearchKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return && !string.IsNullOrWhiteSpace(searchBox.Text))
+            {
+                AddRover(searchBox.Text);
+
+                e.Handled = true;
+            }
+        }
+
+        private void OnSearchBoxKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return && !string.IsNullOrWhiteSpace(searchBox.Text))
+            {
+                AddRover(searchBox.Text);
+                searchBox.Focus();
+
+                e.Handled = true;
+            }
+        }
+
+        private void OnAddButtonClick(object sender, RoutedEventArgs e)
+        {
+            AddRover(searchBox.Text);
+            searchBox.Focus();
+
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Blank or whitespace-only text adds nothing. Otherwise a rover is queued as a one-time
+        /// search ranked last, so a list of 3 gives rank 4.
+        /// </summary>
+        public void AddRover(string str)
+        {
+            if (string.IsNullOrWhiteSpace(str))
+                return;
+
+            // The box is cleared first, so repeated Return presses cannot add the same text twice.
+            searchBox.Text = string.Empty;
+
+            RoverData result = new RoverData()
+            {
+                Action = Actions.None,
+                HowOften = HowOftens.Once,
+                Category = (string)categoryBox.SelectedItem,
+                Search = str,
+                Status = Statuses.Queued,
+                UseAutoActionLimit = false,
+                Rank = rovers.Count + 1
+            };
+
+            AppUtilities.LogRoverData(result, logType.add, null);
+
+            if (result.RoverSearches == null)
+                result.RoverSearches = new System.Collections.ObjectModel.ObservableCollection<RoverSearch>();
+
+            // Each new rover starts with a single empty search entry.
+            result.RoverSearches.Add(new RoverSearch() { ignoreTorrents_CollectionChanged = false });
+
+            // The collection is created lazily if it does not exist yet. Rank was computed above
+            // from the count, which assumes it already existed.
+            if (rovers == null)
+                rovers = new System.Collections.ObjectModel.ObservableCollection<RoverData>();
+
+            rovers.Add(result);
+
+            // The new row is selected before the counters are refreshed and processing starts, so
+            // these later steps see it as current.
+            roversGrid.SelectedItem = result;
+
+            AppUtilities.RefreshCounters();
+            AppUtilities.ProcessRoverData(result);
+            AppUtilities.SelectRover(result);
+        }
+
+        private void OnRoverSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ApplyRoverFilter();
+        }
+
+        public void ApplyRoverFilter()
+        {
+            // Selection events can fire before the grid exists, so the filter is applied only once
+            // it does.
+            if (roversGrid != null)
+                roversGrid.Items.Filter = new Predicate<object>(CanStartRoverSearch);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using TorrentRover;
+
+namespace Ui
+{
+    public partial class MainWindow5 : Window
+    {
+        /// <summary>
+        /// Deletion is allowed only while the grid exists and at least one row is selected.
+        /// </summary>
+        private void CanExecuteDeleteSearch(object sender, CanExecuteRoutedEventArgs e)
+        {
+            if (roversGrid != null)
+            {
+                if (roversGrid.SelectedItems.Count < 1)
+                    e.CanExecute = false;
+                else
+                    e.CanExecute = true;
+            }
+            else e.CanExecute = false;
+            e.Handled = true;
+        }
+
+        private void ExecuteExportResults(object sender, ExecutedRoutedEventArgs e)
+        {
+            RoverData rd;
+            string searchString;
+            // One browser lookup is launched per selected row, so selecting several rows opens
+            // several pages.
+            foreach (RoverData _rd in roversGrid.SelectedItems)
+            {
+                rd = _rd;
+                searchString = string.Empty;
+               
+                // Only the first checked item counts; if none is checked, searchString stays empty
+                // and falls through to the default case below.
+                foreach (MenuItem mi in MenuItemSettings.Items)
+                {
+                    if (mi.IsChecked == true)
+                    {
+                        searchString = (string)mi.Header;
+                        break;
+                    }
+                }
+                
+                // The header-to-index table is built once on first use and shared through
+                // ShellHelpers; later calls reuse it unchanged.
+                if (ShellHelpers.LookupNine == null)
+                {
+                    ShellHelpers.LookupNine = new Dictionary<string, int>(11)
+                    {
+                        { MainWindow4.LookupString(2046535809), 0 },
+                        { MainWindow4.LookupString(2046535808), 1 },
+                        { MainWindow4.LookupString(2046535811), 2 },
+                        { MainWindow4.LookupString(2046535810), 3 },
+                        { MainWindow4.LookupString(2046535813), 4 },
+                        { MainWindow4.LookupString(2046535812), 5 },
+                        { MainWindow4.LookupString(2046535815), 6 },
+                        { MainWindow4.LookupString(2046535814), 7 },
+                        { MainWindow4.LookupString(2046535817), 8 },
+                        { MainWindow4.LookupString(2046535816), 9 },
+                        { MainWindow4.LoadCachedString(881668459), 10 }
+                    };
+                }
+
+                int searchIndex;
+                if (searchString == null || !ShellHelpers.LookupNine.TryGetValue(searchString, out searchIndex))
+                {
+                    searchIndex = -1;
+                }
+                
+                // Each of the 11 checked-menu headers maps to its own URL prefix and
+                // word-separator replacement; the index stored in LookupNine must stay in step
+                // with these case labels.
+                switch (searchIndex)
+                {
+                    case 0:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668456), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        break;
+                    case 1:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535819), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        break;
+                    case 2:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225810), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        break;
+                    case 3:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668457), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        break;
+                    case 4:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535818), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        break;
+                    case 5:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225809), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        break;
+                    case 6:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668462), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        break;
+                    case 7:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535821), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        break;
+                    case 8:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225808), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        break;
+                    case 9:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668463), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        break;
+                    case 10:
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        break;
+                    // Reached when no menu item is checked, a header is not in LookupNine, or the
+                    // header is null; a report is sent and a fallback URL is still opened, so the
+                    // command always launches something.
+                    default:
+                        AppUtilities.SendCrashReport(null, MainWindow4.LookupString(2046535823), false, null);
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535822), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        break;
+                }
+            }
+            e.Handled = true;
+        }
+        
+        private void OnGoogleSearchClick(object sender, RoutedEventArgs e)
+        {
+            MenuItem menuItem = sender as MenuItem;
+
+            // Unchecks every sibling first so the menu acts as a single-choice group; the header
+            // text saved here is what ExecuteExportResults later matches against.
+            foreach (MenuItem worMenuItem in (menuItem.Parent as MenuItem).Items)
+            {
+                worMenuItem.IsChecked = false;
+            }
+            menuItem.IsChecked = true;
+            TorrentRover.Properties.Settings.Default.GoogleSearchSetting = (string)menuItem.Header;
+            TorrentRover.Properties.Settings.Default.Save();
+        }
+
+        private void CanExecuteRoverSearch(object sender, CanExecuteRoutedEventArgs e)
+        {
+            // Index 0 is excluded, so the first combo-box entry is never treated as a runnable
+            // search.
+            if (searchComboBox != null && searchComboBox.SelectedItem != null && searchComboBox.SelectedIndex != 0)
+            {
+                e.CanExecute = true;
+            }
+            else e.CanExecute = false;
+            e.Handled = true;
+        }
+
+        private void ExecuteDeleteSearch(object sender, ExecutedRoutedEventArgs e)
+        {
+            // When confirmation is on, anything other than Yes leaves the list unchanged and
+            // returns early.
+            if (TorrentRover.Properties.Settings.Default.ConfirmOnDeleteRoverSearch)
+            {
+                string searchText = (searchComboBox.SelectedItem as RoverSearch).Search;
+                string messageText = string.Concat(MainWindow4.LoadCachedString(881668460), searchText);
+                if (MessageBox.Show(messageText, MainWindow4.LookupString(2046535856), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) != MessageBoxResult.Yes)
+                {
+                    // e may be null, so this handler can also be called directly, not only from a
+                    // routed command.
+                    if (e != null)
+                    {
+                        e.Handled = true;
+                    }
+                    return;
+                }
+            }
+            // Deleting the last entry moves the selection back one row; deleting any other entry
+            // keeps the same index, which then points at the item that slid into its place.
+            int selRow = searchComboBox.SelectedIndex;
+            if (selRow == searchComboBox.Items.Count - 1)
+            {
+                // Index 0 is never removed this way, which matches CanExecuteRoverSearch treating
+                // the first entry as not a real search.
+                if (selRow > 0)
+                {
+                    // Logging happens before removal so the search is still the selected item when
+                    // it is recorded.
+                    AppUtilities.LogRoverSearch(searchComboBox.SelectedItem as RoverSearch, logType.delete, null);
+                    ((RoverData)roversGrid.SelectedItem).RoverSearches.Remove(searchComboBox.SelectedItem as RoverSearch);
+                    searchComboBox.SelectedIndex = selRow - 1;
+                }
+            }
+            else
+            {
+                AppUtilities.LogRoverSearch(searchComboBox.SelectedItem as RoverSearch, logType.delete, null);
+                ((RoverData)roversGrid.SelectedItem).RoverSearches.Remove(searchComboBox.SelectedItem as RoverSearch);
+                searchComboBox.SelectedIndex = selRow;
+            }
+            if (e != null)
+            {
+                e.Handled = true;
+            }        
+        }
+
+        private void CanExecuteOpenSearch(object sender, CanExecuteRoutedEventArgs e)
+        {
+            if (searchComboBox != null)
+            {
+                if (searchComboBox.SelectedItem != null)
+                {
+                    e.CanExecute = true;
+                }
+                else e.CanExecute = false;
+            }
+            else e.CanExecute = false;
+            e.Handled = true;        
+        }
+
+        private void ExecuteOpenSearch(object sender, ExecutedRoutedEventArgs e)
+        {
+            AppUtilities.StartRoverSearch(searchComboBox.SelectedItem as RoverSearch, true);
+            e.Handled = true;
+        }
+
+        private void CanExecuteFetchMore(object sender, CanExecuteRoutedEventArgs e)
+        {
+            if (searchComboBox != null && searchComboBox.SelectedItem != null)
+            {
+                RoverSearch selectedSearch = searchComboBox.SelectedItem as RoverSearch;
+                // PagesFetched of 0 means nothing has been fetched yet, so paging is offered only
+                // after a first fetch and only while pages remain, e.g. 2 of 5 fetched enables it,
+                // 5 of 5 does not.
+                if (selectedSearch.PagesFetched != 0 && selectedSearch.PagesFetched < selectedSearch.PagesTotal)
+                {
+                    e.CanExecute = true;
+                }
+                else e.CanExecute = false;
+            }
+            else e.CanExecute = false;
+            e.Handled = true;
+        }
+
+        private void ExecuteFetchNextPages(object sender, ExecutedRoutedEventArgs e)
+        {
+            AppUtilities.AdvanceSearchPage(searchComboBox.SelectedItem as RoverSearch);
+            e.Handled = true;
+        }
+
+        private void CanExecuteRefresh(object sender, CanExecuteRoutedEventArgs e)
+        {
+            // Refresh needs both a selected search and a selected rover; a HowOften of 0 or a
+            // search with Season 1 disables it.
+            if (searchComboBox != null && searchComboBox.SelectedItem != null
+                && roversGrid != null && roversGrid.SelectedItem != null
+                && (int)(roversGrid.SelectedItem as RoverData).HowOften != 0
+                && (searchComboBox.SelectedItem as RoverSearch).Season != 1)
+            {
+                e.CanExecute = true;
+            }
+            else e.CanExecute = false;
+            e.Handled = true;
+        }
+    }
+}

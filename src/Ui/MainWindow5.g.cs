@@ -1,0 +1,692 @@
+#pragma warning disable 1591
+
+namespace Ui {
+    
+    
+    public partial class MainWindow5 : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId)
+            {
+            case 1:
+            this.mainWindow = ((MainWindow5)(target));
+            return;
+            case 2:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.ShowRefreshMessage);
+            return;
+            case 3:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.ShowResetMessage);
+            return;
+            case 4:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.ShowClearMessage);
+            return;
+            case 5:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnExitClick);
+            return;
+            case 6:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteWhenRoversAdded);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenSelectedRovers);
+            return;
+            case 7:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteSelectionExists);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DeleteRover);
+            return;
+            case 8:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStartAll);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StartAllRovers);
+            return;
+            case 9:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStopAll);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopAllRovers);
+            return;
+            case 10:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteRankedRover);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.MoveRoverUp);
+            return;
+            case 11:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanReorderRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.MoveRoverDown);
+            return;
+            case 12:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowSelectionDetails);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DownloadSelectedRovers);
+            return;
+            case 13:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanDownloadSelectedRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ScheduleSelectedRovers);
+            return;
+            case 14:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanRequestSelection);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.RequestRoverAuthentication);
+            return;
+            case 15:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanRequestAuthentication);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.PurchaseSelectedRovers);
+            return;
+            case 16:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteDeleteSearch);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ExecuteExportResults);
+            return;
+            case 17:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanStopDownloads);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopDownloads);
+            return;
+            case 18:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanRefreshTorrents);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DeleteSelectedTorrents);
+            return;
+            case 19:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanUnfinishTorrents);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.UnfinishTorrents);
+            return;
+            case 20:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowComments);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentFiles);
+            return;
+            case 21:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowFiles);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentComments);
+            return;
+            case 22:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.OnCanExecuteCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnExecutedCommand);
+            return;
+            case 23:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.OnCanExecuteAction);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenRoverFile);
+            return;
+            case 24:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteWhenRoversLoaded);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ImportRoverFiles);
+            return;
+            case 25:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteEnabled);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ResetRovers);
+            return;
+            case 26:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteConfirm);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.RefreshAndNotify2);
+            return;
+            case 27:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteSubscribe);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowMainNavigation);
+            return;
+            case 28:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteRemove);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenSettingsWindow);
+            return;
+            case 29:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteWhenRoversAdded);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenSelectedRovers);
+            return;
+            case 30:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteSelectionExists);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DeleteRover);
+            return;
+            case 31:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStartAll);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StartAllRovers);
+            return;
+            case 32:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStopAll);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopAllRovers);
+            return;
+            case 33:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteRankedRover);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.MoveRoverUp);
+            return;
+            case 34:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanReorderRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.MoveRoverDown);
+            return;
+            case 35:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowSelectionDetails);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DownloadSelectedRovers);
+            return;
+            case 36:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanDownloadSelectedRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ScheduleSelectedRovers);
+            return;
+            case 37:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanRequestSelection);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.RequestRoverAuthentication);
+            return;
+            case 38:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanRequestAuthentication);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.PurchaseSelectedRovers);
+            return;
+            case 39:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteDeleteSearch);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ExecuteExportResults);
+            return;
+            case 40:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteRoverSearch);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ExecuteDeleteSearch);
+            return;
+            case 41:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteOpenSearch);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ExecuteOpenSearch);
+            return;
+            case 42:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteFetchMore);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ExecuteFetchNextPages);
+            return;
+            case 43:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteRefresh);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.InsertPreviousSeason);
+            return;
+            case 44:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanRemoveSearch);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.InsertPreviousEpisode);
+            return;
+            case 45:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanInsertSearch);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.RemoveSelectedSearch);
+            return;
+            case 46:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanEditSearches);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.InsertNextSeason);
+            return;
+            case 47:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanStopDownloads);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopDownloads);
+            return;
+            case 48:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanRefreshTorrents);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DeleteSelectedTorrents);
+            return;
+            case 49:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanUnfinishTorrents);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.UnfinishTorrents);
+            return;
+            case 50:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowComments);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentFiles);
+            return;
+            case 51:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowFiles);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentComments);
+            return;
+            case 52:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanToggleMenu);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ToggleMenu);
+            return;
+            case 53:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanToggleToolbar);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ToggleToolbar);
+            return;
+            case 54:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanToggleStatusBar);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ToggleStatusBar);
+            return;
+            case 55:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanToggleCategoryList);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ToggleCategoryList);
+            return;
+            case 56:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanCollapseToolbar);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.GrowButtons);
+            return;
+            case 57:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShrinkButtons);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShrinkButtons);
+            return;
+            case 58:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableMenuCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenPrimaryWindow);
+            return;
+            case 59:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableSecondCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenSecondaryWindow);
+            return;
+            case 60:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableThirdCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.RefreshAndNotify);
+            return;
+            case 61:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableFourthCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ResetAndNotify);
+            return;
+            case 62:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableFifthCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ClearAndNotify);
+            return;
+            case 63:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableSixthCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenSubscriptionWindow);
+            return;
+            case 64:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableSeventhCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenThirdWindow);
+            return;
+            case 65:
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.EnableEighthCommand);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenFourthWindow);
+            return;
+            case 66:
+            this.taskbarInfo = ((Microsoft.Windows.Shell.TaskbarItemInfo)(target));
+            return;
+            case 67:
+            this.mainMenu = ((System.Windows.Controls.Menu)(target));
+            return;
+            case 68:
+            this.fileMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            return;
+            case 69:
+            this.DeleteMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            return;
+            case 70:
+            this.EditMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            return;
+            case 71:
+            this.ToolsMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            return;
+            case 72:
+            this.exitMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            return;
+            case 73:
+            this.contentGrid2 = ((System.Windows.Controls.Grid)(target));
+            return;
+            case 74:
+            this.MainToolBar = ((System.Windows.Controls.ToolBar)(target));
+            return;
+            case 75:
+            this.addButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 76:
+            this.removeButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 77:
+            this.startButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 78:
+            this.stopButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 79:
+            this.refreshButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 80:
+            this.clearButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 81:
+            this.upButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 82:
+            this.downButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 83:
+            this.settingsButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 84:
+            this.torrentToolButton1 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 85:
+            this.actionButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 86:
+            this.torrentToolButton3 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 87:
+            this.MenuItemSettings = ((System.Windows.Controls.MenuItem)(target));
+            return;
+            case 88:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 89:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 90:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 91:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 92:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 93:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 94:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 95:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 96:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 97:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 98:
+            ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
+            return;
+            case 99:
+            this.torrentToolButton4 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 100:
+            this.torrentToolButton5 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 101:
+            this.spinnerButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 102:
+            this.spinnerPath = ((System.Windows.Shapes.Path)(target));
+            return;
+            case 103:
+            this.searchBox = ((System.Windows.Controls.TextBox)(target));
+            return;
+            case 104:
+            this.categoryBox = ((System.Windows.Controls.ComboBox)(target));
+            return;
+            case 105:
+            this.ActionButton = ((System.Windows.Controls.Button)(target));
+            return;
+            case 106:
+            this.contentGrid = ((System.Windows.Controls.Grid)(target));
+            return;
+            case 107:
+            this.roverListBox = ((System.Windows.Controls.ListBox)(target));
+            this.roverListBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnRoverSelectionChanged);
+            return;
+            case 108:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 109:
+            this.StatusText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 110:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 111:
+            this.StatusTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 112:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 113:
+            this.roverSizeText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 114:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 115:
+            this.pathTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 116:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 117:
+            this.AppState = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 118:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 119:
+            this.CountTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 120:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 121:
+            this.roverDateText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 122:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 123:
+            this.torrentNameText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 124:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 125:
+            this.titleText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 126:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 127:
+            this.countTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 128:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 129:
+            this.torrentSpeedText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 130:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 131:
+            this.torrentPeersText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 132:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 133:
+            this.torrentRatioText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 134:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 135:
+            this.torrentDateText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 136:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 137:
+            this.summaryTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 138:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 139:
+            this.torrentTrackerText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 140:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 141:
+            this.torrentCommentText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 142:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 143:
+            this.commentHeaderText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 144:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 145:
+            this.commentAuthorText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 146:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 147:
+            this.commentDateText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 148:
+            ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
+            ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
+            return;
+            case 149:
+            this.commentBodyText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 150:
+            this.leftSplitter = ((System.Windows.Controls.GridSplitter)(target));
+            return;
+            case 151:
+            this.roversGrid = ((Microsoft.Windows.Controls.DataGrid)(target));
+            this.roversGrid.MouseRightButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.SelectRoverRow);
+            this.roversGrid.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.SelectSubscriptionRow);
+            return;
+            case 152:
+            this.roverStatusColumn = ((Microsoft.Windows.Controls.DataGridComboBoxColumn)(target));
+            return;
+            case 153:
+            this.roverFilterColumn = ((Microsoft.Windows.Controls.DataGridComboBoxColumn)(target));
+            return;
+            case 154:
+            this.rightSplitter = ((System.Windows.Controls.GridSplitter)(target));
+            return;
+            case 155:
+            this.bottomGrid = ((System.Windows.Controls.Grid)(target));
+            return;
+            case 156:
+            this.SubscriptionToolBar = ((System.Windows.Controls.ToolBar)(target));
+            return;
+            case 157:
+            this.bottomButton1 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 158:
+            this.refreshButton2 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 159:
+            this.stopButton2 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 160:
+            this.bottomButton4 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 161:
+            this.bottomButton5 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 162:
+            this.bottomButton6 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 163:
+            this.searchComboBox = ((System.Windows.Controls.ComboBox)(target));
+            return;
+            case 164:
+            this.sortLabelText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 165:
+            this.countLabelText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 166:
+            this.statusLabelText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 167:
+            this.totalLabelText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 168:
+            this.torrentGrid = ((Microsoft.Windows.Controls.DataGrid)(target));
+            return;
+            case 170:
+            this.TorrentToolBar = ((System.Windows.Controls.ToolBar)(target));
+            return;
+            case 171:
+            this.torrentActionButton1 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 172:
+            this.torrentIconPath2 = ((System.Windows.Shapes.Path)(target));
+            return;
+            case 173:
+            this.torrentActionButton2 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 174:
+            this.torrentActionButton3 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 175:
+            this.torrentActionButton4 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 176:
+            this.torrentActionButton5 = ((System.Windows.Controls.Button)(target));
+            return;
+            case 177:
+            this.StatusBarGrid = ((System.Windows.Controls.Grid)(target));
+            return;
+            case 178:
+            this.optionsLabelText1 = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 179:
+            this.optionsLabelText2 = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 180:
+            this.optionsLabelText3 = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 181:
+            this.EnabledCheckBox = ((System.Windows.Controls.CheckBox)(target));
+            return;
+            case 182:
+            this.ActiveCheckBox = ((System.Windows.Controls.CheckBox)(target));
+            return;
+            case 183:
+            this.StatusText2 = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 184:
+            this.optionsLabelText5 = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 185:
+            this.TimeText = ((System.Windows.Controls.TextBlock)(target));
+            return;
+            case 186:
+            this.optionsOkButton = ((System.Windows.Controls.Button)(target));
+            this.optionsOkButton.Click += new System.Windows.RoutedEventHandler(this.OnValidateClick);
+            return;
+            case 187:
+            this.optionsCancelButton = ((System.Windows.Controls.Button)(target));
+            this.optionsCancelButton.Click += new System.Windows.RoutedEventHandler(this.OnSetServerVarsClick);
+            return;
+            case 188:
+            this.OptionsGrid = ((System.Windows.Controls.Grid)(target));
+            return;
+            case 189:
+            ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenHelpLink);
+            return;
+            case 190:
+            ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenSupportLink);
+            return;
+            case 191:
+            ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenForumLink);
+            return;
+            case 192:
+            ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenDocsLink);
+            return;
+            case 193:
+            ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenReleaseLink);
+            return;
+            case 194:
+            ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenContactLink);
+            return;
+            case 195:
+            ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenHomeLink);
+            return;
+            case 196:
+            this.GettingStartedCheckBox = ((System.Windows.Controls.CheckBox)(target));
+            return;
+            case 197:
+            ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.ApplyStartupOptions);
+            return;
+            }
+            this.isBusy = true;
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,65 @@
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Controls;
+using TorrentRover;
+
+namespace Ui
+{
+    /// <summary>
+    /// Interaction logic for StarterWindow.xaml
+    /// </summary>
+    public partial class MainWindow3 : Window
+    {
+        public MainWindow3()
+        {
+            InitializeComponent();
+            this.Loaded += OnLoaded;
+            BetaLink.PreviewMouseLeftButtonUp += OnBetaLinkClick;
+            StableLink.PreviewMouseLeftButtonUp += OnStableLinkClick;
+            DonateLink.MouseLeftButtonUp += OnDonateLinkClick;
+
+        }
+
+        /// <summary>
+        /// Clicking a link only passes its stored value to WriteSettings. No visibility changes
+        /// here.
+        /// </summary>
+        void OnBetaLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668468)); }
+
+        void OnDonateLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225789)); }
+
+        void OnStableLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LookupString(2046535933)); }
+
+        /// <summary>
+        /// Every link starts collapsed in the XAML, and this handler only ever makes things
+        /// visible, so hidden is the default whenever a check fails.
+        /// </summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            TitleText.Text = AppUtilities.GetSecondaryPath();
+            VersionText.Text = AppUtilities.GetPrimaryPath();
+            if (AppUtilities.GetSecondaryPath() == MainWindow4.DecodeString(1267225788))
+            {
+                // The beta link needs the title to match the stored value and all three
+                // comparisons against DeviceToken to hold. If any one fails, the link stays
+                // collapsed.
+                if (AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, MainApplication.ClientToken) && AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, MainApplication.SessionId))
+                {
+                    BetaLink.Visibility = Visibility.Visible;
+                }
+            }
+            // Each of these blocks is skipped entirely when its setting is off, whatever the
+            // comparisons would return.
+            if (TorrentRover.Properties.Settings.Default.CheckForBetaVersions)
+                if (AppUtilities.IsVersionNotNewer(MainApplication.ClientToken, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.ClientToken, MainApplication.SessionId))
+                    StableLink.Visibility = Visibility.Visible;
+            if (TorrentRover.Properties.Settings.Default.CheckForStableVersions)
+                if (AppUtilities.IsVersionNotNewer(MainApplication.SessionId, AppUtilities.GetPrimaryPath()))
+                    DonateLink.Visibility = Visibility.Visible;
+            // This check must come after the three link checks, because it reads their final
+            // visibility. Run earlier, the notice would stay hidden.
+            if (BetaLink.Visibility == Visibility.Visible || StableLink.Visibility == Visibility.Visible || DonateLink.Visibility == Visibility.Visible)
+                UpdateNotice.Visibility = Visibility.Visible;
+        }
+    }
+}
