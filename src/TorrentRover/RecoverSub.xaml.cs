@@ -19,7 +19,7 @@ using System.IO.IsolatedStorage;
 using System.Security;
 
 using System.Drawing.Imaging;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 
 using AppSettings = TorrentRover.Properties.Settings;
 

@@ -23,7 +23,7 @@ namespace Ui {
         
         public static bool IsPaused;
         
-        public static DalmeBex.WPF.TaskbarNotification.TaskbarIcon TrayIcon;
+        public static Hardcodet.Wpf.TaskbarNotification.TaskbarIcon TrayIcon;
         
         public static bool IsMonitoring;
         

@@ -11,7 +11,7 @@ using System.Diagnostics;
 using System.Windows.Interop;
 using TorrentRover.Properties;
 using System.Security.Permissions;
-using SparkTechnology.WPF.TaskbarNotification;
+using Hardcodet.Wpf.TaskbarNotification;
 using System.Management;
 using System.Windows.Threading;
 

@@ -6,7 +6,7 @@ namespace Ui
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using Microsoft.Windows.Shell;
+    using System.Windows.Shell;
     using TorrentRover;
     using TorrentRover.Properties;
     using TorrentRover.Services;

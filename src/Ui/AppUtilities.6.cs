@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Windows;
-using SparkTechnology.WPF.TaskbarNotification;
+using Hardcodet.Wpf.TaskbarNotification;
 using TorrentRover;
 using TorrentRover.Properties;
 using TorrentRover.Services;

@@ -13,6 +13,10 @@ namespace Ui
         
         static Action RefreshRequested, ShutdownRequested, SaveRequested, ResetRequested;
 
+        public delegate void PostGetSource(string message);
+
+        public delegate void GetTorrentDataCallBack(ObservableCollection<TorrentRover.TorrentData> results, int pages, bool keepLastRunDate, TorrentRover.TorrentData.Sites site);
+
         /// <summary>
         /// Appends one entry to the shared status text and never clears it, so the text keeps
         /// growing for the whole session.

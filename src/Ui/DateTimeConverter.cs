@@ -54,7 +54,7 @@ namespace Ui
             settings.Save();
         }
 
-        internal static object GetColumnHeader(Microsoft.Windows.Controls.DataGridColumn column, int key1, int key2)
+        internal static object GetColumnHeader(System.Windows.Controls.DataGridColumn column, int key1, int key2)
         {
             return column.Header;
         }

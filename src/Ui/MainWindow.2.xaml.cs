@@ -55,10 +55,10 @@ namespace Ui
             this.searchBox.Focus();
         }
 
-        private void ValidateCellEdit(object sender, Microsoft.Windows.Controls.DataGridCellEditEndingEventArgs e)
+        private void ValidateCellEdit(object sender, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
         {
             RoverData rover;
-            Microsoft.Windows.Controls.DataGridColumn searchColumn;
+            System.Windows.Controls.DataGridColumn searchColumn;
             string cellName;
             bool bumpOnceChecked = false;
 

@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.Reflection;
 using System.Windows.Controls;
 using System.Windows.Input;
-using SparkTechnology.WPF.TaskbarNotification;
+using Hardcodet.Wpf.TaskbarNotification;
 using TorrentRover;
 using TorrentRover.Properties;
 

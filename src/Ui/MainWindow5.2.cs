@@ -12,7 +12,7 @@ using Properties = TorrentRover.Properties;
 
 namespace Ui {
 	public partial class MainWindow5 : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
-		private void OnTorrentGridSorting(object sender, Microsoft.Windows.Controls.DataGridSortingEventArgs e) {
+		private void OnTorrentGridSorting(object sender, System.Windows.Controls.DataGridSortingEventArgs e) {
 			if (!MainApplication.isFaulted)
 				return;
 
@@ -32,7 +32,7 @@ namespace Ui {
 				sortingDirectionToUse = null;
 			else
 				sortingDirectionToUse = ListSortDirection.Ascending;
-			Microsoft.Windows.Controls.DataGridColumn dataGridColumn = StatusView.GetColumn(e, 53, 92);
+			System.Windows.Controls.DataGridColumn dataGridColumn = StatusView.GetColumn(e, 53, 92);
 			dataGridColumn.SortDirection = sortingDirectionToUse;
 			string sortingField = ToSortColumnName((string)dataGridColumn.Header);
 			// With Shift held, the earlier columns keep their order and directions and only the

@@ -6,8 +6,8 @@ namespace Ui
     using System.Windows.Controls;
     using System.Windows.Data;
     using System.Windows.Threading;
-    using Microsoft.Windows.Controls;
-    using Microsoft.Windows.Shell;
+    using System.Windows.Controls;
+    using System.Windows.Shell;
     using TorrentRover;
     using TorrentRover.Properties;
     using TorrentRover.Services;
@@ -126,14 +126,14 @@ namespace Ui
                 // Column arrows are reset only after the view is resorted, so only the saved
                 // columns show a direction afterwards.
                 view.Refresh();
-                foreach (Microsoft.Windows.Controls.DataGridColumn column in roversGrid.Columns)
+                foreach (System.Windows.Controls.DataGridColumn column in roversGrid.Columns)
                 {
                     column.SortDirection = default(System.Nullable<System.ComponentModel.ListSortDirection>);
                 }
 
                 for (int i = 0; i < sorts.Length; i += 2)
                 {
-                    foreach (Microsoft.Windows.Controls.DataGridColumn column in roversGrid.Columns)
+                    foreach (System.Windows.Controls.DataGridColumn column in roversGrid.Columns)
                     {
                         // The header is cast to string, so a column whose header is not a string
                         // throws here and one with a null header throws on Equals.
@@ -157,7 +157,7 @@ namespace Ui
             System.ComponentModel.ICollectionView defaultView = System.Windows.Data.CollectionViewSource.GetDefaultView(roversGrid.ItemsSource);
             defaultView.SortDescriptions.Clear();
             defaultView.Refresh();
-            foreach (Microsoft.Windows.Controls.DataGridColumn column in roversGrid.Columns)
+            foreach (System.Windows.Controls.DataGridColumn column in roversGrid.Columns)
             {
                 column.SortDirection = default(System.Nullable<System.ComponentModel.ListSortDirection>);
             }
@@ -181,14 +181,14 @@ namespace Ui
                 }
 
                 view.Refresh();
-                foreach (Microsoft.Windows.Controls.DataGridColumn column in torrentGrid.Columns)
+                foreach (System.Windows.Controls.DataGridColumn column in torrentGrid.Columns)
                 {
                     column.SortDirection = default(System.Nullable<System.ComponentModel.ListSortDirection>);
                 }
 
                 for (int i = 0; i < sorts.Length; i += 2)
                 {
-                    foreach (Microsoft.Windows.Controls.DataGridColumn column in torrentGrid.Columns)
+                    foreach (System.Windows.Controls.DataGridColumn column in torrentGrid.Columns)
                     {
                         // Headers are matched through MapSortKeyToProperty, so a saved key it does
                         // not know throws here after the view has already been resorted.
@@ -219,7 +219,7 @@ namespace Ui
             // match.
             defaultView.SortDescriptions.Clear();
             defaultView.Refresh();
-            foreach (Microsoft.Windows.Controls.DataGridColumn column in torrentGrid.Columns)
+            foreach (System.Windows.Controls.DataGridColumn column in torrentGrid.Columns)
             {
                 column.SortDirection = default(System.Nullable<System.ComponentModel.ListSortDirection>);
             }

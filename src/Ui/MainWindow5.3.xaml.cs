@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using TorrentRover;
-using DataGridRow = Microsoft.Windows.Controls.DataGridRow;
+using DataGridRow = System.Windows.Controls.DataGridRow;
 
 namespace Ui
 {
@@ -303,6 +303,16 @@ namespace Ui
             // rather than through the grid's ContextMenu property.
             var menu = (ContextMenu)FindResource(MainWindow4.DecodeString(1267225771));
             menu.IsOpen = true;
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target)
+        {
+            if (connectionId == 169)
+            {
+                ((Style)target).Setters.Add(new EventSetter(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(this.SelectTorrentRow)));
+                ((Style)target).Setters.Add(new EventSetter(UIElement.MouseRightButtonUpEvent, new MouseButtonEventHandler(this.ShowTorrentContextMenu)));
+            }
         }
 
         public void InitializeComponent()

@@ -6,8 +6,8 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using TorrentRover;
 using TorrentRover.Properties;
-using DataGridColumn = Microsoft.Windows.Controls.DataGridColumn;
-using DataGridLength = Microsoft.Windows.Controls.DataGridLength;
+using DataGridColumn = System.Windows.Controls.DataGridColumn;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace Ui
 {

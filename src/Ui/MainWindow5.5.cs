@@ -1,7 +1,7 @@
 namespace Ui
 {
-    using Microsoft.Windows.Controls;
-    using Microsoft.Windows.Shell;
+    using System.Windows.Controls;
+    using System.Windows.Shell;
     using System;
     using System.CodeDom.Compiler;
     using System.ComponentModel;

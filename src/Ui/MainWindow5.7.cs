@@ -17,17 +17,6 @@ namespace Ui
 {
     public partial class MainWindow5 : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
-        public static System.Collections.ObjectModel.ObservableCollection<TorrentRover.RoverData> rovers { get; set; }
-        private static System.ComponentModel.PropertyChangedEventHandler propertyChangedHandler;
-        private bool contentLoaded;
-        private bool isRefreshing;
-        private string currentPath;
-        internal System.Windows.Controls.Menu mainMenu;
-        internal System.Windows.Controls.MenuItem EditMenuItem;
-        internal System.Windows.Controls.MenuItem ToolsMenuItem;
-        internal System.Windows.Controls.MenuItem exitMenuItem;
-        internal System.Windows.Controls.TextBlock StatusTextBlock;
-        internal Microsoft.Windows.Controls.DataGrid roversGrid;
         private void DeleteRover(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             string message = MainWindow4.DecodeString(1267225651);

@@ -3,9 +3,9 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using TorrentRover;
 using TorrentRover.Services;
-using DataGridCell = Microsoft.Windows.Controls.DataGridCell;
-using DataGridCellInfo = Microsoft.Windows.Controls.DataGridCellInfo;
-using DataGridColumn = Microsoft.Windows.Controls.DataGridColumn;
+using DataGridCell = System.Windows.Controls.DataGridCell;
+using DataGridCellInfo = System.Windows.Controls.DataGridCellInfo;
+using DataGridColumn = System.Windows.Controls.DataGridColumn;
 
 namespace Ui
 {

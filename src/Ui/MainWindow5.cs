@@ -6,13 +6,13 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Xml.Serialization;
-using Microsoft.Windows.Controls;
-using Microsoft.Windows.Shell;
+using System.Windows.Controls;
+using System.Windows.Shell;
 using TorrentRover;
-using DataGrid = Microsoft.Windows.Controls.DataGrid;
-using DataGridColumn = Microsoft.Windows.Controls.DataGridColumn;
-using DataGridComboBoxColumn = Microsoft.Windows.Controls.DataGridComboBoxColumn;
-using DataGridSortingEventHandler = Microsoft.Windows.Controls.DataGridSortingEventHandler;
+using DataGrid = System.Windows.Controls.DataGrid;
+using DataGridColumn = System.Windows.Controls.DataGridColumn;
+using DataGridComboBoxColumn = System.Windows.Controls.DataGridComboBoxColumn;
+using DataGridSortingEventHandler = System.Windows.Controls.DataGridSortingEventHandler;
 
 namespace Ui
 {
@@ -125,6 +125,10 @@ namespace Ui
         internal CheckBox GettingStartedCheckBox;
         private bool isBusy;
         private static PostSetServerVars postSetServerVars;
+
+        public delegate void PostSetServerVars(bool flag);
+
+        public delegate void PostSetIHRegexes();
 
         #endregion field(s)
 

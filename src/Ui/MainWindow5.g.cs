@@ -265,7 +265,7 @@ namespace Ui {
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenFourthWindow);
             return;
             case 66:
-            this.taskbarInfo = ((Microsoft.Windows.Shell.TaskbarItemInfo)(target));
+            this.taskbarInfo = ((System.Windows.Shell.TaskbarItemInfo)(target));
             return;
             case 67:
             this.mainMenu = ((System.Windows.Controls.Menu)(target));
@@ -542,15 +542,15 @@ namespace Ui {
             this.leftSplitter = ((System.Windows.Controls.GridSplitter)(target));
             return;
             case 151:
-            this.roversGrid = ((Microsoft.Windows.Controls.DataGrid)(target));
+            this.roversGrid = ((System.Windows.Controls.DataGrid)(target));
             this.roversGrid.MouseRightButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.SelectRoverRow);
             this.roversGrid.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.SelectSubscriptionRow);
             return;
             case 152:
-            this.roverStatusColumn = ((Microsoft.Windows.Controls.DataGridComboBoxColumn)(target));
+            this.roverStatusColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
             return;
             case 153:
-            this.roverFilterColumn = ((Microsoft.Windows.Controls.DataGridComboBoxColumn)(target));
+            this.roverFilterColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
             return;
             case 154:
             this.rightSplitter = ((System.Windows.Controls.GridSplitter)(target));
@@ -595,7 +595,7 @@ namespace Ui {
             this.totalLabelText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 168:
-            this.torrentGrid = ((Microsoft.Windows.Controls.DataGrid)(target));
+            this.torrentGrid = ((System.Windows.Controls.DataGrid)(target));
             return;
             case 170:
             this.TorrentToolBar = ((System.Windows.Controls.ToolBar)(target));

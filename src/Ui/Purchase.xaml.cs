@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using TorrentRover;
 using TorrentRover.Services;
-using Microsoft.Windows.Shell;
+using System.Windows.Shell;
 
 namespace Ui
 {

@@ -7,7 +7,7 @@ using System.Windows.Documents;
 using TorrentRover;
 using TorrentRover.Services;
 using TorrentRover.Properties;
-using Microsoft.Windows.Shell;
+using System.Windows.Shell;
 using Hardcodet.Wpf.TaskbarNotification;
 
 using System.Collections.Generic;

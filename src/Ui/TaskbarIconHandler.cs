@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Media;
 using System.Threading;
 using System.Net;
-using DalmeBex.WPF.TaskbarNotification;
-using Microsoft.Windows.Shell;
+using Hardcodet.Wpf.TaskbarNotification;
+using System.Windows.Shell;
 
 namespace Ui
 {

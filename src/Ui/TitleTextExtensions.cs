@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Text.RegularExpressions;
-using SparkTechnology.WPF.TaskbarNotification;
+using Hardcodet.Wpf.TaskbarNotification;
 using TorrentRover.Services;
 
 namespace Ui

@@ -24,25 +24,6 @@ namespace Ui
    {
    public partial class       MainWindow5 :                             System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
       {
-      #region Events
-      private static PropertyChangedEventHandler         propertyChangedHandler;
-      #endregion
-
-      #region Fields
-        Boolean                               contentLoaded = false;
-        Boolean                               isRefreshing = false;
-
-      String                                  currentPath = "";
-
-      internal Microsoft.Windows.Shell.TaskbarItemInfo      taskbarInfo;
-      internal System.Windows.Controls.Menu                 mainMenu;
-      internal System.Windows.Controls.MenuItem             EditMenuItem;
-      internal System.Windows.Controls.MenuItem             ToolsMenuItem;
-      internal System.Windows.Controls.Grid                 contentGrid;
-      internal System.Windows.Controls.ListBox              roverListBox;
-
-      #endregion
-
       #region CanStartRoverSearch
    Boolean                      CanStartRoverSearch(Object                       parameter)
       {
@@ -174,7 +155,7 @@ namespace Ui
       }
    #endregion
       #region OnDataGridSorting
-   void OnDataGridSorting(Object sender, Microsoft.Windows.Controls.DataGridSortingEventArgs e)
+   void OnDataGridSorting(Object sender, System.Windows.Controls.DataGridSortingEventArgs e)
       {
       #region Shift adds this column to the existing sorts
       Boolean                            isShiftDown = Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift);

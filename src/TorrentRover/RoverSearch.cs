@@ -1,0 +1,1 @@
+namespace TorrentRover { public partial class RoverSearch { } }
