@@ -236,7 +236,7 @@ namespace TorrentRover
         {
             get
             {
-                if (this.HowOften == HowOftens.ManualAction)
+                if (this.HowOften == HowOftens.Once)
                 {
                     if (this.Action == Actions.None)
                     {
@@ -362,7 +362,7 @@ namespace TorrentRover
                     {
                         return DateTime.MaxValue;
                     }
-                    if (Status != Statuses.Active)
+                    if (Status != Statuses.Queued)
                     {
                         return DateTime.MaxValue;
                     }

@@ -237,11 +237,11 @@ namespace Ui
                     // The state carries the path, torrent, attempt count and completion flag to
                     // OnFileDownloadCompleted. Title and Url are both set to filePath.
                     RoverSearchInfo info = default(RoverSearchInfo);
-                    info.Title(filePath);
-                    info.Torrent(torrent);
-                    info.Attempts(attempt);
-                    info.IsComplete(isComplete);
-                    info.Url(filePath);
+                    info.Title = filePath;
+                    info.Torrent = torrent;
+                    info.Attempts = attempt;
+                    info.IsComplete = isComplete;
+                    info.Url = filePath;
                     client.DownloadFileAsync(new Uri(downloadUrl, UriKind.Absolute), filePath, info);
                 }
             }
@@ -288,11 +288,11 @@ namespace Ui
             RoverSearchInfo info = (RoverSearchInfo) AuthenticateClient.GetUserState(e, 655, 679);
             if (StatusView.GetError(e, 721, 695) != null)
             {
-                RetryDownload(info.Torrent(), StatusView.GetError(e, 688, 726), info.Url(), info.Attempts(), info.IsComplete());
+                RetryDownload(info.Torrent, StatusView.GetError(e, 688, 726), info.Url, info.Attempts, info.IsComplete);
             }
             else
             {
-                OpenTorrentFile(info.Torrent(), info.Title(), info.IsComplete(), info.Attempts());
+                OpenTorrentFile(info.Torrent, info.Title, info.IsComplete, info.Attempts);
             }
         }
     }

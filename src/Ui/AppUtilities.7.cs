@@ -93,7 +93,7 @@ namespace Ui
         {
             ResultReporter reporter = new ResultReporter();
             reporter.search = search;
-            LogRoverSearch(reporter.search, logType.Info, MainWindow4.LookupString(2046535937) + (reporter.search.PagesFetched + 1).ToString());
+            LogRoverSearch(reporter.search, logType.getMore, MainWindow4.LookupString(2046535937) + (reporter.search.PagesFetched + 1).ToString());
             reporter.search.Status = MainWindow4.LookupString(2046535936);
             reporter.pageCount = reporter.search.PagesFetched + 1;
             StartSearch(reporter.search, reporter.pageCount, new GetTorrentDataCallBack(reporter.ReportResults), true);

@@ -157,7 +157,7 @@ static public partial class AppUtilities
         //are we comparing to last search
         if (torrent.Parent.Parent.LastRoverSearch == torrent.Parent)
         {//(only if pause<>(no timer)) & has finished
-            if (torrent.Parent.IsFinished && torrent.Parent.Parent.HowOften != Timings.Pause)
+            if (torrent.Parent.IsFinished && torrent.Parent.Parent.HowOften != HowOftens.Once)
             {//single search, no previous best torrent, or the guids dont match
                 // Order matters. Count < 2 is tested first so PreviousRoverSearch is only read
                 // when there are at least two searches, and a null previous best is tested before
@@ -190,7 +190,7 @@ static public partial class AppUtilities
         return;
 
         //paused rovers only run when stopping
-        if (search.Parent.Status == Statuses.Paused && !isStop) return;
+        if (search.Parent.Status == Statuses.Stopped && !isStop) return;
 
         //start
         LogRoverSearch(search, logType.update, "isStop=" + isStop.ToString());
@@ -209,11 +209,11 @@ static public partial class AppUtilities
         search.DateLastRan = DateTime.Now;
 
         //initialize torrentdata download
-        StartSearch(search, 1, () =>
+        StartSearch(search, 1, new ActionRunner
         {//on download finished
             //reset lastran if doing a STOP Download
-            if (isStop) { search.DateLastRan = previousRun; }
-        }, isStop);
+            Search = search, RunDate = isStop ? previousRun : search.DateLastRan
+        }.SyncTorrents, isStop);
     }
 }
 }

@@ -132,7 +132,7 @@ namespace Ui
                     {
                         // A download needs a positive action limit; a limit of zero or less turns
                         // auto download off.
-                        if (Search.Parent.Action == WishListData.Actions.Download)
+                        if (Search.Parent.Action == Actions.Download)
                         {
                             if (Search.Parent.ActionLimit > 0)
                             {

@@ -79,7 +79,7 @@ namespace Ui
 
             // Results refresh only when one of the listed columns was edited and the rover is not
             // already running, so an in-progress search is never restarted by an edit.
-            if (bumpOnceChecked && rover.Status != RoverStatus.Running)
+            if (bumpOnceChecked && rover.Status != Statuses.Queued)
             {
                 // Both checks are needed before touching LastRoverSearch; with a null or empty
                 // search list there is nothing to rerun.

@@ -48,7 +48,7 @@ namespace Ui {
         private void CanRemoveSearch(object sender, CanExecuteRoutedEventArgs e) {
             // Disabled when the rover's HowOften is Never, or when the first entry is episode 0 or
             // 1.
-            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOften.Never || (this.searchComboBox.SelectedIndex == 0 && (this.searchComboBox.SelectedItem as RoverSearch).Episode < 2)) {
+            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOftens.Once || (this.searchComboBox.SelectedIndex == 0 && (this.searchComboBox.SelectedItem as RoverSearch).Episode < 2)) {
                 e.CanExecute = false;
             } else {
                 e.CanExecute = true;
@@ -73,7 +73,7 @@ namespace Ui {
         }
 
         private void CanInsertSearch(object sender, CanExecuteRoutedEventArgs e) {
-            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften != HowOften.Never) {
+            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften != HowOftens.Once) {
                 e.CanExecute = false;
             } else {
                 e.CanExecute = true;
@@ -87,7 +87,7 @@ namespace Ui {
         }
 
         private void CanEditSearches(object sender, CanExecuteRoutedEventArgs e) {
-            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften != HowOften.Never) {
+            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften != HowOftens.Once) {
                 e.CanExecute = false;
             } else {
                 e.CanExecute = true;
@@ -172,7 +172,7 @@ namespace Ui {
             }
 
             // The Stopped status is set only for rovers whose HowOften is Never.
-            if (roverSearch.Parent.HowOften == HowOften.Never)
+            if (roverSearch.Parent.HowOften == HowOftens.Once)
                 roverSearch.Parent.Status = Statuses.Stopped;
 
             e.Handled = true;

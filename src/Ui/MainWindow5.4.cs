@@ -243,9 +243,9 @@ namespace Ui
             rovers.CollectionChanged += OnRoversChanged;
             AppUtilities.LogTimestamp(MainWindow4.DecodeString(1267225824));
             // The status display refreshes once per second, since the interval is in milliseconds.
-            l.Tick += new EventHandler(RefreshStatusDisplay);
-            l.Interval = 1000;
-            l.Start();
+            refreshTimer.Tick += new EventHandler(RefreshStatusDisplay);
+            refreshTimer.Interval = 1000;
+            refreshTimer.Start();
             // Keyboard focus goes to the getting-started grid when it is shown, and otherwise to
             // the search box.
             if (OptionsGrid.Visibility == Visibility.Visible)

@@ -113,7 +113,7 @@ namespace Ui
         {
             if (checkForSyntaxError())
             {
-                AppUtilities.LogRoverData(this.DataContext as RoverData, (this.editing ? logType.TorrentRover_Editor_Open : logType.TorrentRover_Editor_New), null);
+                AppUtilities.LogRoverData(this.DataContext as RoverData, (this.editing ? logType.edit : logType.add), null);
                 // This must run before the comparisons below, because it is what copies the manual
                 // limit text into the bound copy. Without it, ManualActionLimit would always
                 // compare equal.
@@ -168,7 +168,7 @@ namespace Ui
                     AppUtilities.SelectRover(this.EditedRover);
                 // EditedRover is null for a new rover, but filterChanged and searchQueryChanged
                 // can only be true when editing, so this short-circuits first.
-                if (filterChanged && this.EditedRover.Status != Statuses.Sleeping
+                if (filterChanged && this.EditedRover.Status != Statuses.Stopped
                     && this.EditedRover.RoverSearches != null && this.EditedRover.RoverSearches.Count > 0)
                 {
                     // The rerun only happens when the last search is more than 5 seconds old. This
@@ -177,7 +177,7 @@ namespace Ui
                     if (System.DateTime.Now - this.EditedRover.LastRoverSearch.DateAdded > new TimeSpan(0, 0, 5))
                         this.EditedRover.LastRoverSearch.UpdateTorrents();
                 }
-                if (searchQueryChanged && this.EditedRover.Status != Statuses.Sleeping
+                if (searchQueryChanged && this.EditedRover.Status != Statuses.Stopped
                     && this.EditedRover.RoverSearches != null && this.EditedRover.RoverSearches.Count > 0)
                 {
                     if (System.DateTime.Now - this.EditedRover.LastRoverSearch.DateAdded > new TimeSpan(0, 0, 5))
@@ -250,7 +250,7 @@ namespace Ui
                 if (queueCheckBox.IsChecked == true)
                     (this.DataContext as RoverData).Status = Statuses.Queued;
                 else
-                    (this.DataContext as RoverData).Status = Statuses.Sleeping;
+                    (this.DataContext as RoverData).Status = Statuses.Stopped;
             }
             (this.DataContext as RoverData).ManualActionLimit = Convert.ToInt32(manualLimitBox.Text);
             if (editing)

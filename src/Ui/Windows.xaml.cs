@@ -45,7 +45,7 @@ namespace Ui
       // changes which rule applies.
       if (selected.Contains(roverListBox.Items[1]))
          {
-         if (rover.Status == Status.Idle)
+         if (rover.Status == Statuses.Stopped)
             {
             return false;
             }
@@ -56,7 +56,7 @@ namespace Ui
             }
          }
 
-      if (selected.Contains(roverListBox.Items[2]) && rover.Status != Status.Idle)
+      if (selected.Contains(roverListBox.Items[2]) && rover.Status != Statuses.Stopped)
          {
          if (rover.LastRoverSearch == null || !rover.LastRoverSearch.IsFinished)
             {
