@@ -9,7 +9,14 @@ namespace Ui
     public static partial class AppUtilities
     {
 
-        public static ObservableCollection<string> DefaultRoverNames = new ObservableCollection<string>();
+        // The twelve categories, read through the same keys RefreshCounters counts them by.
+        public static ObservableCollection<string> DefaultRoverNames = new ObservableCollection<string>
+        {
+            MainWindow4.LoadCachedString(881668371), MainWindow4.DecodeString(1267225967), MainWindow4.LookupString(2046535873),
+            MainWindow4.LoadCachedString(881668368), MainWindow4.DecodeString(1267225966), MainWindow4.LookupString(2046535872),
+            MainWindow4.LoadCachedString(881668493), MainWindow4.DecodeString(1267225965), MainWindow4.LookupString(2046535875),
+            MainWindow4.LoadCachedString(881668369), MainWindow4.DecodeString(1267225964), MainWindow4.LookupString(2046535874)
+        };
         
         static Action RefreshRequested, ShutdownRequested, SaveRequested, ResetRequested;
 

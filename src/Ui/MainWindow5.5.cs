@@ -144,7 +144,7 @@ namespace Ui
                 {
                     if ((column.DisplayIndex == index))
                     {
-                        TorrentRover.Properties.Settings.Default.lvRColumnOrder = TorrentRover.Properties.Settings.Default.lvRColumnOrder + column.Header + ",";
+                        TorrentRover.Properties.Settings.Default.lvRColumnOrder = TorrentRover.Properties.Settings.Default.lvRColumnOrder + column.Header + "+";
                     }
 
                 }
@@ -227,7 +227,7 @@ namespace Ui
                 {
                     if (column.DisplayIndex == index)
                     {
-                        TorrentRover.Properties.Settings.Default.lvTColumnOrder = TorrentRover.Properties.Settings.Default.lvTColumnOrder + column.Header + ",";
+                        TorrentRover.Properties.Settings.Default.lvTColumnOrder = TorrentRover.Properties.Settings.Default.lvTColumnOrder + column.Header + "+";
                     }
                 }
             }
