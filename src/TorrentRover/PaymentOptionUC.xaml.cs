@@ -7,7 +7,7 @@ namespace TorrentRover
     /// <summary>
     /// Plain holder with no validation; null text fields print as empty.
     /// </summary>
-    public class PaymentOption
+    public partial class PaymentOption
     {
         private string _description;
         private string _priceString;

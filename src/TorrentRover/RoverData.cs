@@ -9,7 +9,7 @@ namespace TorrentRover
     /// One saved search and its history of runs. Changes to runs and settings are turned into
     /// property notifications for the interface.
     /// </summary>
-    public class RoverData : INotifyPropertyChanged
+    public partial class RoverData : INotifyPropertyChanged
     {
         /// <summary>
         /// Subscribes to the collection created by the field initializer.

@@ -10,7 +10,7 @@ using Ui;
 
 namespace TorrentRover
 {
-    public class TorrentData : INotifyPropertyChanged
+    public partial class TorrentData : INotifyPropertyChanged
     {
         public override string ToString()
         {

@@ -6,7 +6,7 @@ using System.Windows;
 
 namespace Ui{
     [ValueConversion(typeof(int), typeof(int))]
-    public class IntSignConverter : IValueConverter {
+    public partial class IntSignConverter : IValueConverter {
         
         object IValueConverter.Convert(object o, Type type, object parameter,
           CultureInfo culture) {
@@ -31,7 +31,7 @@ namespace Ui{
     }
 
     [ValueConversion(typeof(int), typeof(string))]
-    public class IntTextConverter : IValueConverter {
+    public partial class IntTextConverter : IValueConverter {
 
         object IValueConverter.Convert(object o, Type type, object parameter,
           CultureInfo culture) {

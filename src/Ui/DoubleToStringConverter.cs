@@ -4,7 +4,7 @@ using System.Windows.Data;
 namespace Ui
 {
 	[ValueConversion(typeof(double), typeof(string))]
-	public class DoubleToStringConverter : IValueConverter
+	public partial class DoubleToStringConverter : IValueConverter
 	{
 		static DoubleToStringConverter()
 		{

@@ -4,7 +4,7 @@ using System.Windows.Data;
 namespace Ui
 {
 	[ValueConversion(typeof(long), typeof(string))]
-	public class LongToStringConverter : IValueConverter
+	public partial class LongToStringConverter : IValueConverter
 	{
 		static LongToStringConverter()
 		{

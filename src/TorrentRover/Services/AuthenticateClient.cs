@@ -3,7 +3,7 @@ namespace TorrentRover.Services {
 
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class AuthenticateClient : System.ServiceModel.ClientBase<IAuthenticate>, IAuthenticate {
+    public partial class AuthenticateClient : System.ServiceModel.ClientBase<IAuthenticate>, IAuthenticate {
 
         private BeginOperationDelegate onBeginGetRegexesDelegate;
 

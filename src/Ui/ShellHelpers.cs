@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace Ui
+{
+    /// <summary>
+    /// Lookup tables from column keys, titles and headers to case numbers, built on first use by
+    /// MainWindow5 and kept for the life of the program.
+    /// </summary>
+    internal static class ShellHelpers
+    {
+        internal static Dictionary<string, int> LookupOne;
+        internal static Dictionary<string, int> LookupTwo;
+        internal static Dictionary<string, int> LookupThree;
+        internal static Dictionary<string, int> LookupNine;
+    }
+}
