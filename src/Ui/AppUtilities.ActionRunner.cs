@@ -39,7 +39,7 @@ namespace Ui
                     Search.DateLastRan = RunDate;
                 }
 
-                if (site == TorrentData.Sites.thePirateBay)
+                if (site == TorrentData.Sites.isoHunt)
                 {
                     // PagesTotal only grows; a smaller page count from a later call never lowers
                     // it.

@@ -73,7 +73,7 @@ namespace Ui {
         }
 
         private void CanInsertSearch(object sender, CanExecuteRoutedEventArgs e) {
-            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften != HowOftens.Once) {
+            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOftens.Once) {
                 e.CanExecute = false;
             } else {
                 e.CanExecute = true;
@@ -87,7 +87,7 @@ namespace Ui {
         }
 
         private void CanEditSearches(object sender, CanExecuteRoutedEventArgs e) {
-            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften != HowOftens.Once) {
+            if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOftens.Once) {
                 e.CanExecute = false;
             } else {
                 e.CanExecute = true;
