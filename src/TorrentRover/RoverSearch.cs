@@ -250,8 +250,8 @@ namespace TorrentRover
         /// <summary>
         /// The date the run is due from. A date the user set for the rover's next success applies
         /// to its newest run. An episode of a recurring rover is otherwise due a week after the
-        /// upload of the previous episode's best finished torrent. Any other run counts from the
-        /// date it was added.
+        /// upload of the previous episode's best finished torrent, when that date is known. Any other
+        /// run counts from the date it was added.
         /// </summary>
         public DateTime GetDateToUseForAgeCalcs()
         {
@@ -262,7 +262,7 @@ namespace TorrentRover
                 if ((int)Parent.HowOften != 0 && Parent.RoverSearches != null)
                 {
                     int index = Parent.RoverSearches.IndexOf(this);
-                    if (index > 0 && Parent.RoverSearches[index - 1].BestFinishedTorrent != null)
+                    if (index > 0 && Parent.RoverSearches[index - 1].BestFinishedTorrent != null && Parent.RoverSearches[index - 1].BestFinishedTorrent.DateUploaded != new DateTime())
                         return DateTime.Now.Subtract(Parent.RoverSearches[index - 1].BestFinishedTorrent.Age).AddDays(7);
                 }
             }

@@ -65,6 +65,11 @@ namespace Ui
             }
 
             JumpList jl = JumpList.GetJumpList(Application.Current);
+            if (jl == null)
+            {
+                jl = new JumpList();
+                PurchaseSummaryWindow.ApplyJumpList(Application.Current, jl, 161, 138);
+            }
 
             // Old quick-link entries are removed first so that calling this again does not add the
             // six links a second time.

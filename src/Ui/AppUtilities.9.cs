@@ -209,11 +209,12 @@ static public partial class AppUtilities
         search.DateLastRan = DateTime.Now;
 
         //initialize torrentdata download
-        StartSearch(search, 1, new ActionRunner
+        ActionRunner runner = new ActionRunner
         {//on download finished
             //reset lastran if doing a STOP Download
             Search = search, RunDate = isStop ? previousRun : search.DateLastRan
-        }.SyncTorrents, isStop);
+        };
+        StartSearch(search, 1, (results, pages, keepLastRunDate, site) => runner.SyncTorrents(results, pages, keepLastRunDate && !isStop, site), isStop);
     }
 }
 }
