@@ -693,6 +693,7 @@ namespace TorrentRover
                         }
                     }
                     OnPropertyChanged("DateNextRun");
+                    OnPropertyChanged("ForegroundColor");
                     Ui.AppUtilities.RefreshCounters();
                     break;
                 // A run's torrent list changed, so the flattened Torrents view is re-raised.
