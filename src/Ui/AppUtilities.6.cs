@@ -147,9 +147,9 @@ namespace Ui
                 return;
             }
             string status = TitleTextExtensions.ToLowerSafe(ret);
-            // The final != test alone decides the branch: any content other than that one value
-            // takes the retry path, which already covers the three == tests before it.
-            if (status == MainWindow4.LookupString(2046535957) || status == MainWindow4.LookupString(2046535956) || status == MainWindow4.LookupString(2046535959) || status != MainWindow4.LookupString(2046535958))
+            // Content equal to one of the four rejected values takes the retry path; any other
+            // content is a downloaded file and goes on to the success branch.
+            if (status == MainWindow4.LookupString(2046535957) || status == MainWindow4.LookupString(2046535956) || status == MainWindow4.LookupString(2046535959) || status == MainWindow4.LookupString(2046535958))
             {
                 // The rejected file is deleted before retrying so the next download does not meet
                 // a stale copy.

@@ -48,7 +48,7 @@ namespace Ui
             }
 
             int howOftenChecked = int.MinValue;
-            if ((int)parser.search.Parent.HowOften != 0)
+            if (parser.search.Parent != null && (int)parser.search.Parent.HowOften != 0)
             {
                 TimeSpan UpdateAge = new TimeSpan();
                 if (parser.search.Parent != null)

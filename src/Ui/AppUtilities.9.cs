@@ -82,11 +82,11 @@ static public partial class AppUtilities
         if (string.IsNullOrEmpty(path)) return;
         var settings = TorrentRover.Properties.Settings.Default;
         // First the path is removed, then the separator left behind is collapsed. Each check below
-        // trims one character from one end only.
+        // trims one separator from one end only, when the list starts or ends with it.
         settings.OpenTrfs = TitleTextExtensions.ReplaceText(settings.OpenTrfs, path, MainWindow4.LookupString(2046535784));
         settings.OpenTrfs = TitleTextExtensions.ReplaceText(settings.OpenTrfs, MainWindow4.LookupString(2046536051), MainWindow4.DecodeString(1267225921));
-        if (settings.OpenTrfs.Contains(MainWindow4.LookupString(2046535906))) settings.OpenTrfs = settings.OpenTrfs.Substring(1);
-        if (settings.OpenTrfs.Contains(MainWindow4.LookupString(2046535906))) settings.OpenTrfs = settings.OpenTrfs.Substring(0, settings.OpenTrfs.Length - 1);
+        if (settings.OpenTrfs.StartsWith(MainWindow4.LookupString(2046535906), StringComparison.Ordinal)) settings.OpenTrfs = settings.OpenTrfs.Substring(1);
+        if (settings.OpenTrfs.EndsWith(MainWindow4.LookupString(2046535906), StringComparison.Ordinal)) settings.OpenTrfs = settings.OpenTrfs.Substring(0, settings.OpenTrfs.Length - 1);
         settings.Save();
     }
 

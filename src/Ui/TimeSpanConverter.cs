@@ -34,7 +34,7 @@ namespace Ui
             {
                 Double doubleValue = span.TotalSeconds;
 
-                return doubleValue.ToString(MainWindow4.LookupString(2046536108)) + MainWindow4.LoadCachedString(881668231);
+                return doubleValue.ToString(MainWindow4.LookupString(2046536108), CultureInfo.InvariantCulture) + MainWindow4.LoadCachedString(881668231);
             }
 
             // The branches run in ascending order, so each one only sees spans at least as large
@@ -43,14 +43,14 @@ namespace Ui
             {
                 Double doubleValue = NullableBoolToVisibilityConverter.ToTotalUnits(ref span, 139, 184);
 
-                return doubleValue.ToString(MainWindow4.DecodeString(1267225886)) + MainWindow4.LookupString(2046536111);
+                return doubleValue.ToString(MainWindow4.DecodeString(1267225886), CultureInfo.InvariantCulture) + MainWindow4.LookupString(2046536111);
             }
 
             if (IntTextConverter.CompareTimeSpans(span, new TimeSpan(1, 0, 0, 0), 318, 343))
             {
                 Double doubleValue = NullableBoolToVisibilityConverter.ToTotalUnits(ref span, 907, 959);
 
-                return doubleValue.ToString(MainWindow4.DecodeString(1267225886)) + MainWindow4.LookupString(2046536110);
+                return doubleValue.ToString(MainWindow4.DecodeString(1267225886), CultureInfo.InvariantCulture) + MainWindow4.LookupString(2046536110);
             }
 
             // Seven days and more fall through to weeks, e.g. 10.5 days becomes 1.5 weeks.
@@ -58,13 +58,13 @@ namespace Ui
             {
                 Double doubleValue = span.TotalDays;
 
-                return doubleValue.ToString(MainWindow4.LookupString(2046536108)) + MainWindow4.LoadCachedString(881668228);
+                return doubleValue.ToString(MainWindow4.LookupString(2046536108), CultureInfo.InvariantCulture) + MainWindow4.LoadCachedString(881668228);
             }
 
             // TotalDays is fractional, so 10 days yields about 1.43 weeks before formatting.
             Double weeks = span.TotalDays / 7;
 
-            return weeks.ToString(MainWindow4.LookupString(2046536108)) + MainWindow4.LoadCachedString(881668229);
+            return weeks.ToString(MainWindow4.LookupString(2046536108), CultureInfo.InvariantCulture) + MainWindow4.LoadCachedString(881668229);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -108,7 +108,7 @@ namespace Ui
                         if (!string.IsNullOrEmpty(fractionPart))
                         {
                             // The fraction is turned into milliseconds, e.g. ".25" gives 250.
-                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart) * 1000);
+                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 1000);
 
                             milliseconds = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
                         }
@@ -136,7 +136,7 @@ namespace Ui
                         {
                             // The fraction is turned into seconds, e.g. "2.5m" gives 2 minutes and
                             // 30 seconds.
-                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart) * 60);
+                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60);
 
                             seconds = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
                         }
@@ -164,7 +164,7 @@ namespace Ui
                         {
                             // The fraction is turned into minutes, e.g. "1.5h" gives 1 hour and 30
                             // minutes.
-                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart) * 60);
+                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60);
 
                             minutes = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
                         }
@@ -192,7 +192,7 @@ namespace Ui
                         {
                             // Day fractions are kept as minutes, e.g. ".5d" gives 720 minutes,
                             // which TimeSpan carries into 12 hours.
-                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart) * 60 * 24);
+                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60 * 24);
 
                             minutes = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
                         }
@@ -220,7 +220,7 @@ namespace Ui
                         {
                             // Week fractions are kept as minutes, e.g. ".5w" gives 5040 minutes,
                             // that is 3.5 days.
-                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart) * 60 * 24 * 7);
+                            double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60 * 24 * 7);
 
                             minutes = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
                         }
