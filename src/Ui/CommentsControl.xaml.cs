@@ -16,8 +16,8 @@ namespace Ui
         private string commentText;
 
         private Regex linkParser = new Regex(
-            @"\b(?:((?:https?|[ftp]):\/\/|mailto:)|www\.)[-a-z0-9+&@#/%?=~_|!:,.;]*[-a-z0-9+&@#/%=~_|]",
-            RegexOptions.Multiline | RegexOptions.CultureInvariant | RegexOptions.IgnorePatternWhitespace);
+            @"\b(?:((?:https?|ftp):\/\/|mailto:)|www\.)[-a-z0-9+&@#/%?=~_|!:,.;]*[-a-z0-9+&@#/%=~_|]",
+            RegexOptions.Multiline | RegexOptions.CultureInvariant | RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
 
         public CommentControl()
         {

@@ -55,9 +55,9 @@ namespace Ui
 
                 MainApplication.TrayIcon.TrayLeftMouseUp += OnTrayMouseClick;
                 MainApplication.TrayIcon.TrayRightMouseUp += OnTrayContextMenuOpen;
-                // Both handlers run on a right-button release, so the context menu opens and the
-                // windows are restored together.
-                MainApplication.TrayIcon.TrayRightMouseUp += OnTrayOpenClicked;
+                // A double click always restores the windows; a right-button release only opens
+                // the context menu.
+                MainApplication.TrayIcon.TrayMouseDoubleClick += OnTrayOpenClicked;
                 UpdateTitleAndTooltip();
                 MainApplication.TrayIcon.TrayBalloonTipClicked += OnRefreshClick;
             }
@@ -235,7 +235,7 @@ namespace Ui
                 Search = str,
                 Status = Statuses.Queued,
                 UseAutoActionLimit = false,
-                Rank = rovers.Count + 1
+                Rank = (rovers == null ? 0 : rovers.Count) + 1
             };
 
             AppUtilities.LogRoverData(result, logType.add, null);
@@ -247,7 +247,7 @@ namespace Ui
             result.RoverSearches.Add(new RoverSearch() { ignoreTorrents_CollectionChanged = false });
 
             // The collection is created lazily if it does not exist yet. Rank was computed above
-            // from the count, which assumes it already existed.
+            // from the count, or is 1 when it did not exist.
             if (rovers == null)
                 rovers = new System.Collections.ObjectModel.ObservableCollection<RoverData>();
 

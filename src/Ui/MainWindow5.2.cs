@@ -106,7 +106,7 @@ namespace Ui {
 				// shows this search's torrents; otherwise the scroll waits until generation
 				// finishes.
 				if (torrentGrid.ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated
-					&& torrentGrid.Items.SourceCollection != null
+					&& torrentGrid.Items.SourceCollection != null && torrentGrid.Items.Count > 0
 					&& torrentGrid.Items[0] == (searchComboBox.SelectedItem as RoverSearch).Torrents[0])
 					ScrollToFirstTorrent();
 				else

@@ -76,20 +76,20 @@ namespace Ui {
                     oldFile.Delete();
                 return;
             }
-            // IsTimerRunning acts as the busy flag. It is set before the read-only check and the
+            // IsTimerRunning acts as the busy flag. It is set after the read-only check, before the
             // worker is queued, and cleared at the end of the synchronous path or by
             // SaveRoversWorker.
-            MainApplication.IsTimerRunning = true;
             FileInfo file = new FileInfo(filename);
             // The read-only attribute is cleared so the StreamWriter can overwrite the file.
             if (file.Exists)
                 file.IsReadOnly = false;
+            MainApplication.IsTimerRunning = true;
             if (!synchronous) {
                 WaitCallback callback = new WaitCallback(SaveRoversWorker);
-                // The request carries a reference to the live rovers collection, so the worker
-                // serializes whatever it holds when it runs.
+                // The request carries a copy of the rovers collection taken here, so rovers added or
+                // removed while the worker runs do not change the list it serializes.
                 RoverSaveRequest request = default(RoverSaveRequest);
-                request.rovers2 = rovers;
+                request.rovers2 = new ObservableCollection<RoverData>(rovers);
                 request.filter = filename;
                 // isActive carries the showErrors choice to the worker thread.
                 request.isActive = showErrors;
@@ -271,11 +271,13 @@ namespace Ui {
             }
             else {
                 // With no usable path, the collection is saved through a Save As prompt; otherwise
-                // it is saved in place. In both cases it is cleared afterwards.
+                // it is saved in place. It is cleared afterwards, unless the prompt was cancelled.
                 if (AuthenticateClient.PathExistsOrEmpty(MainApplication.GetCurrentTrfPath(), 602, 611))
                     SaveRoversAs(true, "TorrentRovers-Backup.trfs");
                 else
                     SaveRovers(true);
+                if (string.IsNullOrEmpty(MainApplication.GetCurrentTrfPath()))
+                    return;
                 rovers.Clear();
                 AppUtilities.UpdateOpenTrfs(MainApplication.GetCurrentTrfPath());
                 MainApplication.ActivateTrf(null);

@@ -79,8 +79,9 @@ namespace Ui
                     }
                     // Matches are found by GUID rather than by reference, so copies of the torrent
                     // that are different objects are removed too. Each match is removed from its
-                    // own Parent.Torrents, which may be the very list this loop is walking.
-                    for (roverIndex = 0; roverIndex < roverTorrents.Count; roverIndex++)
+                    // own Parent.Torrents, which may be the very list this loop is walking, so the
+                    // loop walks backwards and a removal never skips the next entry.
+                    for (roverIndex = roverTorrents.Count - 1; roverIndex >= 0; roverIndex--)
                     {
                         if (roverTorrents[roverIndex].GUID == deletedTorrent.GUID)
                         {

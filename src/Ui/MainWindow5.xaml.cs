@@ -170,9 +170,9 @@ namespace Ui
 
         public static bool IsGreaterThan(int value, int threshold)
         {
-            // Subtraction can overflow for values far apart, for example int.MinValue against a
-            // positive threshold, which would flip the result.
-            if (value - threshold > 0) return true;
+            // Compared directly: a subtraction could overflow for values far apart, for example
+            // int.MinValue against a positive threshold, which would flip the result.
+            if (value > threshold) return true;
             return false;
         }
 

@@ -27,13 +27,13 @@ namespace Ui {
             dialog.Title = global::Ui.MainWindow4.DecodeString(1267225792);
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 // Picking a list that is already open asks for confirmation; on yes the dialog is
-                // shown again through a recursive call, and on return the chosen file is still
-                // loaded below.
+                // shown again through a recursive call, which loads the file picked there.
                 if (TorrentRover.Properties.Settings.Default.OpenTrfs.Contains(dialog.FileName)) {
                     if (System.Windows.MessageBox.Show(global::Ui.MainWindow4.DecodeString(1267225823), global::Ui.MainWindow4.LoadCachedString(881668444), System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Exclamation, System.Windows.MessageBoxResult.Yes) != System.Windows.MessageBoxResult.Yes) {
                         return;
                     }
                     OpenRoverFile(sender, e);
+                    return;
                 }
                 try {
                     LoadRovers(dialog.FileName, true);
@@ -103,9 +103,9 @@ namespace Ui {
                         // opened is reported by the outer handler and no stream is left to close.
                         System.IO.FileStream stream = new System.IO.FileStream(global::Ui.SearchWindow.GetSelectedFiles(dialog, 757, 735)[index], System.IO.FileMode.Open);
                         try {
-                            // This flag is raised for the whole import and lowered only after the
-                            // searches and counters have been rebuilt; if deserializing throws, it
-                            // is not lowered here.
+                            // This flag is raised for the whole import and lowered after the
+                            // searches and counters have been rebuilt, or by the handler below when
+                            // deserializing throws.
                             global::Ui.MainApplication.IsUpgradeChecked = true;
                             System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(TorrentRover.Services.AppStartupCompletedEventArgs.ResolveType(typeof(System.Collections.ObjectModel.ObservableCollection<TorrentRover.RoverData>).TypeHandle, 82, 90));
                             System.Collections.ObjectModel.ObservableCollection<TorrentRover.RoverData> importedRovers = (System.Collections.ObjectModel.ObservableCollection<TorrentRover.RoverData>)TorrentRover.Services.DownloadCheckCompletedEventArgs.DeserializeStream(serializer, stream, 54, 50);
@@ -121,6 +121,7 @@ namespace Ui {
                             global::Ui.MainApplication.IsUpgradeChecked = false;
                             global::Ui.AppUtilities.UpdateAllTorrents();
                         } catch (System.Exception ex) {
+                            global::Ui.MainApplication.IsUpgradeChecked = false;
                             global::Ui.AppUtilities.SendExceptionReport(ex, global::Ui.MainWindow4.LookupString(2046535831), false);
                             System.Windows.MessageBox.Show(global::Ui.MainWindow4.DecodeString(1267225817) + dialog.FileNames[index] + global::Ui.MainWindow4.LookupString(2046535830));
                         }

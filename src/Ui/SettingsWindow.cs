@@ -354,7 +354,7 @@ namespace Ui
 
         /// <summary>
         /// Default button is No. Reset only continues on an explicit Yes. It resets the settings,
-        /// saves at once, and then re-syncs the checkboxes.
+        /// saves at once, refills every box, and then re-syncs the checkboxes.
         /// </summary>
         private void ResetDefaultsConfirm_Btn_Click(object sender, RoutedEventArgs e)
         {
@@ -362,6 +362,7 @@ namespace Ui
             {
                 TorrentRover.Properties.Settings.Default.Reset();
                 TorrentRover.Properties.Settings.Default.Save();
+                SettingsS_Loading(null, null);
                 ResetAllTabsToDefaults();
             }
         }
@@ -757,6 +758,8 @@ namespace Ui
 
             ShowQuickLinkInJumpListCheck.IsChecked = !TorrentRover.Properties.Settings.Default.ShowQuickLinkInJumpList;
             ShowQuickLinkInJumpListCheck.IsChecked = TorrentRover.Properties.Settings.Default.ShowQuickLinkInJumpList;
+            // Unchecking a later jump list box can force "recent" back on, so it is set once more.
+            ShowRecentInJumpListCheck.IsChecked = TorrentRover.Properties.Settings.Default.ShowRecentTRFsInJumpList;
 
             QueueRoverCheck.IsChecked = !TorrentRover.Properties.Settings.Default.QueueRover;
             QueueRoverCheck.IsChecked = TorrentRover.Properties.Settings.Default.QueueRover;

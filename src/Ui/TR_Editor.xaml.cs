@@ -75,7 +75,8 @@ namespace Ui
                     this.seasonBox.Text = EditedRover.RoverSearches[0].Season.ToString();
                     this.episodeBox.Text = EditedRover.RoverSearches[0].Episode.ToString();
                     this.howOftenComboBox.IsEnabled = false;
-                    this.scheduleGroupBox.Visibility = System.Windows.Visibility.Hidden;
+                    this.scheduleGroupBox.Visibility = (int)EditedRover.HowOften == 0 ? System.Windows.Visibility.Hidden : System.Windows.Visibility.Visible;
+                    this.scheduleGroupBox.IsEnabled = false;
                 }
                 // The search text stays editable while there is at most one search. With two or
                 // more, the earlier results would no longer match the text.
@@ -252,7 +253,8 @@ namespace Ui
                 else
                     (this.DataContext as RoverData).Status = Statuses.Stopped;
             }
-            (this.DataContext as RoverData).ManualActionLimit = Convert.ToInt32(manualLimitBox.Text);
+            if (!string.IsNullOrEmpty(manualLimitBox.Text))
+                (this.DataContext as RoverData).ManualActionLimit = Convert.ToInt32(manualLimitBox.Text);
             if (editing)
                 return;
             if ((this.DataContext as RoverData).RoverSearches == null)
