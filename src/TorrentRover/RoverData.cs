@@ -168,7 +168,8 @@ namespace TorrentRover
         /// counts only runs with a BestFinishedTorrent and throws when none has one. For example,
         /// with best scores 100 and 80 and a highest second-best of 60: min(100-10, round(160/2)) =
         /// 80, then min with minBest 80 gives 80, then max with the average minus 20 (90-20 = 70)
-        /// gives 80, then max with 60+10 gives 80.
+        /// gives 80, then max with 60+10 gives 80. With no second-best at all, the midpoint term is
+        /// maxBest itself and the 60+10 floor drops out.
         /// </summary>
         int DemandPredictor()
         {
@@ -213,7 +214,7 @@ namespace TorrentRover
                 // Math.Round rounds a midpoint to the even neighbour by default, so 80.5 becomes
                 // 80 and 81.5 becomes 82.
                 return Math.Max(Math.Max(Math.Min(
-                                Math.Min(maxBest - 10, Convert.ToInt32(Math.Round(Convert.ToDouble(maxBest + maxSecondBest) / 2)))
+                                Math.Min(maxBest - 10, (maxSecondBest == int.MinValue ? maxBest : Convert.ToInt32(Math.Round(Convert.ToDouble(maxBest + maxSecondBest) / 2))))
                                 , minBest),
                     total / torrentCount - 20),
                     maxSecondBest + 10);
@@ -222,7 +223,7 @@ namespace TorrentRover
             // left out.
             if (torrentCount > 0)
             {
-                return Math.Max(Math.Min(Math.Min(maxBest - 10, Convert.ToInt32(Math.Round(Convert.ToDouble(maxBest + maxSecondBest) / 2))), minBest),
+                return Math.Max(Math.Min(Math.Min(maxBest - 10, (maxSecondBest == int.MinValue ? maxBest : Convert.ToInt32(Math.Round(Convert.ToDouble(maxBest + maxSecondBest) / 2)))), minBest),
                     maxSecondBest + 10);
             }
             throw new Exception("Not found!");

@@ -142,14 +142,14 @@ namespace TorrentRover
         {
             // int.MinValue in Seeders or Leechers marks an unknown count, and the result is then
             // double.MinValue. Otherwise the quotient is rounded to two places, so 10 seeders and
-            // 4 leechers give 2.5.
+            // 4 leechers give 2.5; zero leechers count as one.
             get
             {
                 if (Seeders == int.MinValue)
                     return double.MinValue;
                 if (Leechers == int.MinValue)
                     return double.MinValue;
-                return Math.Round((double)Seeders / (double)Leechers, 2);
+                return Math.Round((double)Seeders / (double)Math.Max(Leechers, 1), 2);
             }
         }
 
