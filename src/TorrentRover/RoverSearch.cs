@@ -51,7 +51,7 @@ namespace TorrentRover
 
         /// <summary>
         /// The rover's search, followed by the season and episode for a recurring rover (HowOften
-        /// other than 0), e.g. "name S02E05". Null while the run has no rover.
+        /// other than Once), e.g. "name S02E05". Null while the run has no rover.
         /// </summary>
         [XmlIgnore]
         public string Search
@@ -60,7 +60,7 @@ namespace TorrentRover
             {
                 if (Parent == null)
                     return null;
-                if ((int)Parent.HowOften == 0)
+                if (Parent.HowOften == HowOftens.Once)
                     return Parent.Search;
                 return Parent.Search + " S" + Season.ToString("00") + "E" + Episode.ToString("00");
             }
@@ -259,7 +259,7 @@ namespace TorrentRover
             {
                 if (Parent.LastRoverSearch == this && Parent.DateNextExpectedSuccess != DateTime.MinValue)
                     return Parent.DateNextExpectedSuccess;
-                if ((int)Parent.HowOften != 0 && Parent.RoverSearches != null)
+                if (Parent.HowOften != HowOftens.Once && Parent.RoverSearches != null)
                 {
                     int index = Parent.RoverSearches.IndexOf(this);
                     if (index > 0 && Parent.RoverSearches[index - 1].BestFinishedTorrent != null && Parent.RoverSearches[index - 1].BestFinishedTorrent.DateUploaded != new DateTime())
