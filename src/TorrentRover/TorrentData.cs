@@ -240,7 +240,7 @@ namespace TorrentRover
                     _IsFinished = value;
                 }
                 // The notification is raised even when the value is unchanged. Every assignment,
-                // including loading a saved result, reruns the finish handling in SetProperty.
+                // including loading a saved result, reruns the finish handling in HandlePropertyChange.
                 OnPropertyChanged("IsFinished");
             }
         }
@@ -472,7 +472,7 @@ namespace TorrentRover
         /// This reacts to a property change with follow-up work. It does nothing while
         /// MainApplication.IsUpgradeChecked is set or when the main window is not a MainWindow5.
         /// </summary>
-        private void SetProperty(string propertyName)
+        private void HandlePropertyChange(string propertyName)
         {
             if (MainApplication.IsUpgradeChecked)
                 return;
@@ -536,13 +536,13 @@ namespace TorrentRover
 
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// SetProperty runs before the parent and the listeners are told. Its follow-up
+        /// HandlePropertyChange runs before the parent and the listeners are told. Its follow-up
         /// notifications, such as Points, therefore reach them before this one does.
         /// </summary>
         private void OnPropertyChanged(string info)
         {
             if (!String.IsNullOrWhiteSpace(info))
-                SetProperty(info);
+                HandlePropertyChange(info);
             if (!String.IsNullOrWhiteSpace(info) && Parent != null)
                 Parent.UpdateFromChild(info);
             if (PropertyChanged != null)
