@@ -568,7 +568,7 @@ namespace TorrentRover
 
         private void RoverSearches_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            RoverSearches_CollectionChanged("RoverSearches");
+            UpdateDependentProperties("RoverSearches");
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace TorrentRover
         /// </summary>
         public void WireUpRoverSearches()
         {
-            RoverSearches_CollectionChanged("WireUpRoverSearches");
+            UpdateDependentProperties("WireUpRoverSearches");
         }
 
         /// <summary>
@@ -591,7 +591,7 @@ namespace TorrentRover
         /// Maps a changed property name to the derived properties that depend on it. Names with no
         /// case fall through and only reach the checks after the switch.
         /// </summary>
-        void RoverSearches_CollectionChanged(string propertyName)
+        void UpdateDependentProperties(string propertyName)
         {
             switch (propertyName)
             {
@@ -718,7 +718,7 @@ namespace TorrentRover
         {
             if (!string.IsNullOrEmpty(propertyName))
             {
-                RoverSearches_CollectionChanged(propertyName);
+                UpdateDependentProperties(propertyName);
             }
 
             PropertyChangedEventHandler handler = this.PropertyChanged;
