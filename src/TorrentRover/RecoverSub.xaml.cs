@@ -85,27 +85,27 @@ namespace TorrentRover
                 return;
             }
 
-            String returnedChallengeString = e.Result;
+            String optionsText = e.Result;
             // Only when the main window is MainWindow5 is the payload unwrapped; otherwise the raw
             // result is parsed as-is.
             if (Application.Current.MainWindow is MainWindow5)
             {
-                returnedChallengeString = AppUtilities.ReadProtectedValue(returnedChallengeString);
+                optionsText = AppUtilities.ReadProtectedValue(optionsText);
             }
 
-            if (String.IsNullOrEmpty(returnedChallengeString))
+            if (String.IsNullOrEmpty(optionsText))
             {
                 subscriptionAdded(null);
                 return;
             }
 
-            String[] splitStringByDividingByFirstOccurenceOfShift;
+            String[] optionEntries;
             ObservableCollection<PaymentOption> optionsList;
-            splitStringByDividingByFirstOccurenceOfShift = returnedChallengeString.Split('&');
+            optionEntries = optionsText.Split('&');
 
              // String.Split never returns null or an empty array, so this branch does not run; an
              // empty payload has already returned at the IsNullOrEmpty check above.
-             if (splitStringByDividingByFirstOccurenceOfShift == null || splitStringByDividingByFirstOccurenceOfShift.Length < 1)
+             if (optionEntries == null || optionEntries.Length < 1)
                 {
                     subscriptionAdded(null);
                   
@@ -114,7 +114,7 @@ namespace TorrentRover
 
             optionsList = new ObservableCollection<PaymentOption>();
 
-            foreach (String currentValue in splitStringByDividingByFirstOccurenceOfShift)
+            foreach (String currentValue in optionEntries)
             {
 
                 String[] currentValueSplit;
