@@ -70,7 +70,7 @@ namespace Ui
 
                 if (AuthenticateClient.CompareTimeSpans(UpdateAge, new TimeSpan(), 1014, 906))
                 {
-                    howOftenChecked = (int)DownloadCheckCompletedEventArgs.FloorOrCeiling(NullableBoolToVisibilityConverter.ToTotalUnits(ref UpdateAge, 84, 102), 698, 671);
+                    howOftenChecked = (int)DownloadCheckCompletedEventArgs.Ceiling(NullableBoolToVisibilityConverter.ToTotalUnits(ref UpdateAge, 84, 102), 698, 671);
                 }
             }
             

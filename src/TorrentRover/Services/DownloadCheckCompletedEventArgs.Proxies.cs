@@ -15,7 +15,7 @@ namespace TorrentRover.Services {
             }
         }
 
-        internal static double FloorOrCeiling(double value, int a, int b) {
+        internal static double Ceiling(double value, int a, int b) {
             while (true) {
                 switch (b ^ a) {
                     case 37:
