@@ -149,7 +149,7 @@ namespace TorrentRover
                     return double.MinValue;
                 if (Leechers == int.MinValue)
                     return double.MinValue;
-                return Math.Round((double)Seeders / (double)Math.Max(Leechers, 1), 2);
+                return Math.Round((double)Seeders / Math.Max(Leechers, 1), 2);
             }
         }
 
