@@ -136,8 +136,8 @@ namespace Ui {
 			if (key != null) {
 				// The lookup table is built on first use and then shared across calls; keys must
 				// be distinct or the initializer throws.
-				if (ShellHelpers.LookupOne == null)
-					ShellHelpers.LookupOne = new Dictionary<string, int>(12) {
+				if (ShellHelpers.ColumnKeyIndexes == null)
+					ShellHelpers.ColumnKeyIndexes = new Dictionary<string, int>(12) {
 						{ MainWindow4.LookupString(2046535786), 0 }, { MainWindow4.LookupString(2046535789), 1 },
 						{ MainWindow4.LookupString(2046535800), 2 }, { MainWindow4.LookupString(2046535788), 3 },
 						{ MainWindow4.LookupString(2046535791), 4 }, { MainWindow4.LookupString(2046535790), 5 },
@@ -146,7 +146,7 @@ namespace Ui {
 						{ MainWindow4.LoadCachedString(881668508), 10 }, { MainWindow4.DecodeString(1267225649), 11 }
 					};
 				int index;
-				if (ShellHelpers.LookupOne.TryGetValue(key, out index)) {
+				if (ShellHelpers.ColumnKeyIndexes.TryGetValue(key, out index)) {
 					switch (index) {
 						case 0: return MainWindow4.LoadCachedString(881668509);
 						case 1: return MainWindow4.LoadCachedString(881668498);
@@ -173,8 +173,8 @@ namespace Ui {
 		/// </summary>
 		public string ToColumnKey(string title) {
 			if (title != null) {
-				if (ShellHelpers.LookupTwo == null)
-					ShellHelpers.LookupTwo = new Dictionary<string, int>(12) {
+				if (ShellHelpers.ColumnTitleIndexes == null)
+					ShellHelpers.ColumnTitleIndexes = new Dictionary<string, int>(12) {
 						{ MainWindow4.LoadCachedString(881668509), 0 }, { MainWindow4.LoadCachedString(881668498), 1 },
 						{ MainWindow4.LoadCachedString(881668499), 2 }, { MainWindow4.LoadCachedString(881668496), 3 },
 						{ MainWindow4.LoadCachedString(881668497), 4 }, { MainWindow4.LoadCachedString(881668550), 5 },
@@ -184,7 +184,7 @@ namespace Ui {
 					};
 
 				int index;
-				if (ShellHelpers.LookupTwo.TryGetValue(title, out index)) {
+				if (ShellHelpers.ColumnTitleIndexes.TryGetValue(title, out index)) {
 					switch (index) {
 						case 0: return MainWindow4.DecodeString(1267225615);
 						case 1: return MainWindow4.DecodeString(1267225614);
@@ -211,8 +211,8 @@ namespace Ui {
 		/// </summary>
 		public string ToSortColumnName(string header) {
 			if (header != null) {
-				if (ShellHelpers.LookupThree == null)
-					ShellHelpers.LookupThree = new Dictionary<string, int>(13) {
+				if (ShellHelpers.SortHeaderIndexes == null)
+					ShellHelpers.SortHeaderIndexes = new Dictionary<string, int>(13) {
 						{ MainWindow4.DecodeString(1267225615), 0 }, { MainWindow4.DecodeString(1267225605), 1 },
 						{ MainWindow4.DecodeString(1267225604), 2 }, { MainWindow4.DecodeString(1267225603), 3 },
 						{ MainWindow4.DecodeString(1267225632), 4 }, { MainWindow4.DecodeString(1267225602), 5 },
@@ -222,7 +222,7 @@ namespace Ui {
 						{ MainWindow4.DecodeString(1267225629), 12 }
 					};
 				int iCS;
-				if (ShellHelpers.LookupThree.TryGetValue(header, out iCS)) {
+				if (ShellHelpers.SortHeaderIndexes.TryGetValue(header, out iCS)) {
 					switch (iCS) {
 						case 0: return MainWindow4.DecodeString(1267225628);
 						case 1: return MainWindow4.DecodeString(1267225605);

@@ -49,9 +49,9 @@ namespace Ui
                 
                 // The header-to-index table is built once on first use and shared through
                 // ShellHelpers; later calls reuse it unchanged.
-                if (ShellHelpers.LookupNine == null)
+                if (ShellHelpers.SearchSiteIndexes == null)
                 {
-                    ShellHelpers.LookupNine = new Dictionary<string, int>(11)
+                    ShellHelpers.SearchSiteIndexes = new Dictionary<string, int>(11)
                     {
                         { MainWindow4.LookupString(2046535809), 0 },
                         { MainWindow4.LookupString(2046535808), 1 },
@@ -68,13 +68,13 @@ namespace Ui
                 }
 
                 int searchIndex;
-                if (searchString == null || !ShellHelpers.LookupNine.TryGetValue(searchString, out searchIndex))
+                if (searchString == null || !ShellHelpers.SearchSiteIndexes.TryGetValue(searchString, out searchIndex))
                 {
                     searchIndex = -1;
                 }
                 
                 // Each of the 11 checked-menu headers maps to its own URL prefix and
-                // word-separator replacement; the index stored in LookupNine must stay in step
+                // word-separator replacement; the index stored in SearchSiteIndexes must stay in step
                 // with these case labels.
                 switch (searchIndex)
                 {
@@ -111,7 +111,7 @@ namespace Ui
                     case 10:
                         AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
-                    // Reached when no menu item is checked, a header is not in LookupNine, or the
+                    // Reached when no menu item is checked, a header is not in SearchSiteIndexes, or the
                     // header is null; a report is sent and a fallback URL is still opened, so the
                     // command always launches something.
                     default:

@@ -8,9 +8,9 @@ namespace Ui
     /// </summary>
     internal static class ShellHelpers
     {
-        internal static Dictionary<string, int> LookupOne;
-        internal static Dictionary<string, int> LookupTwo;
-        internal static Dictionary<string, int> LookupThree;
-        internal static Dictionary<string, int> LookupNine;
+        internal static Dictionary<string, int> ColumnKeyIndexes;
+        internal static Dictionary<string, int> ColumnTitleIndexes;
+        internal static Dictionary<string, int> SortHeaderIndexes;
+        internal static Dictionary<string, int> SearchSiteIndexes;
     }
 }
