@@ -20,8 +20,7 @@ namespace Ui
 				return MainWindow4.DecodeString(1267225761);
 			}
 
-			double partialValue = (double)value;
-			return partialValue.ToString();
+			return ((double)value).ToString();
 		}
 
 		/// <summary>
