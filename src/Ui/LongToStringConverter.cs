@@ -14,16 +14,16 @@ namespace Ui
 		object IValueConverter.Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			// The unboxing cast needs a boxed long; null or a boxed int throws here.
-			long partialValue = (long)value;
+			long size = (long)value;
 
 			// long.MinValue marks a missing size, so it is caught before formatting and shown as
 			// the stock text.
-			if (partialValue == long.MinValue)
+			if (size == long.MinValue)
 			{
 				return MainWindow4.LoadCachedString(881668470);
 			}
 
-			return AppUtilities.FormatByteSize(partialValue);
+			return AppUtilities.FormatByteSize(size);
 		}
 
 		object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
