@@ -32,33 +32,33 @@ namespace Ui
 
             if (IntTextConverter.CompareTimeSpans(span, new TimeSpan(0, 1, 0), 807, 846))
             {
-                Double doubleValue = span.TotalSeconds;
+                Double seconds = span.TotalSeconds;
 
-                return doubleValue.ToString(MainWindow4.LookupString(2046536108), CultureInfo.InvariantCulture) + MainWindow4.LoadCachedString(881668231);
+                return seconds.ToString(MainWindow4.LookupString(2046536108), CultureInfo.InvariantCulture) + MainWindow4.LoadCachedString(881668231);
             }
 
             // The branches run in ascending order, so each one only sees spans at least as large
             // as the previous threshold.
             if (IntTextConverter.CompareTimeSpans(span, new TimeSpan(1, 0, 0), 218, 179))
             {
-                Double doubleValue = NullableBoolToVisibilityConverter.ToTotalUnits(ref span, 139, 184);
+                Double minutes = NullableBoolToVisibilityConverter.ToTotalUnits(ref span, 139, 184);
 
-                return doubleValue.ToString(MainWindow4.DecodeString(1267225886), CultureInfo.InvariantCulture) + MainWindow4.LookupString(2046536111);
+                return minutes.ToString(MainWindow4.DecodeString(1267225886), CultureInfo.InvariantCulture) + MainWindow4.LookupString(2046536111);
             }
 
             if (IntTextConverter.CompareTimeSpans(span, new TimeSpan(1, 0, 0, 0), 318, 343))
             {
-                Double doubleValue = NullableBoolToVisibilityConverter.ToTotalUnits(ref span, 907, 959);
+                Double hours = NullableBoolToVisibilityConverter.ToTotalUnits(ref span, 907, 959);
 
-                return doubleValue.ToString(MainWindow4.DecodeString(1267225886), CultureInfo.InvariantCulture) + MainWindow4.LookupString(2046536110);
+                return hours.ToString(MainWindow4.DecodeString(1267225886), CultureInfo.InvariantCulture) + MainWindow4.LookupString(2046536110);
             }
 
             // Seven days and more fall through to weeks, e.g. 10.5 days becomes 1.5 weeks.
             if (span < new TimeSpan(7, 0, 0, 0))
             {
-                Double doubleValue = span.TotalDays;
+                Double days = span.TotalDays;
 
-                return doubleValue.ToString(MainWindow4.LookupString(2046536108), CultureInfo.InvariantCulture) + MainWindow4.LoadCachedString(881668228);
+                return days.ToString(MainWindow4.LookupString(2046536108), CultureInfo.InvariantCulture) + MainWindow4.LoadCachedString(881668228);
             }
 
             // TotalDays is fractional, so 10 days yields about 1.43 weeks before formatting.
