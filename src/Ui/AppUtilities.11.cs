@@ -95,13 +95,13 @@ namespace Ui
                     }
 
                     // The size text and every count below are normalized before they are parsed,
-                    // and ParseLeadingInt reads only the leading digits of its input.
+                    // and ParseInt reads only the leading digits of its input.
                     torrent.FileSizeLong = ParseByteSize(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.DecodeString(1267225662))));
-                    torrent.Leechers = TitleTextExtensions.ParseLeadingInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LoadCachedString(881668482))));
-                    torrent.NumOfComments = TitleTextExtensions.ParseLeadingInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LookupString(2046535803))));
-                    torrent.NumOfFiles = TitleTextExtensions.ParseLeadingInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.DecodeString(1267225661))));
-                    torrent.Rating = TitleTextExtensions.ParseLeadingInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LoadCachedString(881668483))));
-                    torrent.Seeders = TitleTextExtensions.ParseLeadingInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LookupString(2046535802))));
+                    torrent.Leechers = TitleTextExtensions.ParseInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LoadCachedString(881668482))));
+                    torrent.NumOfComments = TitleTextExtensions.ParseInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LookupString(2046535803))));
+                    torrent.NumOfFiles = TitleTextExtensions.ParseInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.DecodeString(1267225661))));
+                    torrent.Rating = TitleTextExtensions.ParseInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LoadCachedString(881668483))));
+                    torrent.Seeders = TitleTextExtensions.ParseInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LookupString(2046535802))));
 
                     // get name only
                     string titleText = groupValue(MainWindow4.LookupString(2046535805));
@@ -162,7 +162,7 @@ namespace Ui
                 // PagesTotal and will not merge any results.
                 if (pageMatches.Count > 0)
                 {
-                    pages = TitleTextExtensions.ParseLeadingInt(pageMatches[0].Groups[pagesRegex.GroupNumberFromName(MainWindow4.LookupString(2046535807))].Value);
+                    pages = TitleTextExtensions.ParseInt(pageMatches[0].Groups[pagesRegex.GroupNumberFromName(MainWindow4.LookupString(2046535807))].Value);
                 }
 
                 // Make sure we don't exceed our specified amount of pages

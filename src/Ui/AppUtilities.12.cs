@@ -213,7 +213,7 @@ namespace Ui
 					comment.Status = TitleTextExtensions.StripQualityTags(TitleTextExtensions.NormalizeTitle(commentMatch.Groups[commentRegex.GroupNumberFromName(MainWindow4.LoadCachedString(881668497))].Value));
 					comment.Reputation = TitleTextExtensions.NormalizeTitle(commentMatch.Groups[commentRegex.GroupNumberFromName(MainWindow4.LookupString(2046535934))].Value);
 					comment.PostDate = AuthenticateClient.ParseDateTime(commentMatch.Groups[commentRegex.GroupNumberFromName(MainWindow4.LookupString(2046535905))].Value, 172, 149);
-					comment.Score = TitleTextExtensions.ParseLeadingInt(commentMatch.Groups[commentRegex.GroupNumberFromName(MainWindow4.DecodeString(1267225784))].Value);
+					comment.Score = TitleTextExtensions.ParseInt(commentMatch.Groups[commentRegex.GroupNumberFromName(MainWindow4.DecodeString(1267225784))].Value);
 					comment.Comment = TitleTextExtensions.StripQualityTags(TitleTextExtensions.TrimText(commentMatch.Groups[commentRegex.GroupNumberFromName(MainWindow4.LoadCachedString(881668360))].Value));
 					comments.Add(comment);
 				}

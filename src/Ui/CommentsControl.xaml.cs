@@ -57,11 +57,11 @@ namespace Ui
 
             // Reputation is a string, so only its leading integer decides the colour of ScoreText.
             // Empty, zero or non-numeric values leave the default brush.
-            if (!String.IsNullOrEmpty(comment.Reputation) && TitleTextExtensions.ParseLeadingInt(comment.Reputation) < 0)
+            if (!String.IsNullOrEmpty(comment.Reputation) && TitleTextExtensions.ParseInt(comment.Reputation) < 0)
             {
                 ScoreText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ae2312"));
             }
-            else if (!String.IsNullOrEmpty(comment.Reputation) && TitleTextExtensions.ParseLeadingInt(comment.Reputation) > 0)
+            else if (!String.IsNullOrEmpty(comment.Reputation) && TitleTextExtensions.ParseInt(comment.Reputation) > 0)
             {
                 ScoreText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#058723"));
             }

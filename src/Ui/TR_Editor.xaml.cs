@@ -272,8 +272,8 @@ namespace Ui
             {
                 RoverSearch search = new RoverSearch();
                 search.ignoreTorrents_CollectionChanged = false;
-                search.Season = TitleTextExtensions.ParseLeadingInt(seasonBox.Text);
-                search.Episode = TitleTextExtensions.ParseLeadingInt(episodeBox.Text);
+                search.Season = TitleTextExtensions.ParseInt(seasonBox.Text);
+                search.Episode = TitleTextExtensions.ParseInt(episodeBox.Text);
                 (this.DataContext as RoverData).RoverSearches.Add(search);
             }
         }

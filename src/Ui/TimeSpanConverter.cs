@@ -101,7 +101,7 @@ namespace Ui
                         string fractionPart = text.Substring(text.IndexOf('.'));
 
                         // A missing whole part, as in ".5s", counts as zero.
-                        int seconds = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseLeadingInt(wholePart);
+                        int seconds = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseInt(wholePart);
 
                         int milliseconds = 0;
 
@@ -110,13 +110,13 @@ namespace Ui
                             // The fraction is turned into milliseconds, e.g. ".25" gives 250.
                             double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 1000);
 
-                            milliseconds = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
+                            milliseconds = TitleTextExtensions.ParseInt(rounded.ToString());
                         }
 
                         return new TimeSpan(0, 0, 0, seconds, milliseconds);
                     }
 
-                    return new TimeSpan(0, 0, 0, TitleTextExtensions.ParseLeadingInt(text), 0);
+                    return new TimeSpan(0, 0, 0, TitleTextExtensions.ParseInt(text), 0);
                 }
 
                 if (IntTextConverter.MatchText(TitleTextExtensions.ToLowerSafe(text), MainWindow4.LoadCachedString(881668250), 457, 486))
@@ -128,7 +128,7 @@ namespace Ui
                         string wholePart = text.Substring(0, text.IndexOf('.'));
                         string fractionPart = text.Substring(text.IndexOf('.'));
 
-                        int minutes = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseLeadingInt(wholePart);
+                        int minutes = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseInt(wholePart);
 
                         int seconds = 0;
 
@@ -138,13 +138,13 @@ namespace Ui
                             // 30 seconds.
                             double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60);
 
-                            seconds = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
+                            seconds = TitleTextExtensions.ParseInt(rounded.ToString());
                         }
 
                         return new TimeSpan(0, 0, minutes, seconds);
                     }
 
-                    return new TimeSpan(0, 0, TitleTextExtensions.ParseLeadingInt(text), 0, 0);
+                    return new TimeSpan(0, 0, TitleTextExtensions.ParseInt(text), 0, 0);
                 }
 
                 if (IntTextConverter.MatchText(TitleTextExtensions.ToLowerSafe(text), MainWindow4.DecodeString(1267225885), 338, 381))
@@ -156,7 +156,7 @@ namespace Ui
                         string wholePart = text.Substring(0, text.IndexOf('.'));
                         string fractionPart = text.Substring(text.IndexOf('.'));
 
-                        int hours = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseLeadingInt(wholePart);
+                        int hours = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseInt(wholePart);
 
                         int minutes = 0;
 
@@ -166,13 +166,13 @@ namespace Ui
                             // minutes.
                             double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60);
 
-                            minutes = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
+                            minutes = TitleTextExtensions.ParseInt(rounded.ToString());
                         }
 
                         return new TimeSpan(0, hours, minutes, 0);
                     }
 
-                    return new TimeSpan(0, TitleTextExtensions.ParseLeadingInt(text), 0, 0, 0);
+                    return new TimeSpan(0, TitleTextExtensions.ParseInt(text), 0, 0, 0);
                 }
 
                 if (IntTextConverter.MatchText(TitleTextExtensions.ToLowerSafe(text), MainWindow4.DecodeString(1267225884), 107, 68))
@@ -184,7 +184,7 @@ namespace Ui
                         string wholePart = text.Substring(0, text.IndexOf('.'));
                         string fractionPart = text.Substring(text.IndexOf('.'));
 
-                        int days = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseLeadingInt(wholePart);
+                        int days = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseInt(wholePart);
 
                         int minutes = 0;
 
@@ -194,13 +194,13 @@ namespace Ui
                             // which TimeSpan carries into 12 hours.
                             double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60 * 24);
 
-                            minutes = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
+                            minutes = TitleTextExtensions.ParseInt(rounded.ToString());
                         }
 
                         return new TimeSpan(days, 0, minutes, 0);
                     }
 
-                    return new TimeSpan(TitleTextExtensions.ParseLeadingInt(text), 0, 0, 0, 0);
+                    return new TimeSpan(TitleTextExtensions.ParseInt(text), 0, 0, 0, 0);
                 }
 
                 if (TitleTextExtensions.ToLowerSafe(text).EndsWith(MainWindow4.LookupString(2046536081)))
@@ -212,7 +212,7 @@ namespace Ui
                         string wholePart = text.Substring(0, text.IndexOf('.'));
                         string fractionPart = text.Substring(text.IndexOf('.'));
 
-                        int weeks = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseLeadingInt(wholePart);
+                        int weeks = string.IsNullOrEmpty(wholePart) ? 0 : TitleTextExtensions.ParseInt(wholePart);
 
                         int minutes = 0;
 
@@ -222,7 +222,7 @@ namespace Ui
                             // that is 3.5 days.
                             double rounded = Math.Round(System.Convert.ToDouble(fractionPart, CultureInfo.InvariantCulture) * 60 * 24 * 7);
 
-                            minutes = TitleTextExtensions.ParseLeadingInt(rounded.ToString());
+                            minutes = TitleTextExtensions.ParseInt(rounded.ToString());
                         }
 
                         // Whole weeks are stored as days, so "2.5w" gives 14 days plus 5040
@@ -230,7 +230,7 @@ namespace Ui
                         return new TimeSpan(weeks * 7, 0, minutes, 0);
                     }
 
-                    return new TimeSpan(TitleTextExtensions.ParseLeadingInt(text) * 7, 0, 0, 0, 0);
+                    return new TimeSpan(TitleTextExtensions.ParseInt(text) * 7, 0, 0, 0, 0);
                 }
 
                 // Text whose suffix matches no known unit is reported without an exception, then

@@ -66,7 +66,7 @@ namespace Ui
             return text.ToLower();
         }
 
-        public static int ParseLeadingInt(this string text)
+        public static int ParseInt(this string text)
         {
             // int.MinValue marks missing or empty input, so callers must tell it apart from a
             // parsed number.
@@ -76,7 +76,7 @@ namespace Ui
             // Drops one leading character and parses the rest; repeated leading characters of that
             // kind are removed one per recursive call.
             if (IntTextConverter.MatchText(text, MainWindow4.DecodeString(1267225815), 391, 426))
-                return ParseLeadingInt(text.Substring(1));
+                return ParseInt(text.Substring(1));
 
             // Convert.ToInt32 throws on text that is not a whole number or is out of Int32 range,
             // so only the empty case is handled without an exception.
