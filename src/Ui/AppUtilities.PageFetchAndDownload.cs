@@ -56,16 +56,16 @@ namespace Ui
                 }
                 else
                 {
-                    // The success path queues ResetRovers on the application dispatcher without
+                    // The success path queues SetOnlineAfterFetch on the application dispatcher without
                     // waiting, so the caller gets the text before that action runs.
                     Dispatcher dispatcher = MainWindow2.GetDispatcher(SubscriptionEditWindow.GetApplication(901, 1022), 145, 244);
                     // The delegate is created once and cached in the static field, so later calls
                     // reuse the same instance.
-                    if (RefreshRequested == null)
+                    if (SetOnlineAfterFetchAction == null)
                     {
-                        RefreshRequested = new Action(ResetRovers);
+                        SetOnlineAfterFetchAction = new Action(SetOnlineAfterFetch);
                     }
-                    ResourceStrings.BeginInvokeOnDispatcher(dispatcher, RefreshRequested, null, 332, 336);
+                    ResourceStrings.BeginInvokeOnDispatcher(dispatcher, SetOnlineAfterFetchAction, null, 332, 336);
                     result = text;
                 }
             }
@@ -75,7 +75,7 @@ namespace Ui
                 // case.
                 message = TitleTextExtensions.ToLowerSafe(PaymentOption.GetExceptionMessage(ex, 281, 381));
                 // The first retryable group of messages ends, after the last attempt, by queueing
-                // ReloadRovers and returning null.
+                // SetOfflineAfterFirstErrorGroup and returning null.
                 if (IntTextConverter.MatchText(message, MainWindow4.LookupString(2046535974), 946, 924)
                     || IntTextConverter.MatchText(message, MainWindow4.LookupString(2046535977), 461, 483))
                 {
@@ -86,11 +86,11 @@ namespace Ui
                     else
                     {
                         Dispatcher dispatcher = MainWindow2.GetDispatcher(SubscriptionEditWindow.GetApplication(299, 336), 67, 38);
-                        if (ShutdownRequested == null)
+                        if (SetOfflineAfterFirstErrorGroupAction == null)
                         {
-                            ShutdownRequested = new Action(ReloadRovers);
+                            SetOfflineAfterFirstErrorGroupAction = new Action(SetOfflineAfterFirstErrorGroup);
                         }
-                        ResourceStrings.BeginInvokeOnDispatcher(dispatcher, ShutdownRequested, null, 193, 221);
+                        ResourceStrings.BeginInvokeOnDispatcher(dispatcher, SetOfflineAfterFirstErrorGroupAction, null, 193, 221);
                         result = null;
                     }
                 }
@@ -103,11 +103,11 @@ namespace Ui
                     }
                     else
                     {
-                        if (SaveRequested == null)
+                        if (SetOfflineAfterSecondErrorGroupAction == null)
                         {
-                            SaveRequested = new Action(RefreshRovers);
+                            SetOfflineAfterSecondErrorGroupAction = new Action(SetOfflineAfterSecondErrorGroup);
                         }
-                        Application.Current.Dispatcher.BeginInvoke(SaveRequested, null);
+                        Application.Current.Dispatcher.BeginInvoke(SetOfflineAfterSecondErrorGroupAction, null);
                         result = null;
                     }
                 }
@@ -120,11 +120,11 @@ namespace Ui
                 else
                 {
                     ReportException(ex, MainWindow4.DecodeString(1267225952));
-                    if (ResetRequested == null)
+                    if (SetOfflineAfterOtherErrorAction == null)
                     {
-                        ResetRequested = new Action(ClearRovers);
+                        SetOfflineAfterOtherErrorAction = new Action(SetOfflineAfterOtherError);
                     }
-                    Application.Current.Dispatcher.BeginInvoke(ResetRequested, null);
+                    Application.Current.Dispatcher.BeginInvoke(SetOfflineAfterOtherErrorAction, null);
                     result = null;
                 }
             }

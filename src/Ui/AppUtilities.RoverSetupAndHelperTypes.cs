@@ -168,22 +168,22 @@ namespace Ui
             }
         }
 
-        private static void ResetRovers()
+        private static void SetOnlineAfterFetch()
         {
             SetStatusOnline();
         }
 
-        private static void ReloadRovers()
+        private static void SetOfflineAfterFirstErrorGroup()
         {
             SetStatusOffline();
         }
 
-        private static void RefreshRovers()
+        private static void SetOfflineAfterSecondErrorGroup()
         {
             SetStatusOffline();
         }
 
-        private static void ClearRovers()
+        private static void SetOfflineAfterOtherError()
         {
             SetStatusOffline();
         }

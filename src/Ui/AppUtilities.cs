@@ -18,7 +18,7 @@ namespace Ui
             MainWindow4.LoadCachedString(881668369), MainWindow4.DecodeString(1267225964), MainWindow4.LookupString(2046535874)
         };
         
-        static Action RefreshRequested, ShutdownRequested, SaveRequested, ResetRequested;
+        static Action SetOnlineAfterFetchAction, SetOfflineAfterFirstErrorGroupAction, SetOfflineAfterSecondErrorGroupAction, SetOfflineAfterOtherErrorAction;
 
         public delegate void PostGetSource(string message);
 
