@@ -53,11 +53,11 @@ namespace Ui {
 
         public static System.DateTime LastSyncTime;
 
-        public static string SessionId = AppUtilities.GetPrimaryPath();
+        public static string SessionId = AppUtilities.GetProductVersion();
 
-        public static string ClientToken = AppUtilities.GetPrimaryPath();
+        public static string ClientToken = AppUtilities.GetProductVersion();
 
-        public static string DeviceToken = AppUtilities.GetPrimaryPath();
+        public static string DeviceToken = AppUtilities.GetProductVersion();
 
         public static string MessageTitle = MainWindow4.DecodeString(1267225875);
         
@@ -177,12 +177,12 @@ namespace Ui {
                 TorrentRover.Properties.Settings.Default.LastTrfClosed = (ActiveTrfIndex > 0 ? GetCurrentTrfPath() : null);
                 TorrentRover.Properties.Settings.Default.Save();
             }
-            if (AppUtilities.ShouldCheckForUpdates() && !isFaulted) {
+            if (AppUtilities.IsUpdateAvailable() && !isFaulted) {
                 TorrentRover.Properties.Settings.Default.LastTrfClosed = null;
                 TorrentRover.Properties.Settings.Default.Save();
                 System.Windows.MessageBox.Show(MainWindow4.LoadCachedString(881668252), MainWindow4.LookupString(2046536087), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation, System.Windows.MessageBoxResult.OK);
             }
-            else if (AppUtilities.ShouldCheckForUpdates()) {
+            else if (AppUtilities.IsUpdateAvailable()) {
                 System.Windows.MessageBox.Show(MainWindow4.LookupString(2046536086), MainWindow4.DecodeString(1267225879), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation, System.Windows.MessageBoxResult.OK);
             }
             try {

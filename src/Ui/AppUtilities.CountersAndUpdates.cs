@@ -113,24 +113,24 @@ namespace Ui {
 		}
 		/// <summary>
 		/// Returns true as soon as any enabled channel passes its version test; the checks run in
-		/// order beta, stable, then the one keyed on the secondary path, and each compares against
-		/// the primary path.
+		/// order beta, stable, then the one keyed on the product name, and each compares against
+		/// the product version.
 		/// </summary>
-		public static bool ShouldCheckForUpdates() {
+		public static bool IsUpdateAvailable() {
 			if(TorrentRover.Properties.Settings.Default.CheckForBetaVersions) {
-				if(IsVersionNotNewer(MainApplication.ClientToken, GetPrimaryPath())) {
+				if(IsVersionNewer(MainApplication.ClientToken, GetProductVersion())) {
 					return true;
 				}
 			}
 			if(TorrentRover.Properties.Settings.Default.CheckForStableVersions) {
-				if(IsVersionNotNewer(MainApplication.SessionId, GetPrimaryPath())) {
+				if(IsVersionNewer(MainApplication.SessionId, GetProductVersion())) {
 					return true;
 				}
 			}
-			// This third test does not depend on either setting; it runs whenever the secondary
-			// path matches, even if both channels are switched off.
-			if(IntTextConverter.MatchText(GetSecondaryPath(), MainWindow4.DecodeString(1267225788), 740, 714)) {
-				if(IsVersionNotNewer(MainApplication.DeviceToken, GetPrimaryPath())) {
+			// This third test does not depend on either setting; it runs whenever the product
+			// name matches, even if both channels are switched off.
+			if(IntTextConverter.MatchText(GetProductName(), MainWindow4.DecodeString(1267225788), 740, 714)) {
+				if(IsVersionNewer(MainApplication.DeviceToken, GetProductVersion())) {
 					return true;
 				}
 			}

@@ -181,18 +181,18 @@ namespace Ui
             }
         }
 
-        public static string GetPrimaryPath()
+        public static string GetProductVersion()
         {
             return TorrentData.GetProductInfo(190, 230);
         }
 
-        public static string GetSecondaryPath()
+        public static string GetProductName()
         {
             return TorrentData.GetProductInfo(347, 258);
         }
 
         // Check if the first version is newer than the second one:
-        public static bool IsVersionNotNewer(string version, string otherVersion)
+        public static bool IsVersionNewer(string version, string otherVersion)
         {
             // Input that is rejected here throws instead of returning false, so callers must be
             // ready for an exception.

@@ -29,7 +29,7 @@ static public partial class AppUtilities
         // The signature must contain a '+', since everything from the last '+' on is dropped. This
         // line runs outside the try, so a failure here reaches the caller instead of being
         // swallowed.
-        ex = ex + Environment.NewLine + "Anonymouse account: " + TorrentRover.Properties.Settings.Default.Anonymouse + MainWindow4.LookupString(2046535950) + GetPrimaryPath() + MainWindow4.LookupString(2046536049) + signature.Substring(0, signature.LastIndexOf('+')) + MainWindow4.LoadCachedString(881668296) + MainApplication.LastActivityTime.ToString() + MainWindow4.LoadCachedString(881668297) + Crash.ToString() + Environment.NewLine + "Current Culture : " + CultureInfo.CurrentCulture.EnglishName;
+        ex = ex + Environment.NewLine + "Anonymouse account: " + TorrentRover.Properties.Settings.Default.Anonymouse + MainWindow4.LookupString(2046535950) + GetProductVersion() + MainWindow4.LookupString(2046536049) + signature.Substring(0, signature.LastIndexOf('+')) + MainWindow4.LoadCachedString(881668296) + MainApplication.LastActivityTime.ToString() + MainWindow4.LoadCachedString(881668297) + Crash.ToString() + Environment.NewLine + "Current Culture : " + CultureInfo.CurrentCulture.EnglishName;
 
         try
         {//send error report

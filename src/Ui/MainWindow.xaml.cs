@@ -91,7 +91,7 @@ namespace Ui
 
         public void UpdateTitleAndTooltip()
         {
-            Title = AppUtilities.GetSecondaryPath();
+            Title = AppUtilities.GetProductName();
 
             if (Settings.Default.ShowSearchInTitle && searchComboBox.SelectedItem != null)
                 Title = Title + MainWindow4.DecodeString(1267225652) + (searchComboBox.SelectedItem as RoverSearch).Search;
@@ -108,7 +108,7 @@ namespace Ui
             else
                 ttt = (StatusView)MainApplication.TrayIcon.TrayToolTip;
 
-            ttt.StatusLabel.Text = AppUtilities.GetSecondaryPath();
+            ttt.StatusLabel.Text = AppUtilities.GetProductName();
             ttt.TitleLabel.Text = MainWindow4.DecodeString(1267225651);
 
             if (Settings.Default.ShowRoversFileInTooltip && !string.IsNullOrWhiteSpace(MainApplication.GetCurrentTrfPath()))
@@ -129,7 +129,7 @@ namespace Ui
                 MainApplication.TrayIcon.TrayToolTip = ttt;
 
             // The taskbar description mirrors the tooltip content, with each part on its own line.
-            taskbarInfo.Description = AppUtilities.GetSecondaryPath();
+            taskbarInfo.Description = AppUtilities.GetProductName();
 
             if (Settings.Default.ShowRoversFileInTooltip)
                 if (!string.IsNullOrEmpty(MainApplication.GetCurrentTrfPath()))

@@ -18,7 +18,7 @@ namespace Ui
             StateSetter state = new StateSetter();
             state.owner = this;
             AppUtilities.LogTimestamp(MainWindow4.DecodeString(1267225620));
-            Title = AppUtilities.GetSecondaryPath();
+            Title = AppUtilities.GetProductName();
             // Reload discards any in-memory values so the saved file is the source, and every
             // later step reads the fresh values.
             Settings.Default.Reload();

@@ -133,7 +133,7 @@ namespace Ui
         {
             // The storyboard runs only while the spinner is visible; it is stopped otherwise so a
             // hidden spinner does not keep animating.
-            spinnerPath.Visibility = AppUtilities.ShouldCheckForUpdates() ? Visibility.Visible : Visibility.Collapsed;
+            spinnerPath.Visibility = AppUtilities.IsUpdateAvailable() ? Visibility.Visible : Visibility.Collapsed;
             if (spinnerPath.Visibility == Visibility.Visible)
             {
                 (spinnerButton.Resources[MainWindow4.LookupString(2046535870)] as Storyboard).Begin();

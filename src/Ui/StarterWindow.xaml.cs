@@ -36,14 +36,14 @@ namespace Ui
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            TitleText.Text = AppUtilities.GetSecondaryPath();
-            VersionText.Text = AppUtilities.GetPrimaryPath();
-            if (AppUtilities.GetSecondaryPath() == MainWindow4.DecodeString(1267225788))
+            TitleText.Text = AppUtilities.GetProductName();
+            VersionText.Text = AppUtilities.GetProductVersion();
+            if (AppUtilities.GetProductName() == MainWindow4.DecodeString(1267225788))
             {
                 // The beta link needs the title to match the stored value and all three
                 // comparisons against DeviceToken to hold. If any one fails, the link stays
                 // collapsed.
-                if (AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, MainApplication.ClientToken) && AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, MainApplication.SessionId))
+                if (AppUtilities.IsVersionNewer(MainApplication.DeviceToken, AppUtilities.GetProductVersion()) && AppUtilities.IsVersionNewer(MainApplication.DeviceToken, MainApplication.ClientToken) && AppUtilities.IsVersionNewer(MainApplication.DeviceToken, MainApplication.SessionId))
                 {
                     BetaLink.Visibility = Visibility.Visible;
                 }
@@ -51,10 +51,10 @@ namespace Ui
             // Each of these blocks is skipped entirely when its setting is off, whatever the
             // comparisons would return.
             if (TorrentRover.Properties.Settings.Default.CheckForBetaVersions)
-                if (AppUtilities.IsVersionNotNewer(MainApplication.ClientToken, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.ClientToken, MainApplication.SessionId))
+                if (AppUtilities.IsVersionNewer(MainApplication.ClientToken, AppUtilities.GetProductVersion()) && AppUtilities.IsVersionNewer(MainApplication.ClientToken, MainApplication.SessionId))
                     StableLink.Visibility = Visibility.Visible;
             if (TorrentRover.Properties.Settings.Default.CheckForStableVersions)
-                if (AppUtilities.IsVersionNotNewer(MainApplication.SessionId, AppUtilities.GetPrimaryPath()))
+                if (AppUtilities.IsVersionNewer(MainApplication.SessionId, AppUtilities.GetProductVersion()))
                     DonateLink.Visibility = Visibility.Visible;
             // This check must come after the three link checks, because it reads their final
             // visibility. Run earlier, the notice would stay hidden.
