@@ -205,22 +205,22 @@ namespace Ui
                 }
         }
         #endregion
-        public static void StartSearch(RoverSearch result, int exceptioncount, GetTorrentDataCallBack callback, bool stopsearch)
+        public static void StartSearch(RoverSearch search, int page, GetTorrentDataCallBack callback, bool directUserAction)
         {
-            // Overload that starts at page 1.
-            StartSearch(result, exceptioncount, callback, 1, stopsearch);
+            // Overload that starts at attempt 1.
+            StartSearch(search, page, callback, 1, directUserAction);
         }
 
-        public static void StartSearch(RoverSearch result, int exceptioncount, GetTorrentDataCallBack callback, int page, bool stopsearch)
+        public static void StartSearch(RoverSearch search, int page, GetTorrentDataCallBack callback, int attempt, bool directUserAction)
         {
-            // Refuses the search by throwing when this check on result.Search returns true, before
+            // Refuses the search by throwing when this check on search.Search returns true, before
             // any flags are reset or a request is sent.
-            if (AuthenticateClient.PathExistsOrEmpty(result.Search, 192, 249))
+            if (AuthenticateClient.PathExistsOrEmpty(search.Search, 192, 249))
                 throw new Exception(MainWindow4.LookupString(2046535963));
             // Clears the per-site result flags so that replies from an earlier search are not
             // counted for this one.
-            result.KATBack = false; result.BTJBack = false; result.IHBack = false; result.TPBBack = false;
-            SubmitSearchRequest(result, exceptioncount, callback, page, stopsearch);
+            search.KATBack = false; search.BTJBack = false; search.IHBack = false; search.TPBBack = false;
+            SubmitSearchRequest(search, page, callback, attempt, directUserAction);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Ui
         /// retryable pattern. Each retry recurses with attempt incremented, so callers should start
         /// at 0.
         /// </summary>
-        public static string FetchPageText(string url, int attempt, bool hasError)
+        public static string FetchPageText(string url, int attempt, bool directUserAction)
         {
             WebRequest request = null;
             WebResponse response = null;
@@ -29,7 +29,7 @@ namespace Ui
             string result = null;
             string text = null;
             ErrorNotifier notifier = new ErrorNotifier();
-            notifier.hasError = hasError;
+            notifier.directUserAction = directUserAction;
             try
             {
                 request = AuthenticateClient.CreateWebRequest(url, 872, 821);
@@ -52,7 +52,7 @@ namespace Ui
                 {
                     // The pre-increment passes the bumped count into the recursive call; the
                     // returned text becomes this call's result.
-                    result = FetchPageText(url, ++attempt, notifier.hasError);
+                    result = FetchPageText(url, ++attempt, notifier.directUserAction);
                 }
                 else
                 {
@@ -81,7 +81,7 @@ namespace Ui
                 {
                     if (attempt < 2)
                     {
-                        result = FetchPageText(url, ++attempt, notifier.hasError);
+                        result = FetchPageText(url, ++attempt, notifier.directUserAction);
                     }
                     else
                     {
@@ -99,7 +99,7 @@ namespace Ui
                 {
                     if (attempt < 2)
                     {
-                        result = FetchPageText(url, ++attempt, notifier.hasError);
+                        result = FetchPageText(url, ++attempt, notifier.directUserAction);
                     }
                     else
                     {

@@ -13,14 +13,14 @@ namespace Ui
     public static partial class AppUtilities
     {
         // Starts the process that retrieves the torrent data
-        public static void SubmitSearchRequest(RoverSearch search, int page, GetTorrentDataCallBack callback, int attempt, bool includeAll)
+        public static void SubmitSearchRequest(RoverSearch search, int page, GetTorrentDataCallBack callback, int attempt, bool directUserAction)
         {
             PageParser parser = new PageParser();
             parser.search = search;
-            parser.searchIndex = page;
+            parser.page = page;
             parser.callback = callback;
-            parser.pageNumber = attempt;
-            parser.includeAll = includeAll;
+            parser.attempt = attempt;
+            parser.directUserAction = directUserAction;
 
             string baseUrl = null;
 
@@ -36,7 +36,7 @@ namespace Ui
                 }
                 else
                 {
-                    if (parser.pageNumber < 2)
+                    if (parser.attempt < 2)
                     {
                         baseUrl = MainWindow4.LoadCachedString(881668389);
                     }
@@ -76,7 +76,7 @@ namespace Ui
             
             string url = baseUrl +
                 MainWindow4.DecodeString(1267225972) +
-                parser.searchIndex.ToString() +
+                parser.page.ToString() +
                 MainWindow4.LookupString(2046535967) +
                 TitleTextExtensions.ReplaceText(
                     LongToStringConverter.TrimText(TitleTextExtensions.ToLowerSafe(parser.search.isoHuntSearch), 408, 391),
@@ -86,7 +86,7 @@ namespace Ui
                     ? MainWindow4.LookupString(2046535966) + howOftenChecked.ToString()
                     : MainWindow4.DecodeString(1267225651));
 
-            QueuePostGet(url, new PostGetSource(parser.ParseTorrentPage), parser.includeAll);
+            QueuePostGet(url, new PostGetSource(parser.ParseTorrentPage), parser.directUserAction);
         }
 
         public static void AdvanceSearchPage(RoverSearch search)

@@ -24,12 +24,12 @@ namespace Ui
                 if (html == null)
                 {
                     // Try the next page before giving up
-                    if (pageNumber < 2 && IntTextConverter.MatchText(TorrentRover.Properties.Settings.Default.Anonymouse, MainWindow4.DecodeString(1267225636), 496, 476))
+                    if (attempt < 2 && IntTextConverter.MatchText(TorrentRover.Properties.Settings.Default.Anonymouse, MainWindow4.DecodeString(1267225636), 496, 476))
                     {
-                        // The pre-increment means the retried request carries the next page
-                        // number, and because retries happen only while pageNumber is below 2, at
-                        // most one extra page is requested per search.
-                        SubmitSearchRequest(search, searchIndex, callback, ++pageNumber, includeAll);
+                        // The pre-increment means the retried request carries the next attempt
+                        // number, and because retries happen only while attempt is below 2, at
+                        // most one extra request is made per search.
+                        SubmitSearchRequest(search, page, callback, ++attempt, directUserAction);
                         return;
                     }
 
@@ -166,11 +166,11 @@ namespace Ui
                 }
 
                 // Make sure we don't exceed our specified amount of pages
-                if (results.Count < 1 && pageNumber < 2 && TorrentRover.Properties.Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481))
+                if (results.Count < 1 && attempt < 2 && TorrentRover.Properties.Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481))
                 {
                     // A page whose results were all filtered out is treated like an empty page,
-                    // and the next page is tried once under the same pageNumber < 2 limit.
-                    SubmitSearchRequest(search, searchIndex, callback, ++pageNumber, includeAll);
+                    // and the same page is tried once more under the same attempt < 2 limit.
+                    SubmitSearchRequest(search, page, callback, ++attempt, directUserAction);
                     return;
                 }
 

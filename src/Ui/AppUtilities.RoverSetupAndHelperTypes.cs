@@ -213,15 +213,15 @@ namespace Ui
 
         private sealed class ErrorNotifier
         {
-            public bool hasError;
+            public bool directUserAction;
 
             /// <summary>
-            /// With an error set a warning box is shown and the status stays as it is; without one
-            /// the status is set offline.
+            /// For a direct user action a warning box is shown and the status stays as it is;
+            /// otherwise the status is set offline.
             /// </summary>
             public void Notify()
             {
-                if (hasError)
+                if (directUserAction)
                 {
                     MessageBox.Show(MainWindow4.LookupString(2046535799), MainWindow4.DecodeString(1267225639), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                     return;
@@ -287,10 +287,10 @@ namespace Ui
         private sealed partial class PageParser
         {
             public TorrentRover.RoverSearch search;
-            public int searchIndex;
+            public int page;
             public GetTorrentDataCallBack callback;
-            public int pageNumber;
-            public bool includeAll;
+            public int attempt;
+            public bool directUserAction;
         }
     }
 }
