@@ -19,9 +19,9 @@ namespace Ui
         /// <summary>
         /// Handles a failed download: deletes any partial file, retries for the recognised error
         /// messages, and otherwise marks the item unfinished and notifies the user. Each retry
-        /// passes exceptioncount + 1, so the recursion through DownloadTorrentFile is bounded.
+        /// passes attempt + 1, so the recursion through DownloadTorrentFile is bounded.
         /// </summary>
-        private static void RetryDownload(TorrentData result, Exception error, string filePath, int exceptioncount, bool stopsearch)
+        private static void RetryDownload(TorrentData result, Exception error, string filePath, int attempt, bool isUserInitiated)
         {
             // Does nothing once the main window is not a MainWindow5, so no retry or notification
             // is raised against another window.
@@ -37,11 +37,11 @@ namespace Ui
             string message = TitleTextExtensions.ToLowerSafe(error.Message);
             if (message == MainWindow4.DecodeString(1267225982) || message == MainWindow4.LoadCachedString(881668398) || message == MainWindow4.LookupString(2046535983) || message == MainWindow4.DecodeString(1267225981))
             {
-                // Allows retries while exceptioncount is 0 or 1; with the matching Anonymouse
+                // Allows retries while attempt is 0 or 1; with the matching Anonymouse
                 // setting, counts 2 and 3 also retry, giving up to four retries instead of two.
-                if (exceptioncount < 2 || (exceptioncount < 4 && Settings.Default.Anonymouse == MainWindow4.DecodeString(1267225636)))
+                if (attempt < 2 || (attempt < 4 && Settings.Default.Anonymouse == MainWindow4.DecodeString(1267225636)))
                 {
-                    DownloadTorrentFile(result, exceptioncount + 1, stopsearch);
+                    DownloadTorrentFile(result, attempt + 1, isUserInitiated);
                     return;
                 }
                 // Reached only when retries are used up; the item is left unfinished so it is not
@@ -50,24 +50,24 @@ namespace Ui
                 SetStatusOffline();
                 if (Settings.Default.ShowBalloonNotifications)
                     MainApplication.TrayIcon.ShowBalloonTip(MainWindow4.LookupString(2046535982), result.Title, BalloonIcon.Info);
-                // The modal box is shown only when stopsearch is set, so background downloads end
+                // The modal box is shown only when isUserInitiated is set, so background downloads end
                 // with at most a balloon tip.
-                if (stopsearch)
+                if (isUserInitiated)
                     MessageBox.Show(MainWindow4.LookupString(2046535953), MainWindow4.DecodeString(1267225980), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 return;
             }
             if (message == MainWindow4.DecodeString(1267225979) || message == MainWindow4.LoadCachedString(881668399))
             {
-                if (exceptioncount < 2 || (exceptioncount < 4 && Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481)))
+                if (attempt < 2 || (attempt < 4 && Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481)))
                 {
-                    DownloadTorrentFile(result, exceptioncount + 1, stopsearch);
+                    DownloadTorrentFile(result, attempt + 1, isUserInitiated);
                     return;
                 }
                 result.IsFinished = false;
                 SetStatusOffline();
                 if (Settings.Default.ShowBalloonNotifications)
                     MainApplication.TrayIcon.ShowBalloonTip(MainWindow4.DecodeString(1267225638), result.Title, BalloonIcon.Info);
-                if (stopsearch)
+                if (isUserInitiated)
                     MessageBox.Show(MainWindow4.DecodeString(1267225978), MainWindow4.LoadCachedString(881668396), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 return;
             }
@@ -75,9 +75,9 @@ namespace Ui
             // ReportException once retries are exhausted.
             if (message == MainWindow4.LoadCachedString(881668427))
             {
-                if (exceptioncount < 2 || (exceptioncount < 4 && Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481)))
+                if (attempt < 2 || (attempt < 4 && Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481)))
                 {
-                    DownloadTorrentFile(result, exceptioncount + 1, stopsearch);
+                    DownloadTorrentFile(result, attempt + 1, isUserInitiated);
                     return;
                 }
                 result.IsFinished = false;
@@ -85,15 +85,15 @@ namespace Ui
                 SetStatusOffline();
                 if (Settings.Default.ShowBalloonNotifications)
                     MainApplication.TrayIcon.ShowBalloonTip(MainWindow4.LoadCachedString(881668397), result.Title, BalloonIcon.Info);
-                if (stopsearch)
+                if (isUserInitiated)
                     MessageBox.Show(MainWindow4.LoadCachedString(881668386), MainWindow4.LookupString(2046535952), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 return;
             }
             if (message == MainWindow4.LookupString(2046535862))
             {
-                if (exceptioncount < 2 || (exceptioncount < 4 && Settings.Default.Anonymouse == MainWindow4.LookupString(2046535955)))
+                if (attempt < 2 || (attempt < 4 && Settings.Default.Anonymouse == MainWindow4.LookupString(2046535955)))
                 {
-                    DownloadTorrentFile(result, exceptioncount + 1, stopsearch);
+                    DownloadTorrentFile(result, attempt + 1, isUserInitiated);
                     return;
                 }
                 result.IsFinished = false;
@@ -101,7 +101,7 @@ namespace Ui
                 SetStatusOffline();
                 if (Settings.Default.ShowBalloonNotifications)
                     MainApplication.TrayIcon.ShowBalloonTip(MainWindow4.LookupString(2046535982), result.Title, BalloonIcon.Info);
-                if (stopsearch)
+                if (isUserInitiated)
                     MessageBox.Show(MainWindow4.LookupString(2046535954), MainWindow4.DecodeString(1267225639), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 return;
             }
@@ -112,7 +112,7 @@ namespace Ui
             SetStatusOffline();
             if (Settings.Default.ShowBalloonNotifications)
                 MainApplication.TrayIcon.ShowBalloonTip(MainWindow4.LookupString(2046535982), result.Title, BalloonIcon.Info);
-            if (stopsearch)
+            if (isUserInitiated)
                 MessageBox.Show(MainWindow4.LookupString(2046535953), MainWindow4.DecodeString(1267225980), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
         }
 
@@ -120,7 +120,7 @@ namespace Ui
         /// Checks a downloaded file by its text content, retries through DownloadTorrentFile when
         /// the content is rejected, and on success marks it finished and optionally opens it.
         /// </summary>
-        private static void OpenTorrentFile(TorrentData result, string NameAndPath, bool stopSearch, int exceptioncount)
+        private static void OpenTorrentFile(TorrentData result, string NameAndPath, bool isUserInitiated, int attempt)
         {
             if (!(Application.Current.MainWindow is MainWindow5))
             {
@@ -129,14 +129,14 @@ namespace Ui
                 result.IsDownloading = false;
                 return;
             }
-            string ret = null;
+            string content = null;
             try
             {
                 // Reads the whole file into memory; a read failure marks the item unfinished and
                 // returns without retrying.
                 using (FileStream stream = new FileStream(NameAndPath, FileMode.Open))
                 using (StreamReader reader = new StreamReader(stream))
-                    ret = reader.ReadToEnd();
+                    content = reader.ReadToEnd();
             }
             catch (Exception exception)
             {
@@ -146,7 +146,7 @@ namespace Ui
                     MainApplication.TrayIcon.ShowBalloonTip(MainWindow4.DecodeString(1267225638), result.Title, BalloonIcon.Info);
                 return;
             }
-            string status = TitleTextExtensions.ToLowerSafe(ret);
+            string status = TitleTextExtensions.ToLowerSafe(content);
             // Content equal to one of the four rejected values takes the retry path; any other
             // content is a downloaded file and goes on to the success branch.
             if (status == MainWindow4.LookupString(2046535957) || status == MainWindow4.LookupString(2046535956) || status == MainWindow4.LookupString(2046535959) || status == MainWindow4.LookupString(2046535958))
@@ -158,9 +158,9 @@ namespace Ui
                     catch { }
                 // Uses the same retry limit as RetryDownload: two attempts, or four with the
                 // matching Anonymouse setting.
-                if (exceptioncount < 2 || (exceptioncount < 4 && Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481)))
+                if (attempt < 2 || (attempt < 4 && Settings.Default.Anonymouse == MainWindow4.LoadCachedString(881668481)))
                 {
-                    DownloadTorrentFile(result, exceptioncount + 1, stopSearch);
+                    DownloadTorrentFile(result, attempt + 1, isUserInitiated);
                     return;
                 }
                 result.IsFinished = false;
@@ -177,16 +177,16 @@ namespace Ui
                 {
                     // Opens the file through the shell by path, so the program associated with its
                     // type handles it.
-                    Process p = new Process();
-                    p.StartInfo.FileName = NameAndPath;
-                    p.StartInfo.CreateNoWindow = true;
-                    p.Start();
-                    p.Close();
-                    p.Dispose();
+                    Process process = new Process();
+                    process.StartInfo.FileName = NameAndPath;
+                    process.StartInfo.CreateNoWindow = true;
+                    process.Start();
+                    process.Close();
+                    process.Dispose();
                 }
-                catch (Exception x)
+                catch (Exception ex)
                 {
-                    string text = TitleTextExtensions.ToLowerSafe(x.Message);
+                    string text = TitleTextExtensions.ToLowerSafe(ex.Message);
                     // Two recognised message prefixes and one contained text each get a message
                     // box and are not reported or rethrown.
                     if (text.StartsWith(MainWindow4.LoadCachedString(881668385)) || text.StartsWith(MainWindow4.LoadCachedString(881668390)))
@@ -199,9 +199,9 @@ namespace Ui
                         MessageBox.Show(MainWindow4.DecodeString(1267225974), MainWindow4.LoadCachedString(881668388), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                         return;
                     }
-                    ReportException(x, MainWindow4.DecodeString(1267225973));
+                    ReportException(ex, MainWindow4.DecodeString(1267225973));
                     // Any other start failure is reported and then thrown again to the caller.
-                    throw x;
+                    throw ex;
                 }
         }
         #endregion

@@ -199,7 +199,7 @@ namespace Ui
             return false;
         }
 
-        public static void DownloadTorrentFile(TorrentData torrent, int attempt, bool isComplete)
+        public static void DownloadTorrentFile(TorrentData torrent, int attempt, bool isUserInitiated)
         {
             string downloadUrl = null;
             if (!(DoubleToStringConverter.GetMainWindow(SubscriptionEditWindow.GetApplication(221, 166), 132, 208) is MainWindow5))
@@ -235,13 +235,13 @@ namespace Ui
                     (DoubleToStringConverter.GetMainWindow(SubscriptionEditWindow.GetApplication(608, 539), 449, 405) as MainWindow5).BrowseDownloadDirectory();
                     FileData.AddDownloadCompleted(client, new AsyncCompletedEventHandler(OnFileDownloadCompleted), 619, 539);
                     // The state carries the path, torrent, attempt count and completion flag to
-                    // OnFileDownloadCompleted. Title and Url are both set to filePath.
+                    // OnFileDownloadCompleted. FilePath and DownloadPath are both set to filePath.
                     RoverSearchInfo info = default(RoverSearchInfo);
-                    info.Title = filePath;
+                    info.FilePath = filePath;
                     info.Torrent = torrent;
                     info.Attempts = attempt;
-                    info.IsComplete = isComplete;
-                    info.Url = filePath;
+                    info.IsUserInitiated = isUserInitiated;
+                    info.DownloadPath = filePath;
                     client.DownloadFileAsync(new Uri(downloadUrl, UriKind.Absolute), filePath, info);
                 }
             }
@@ -249,7 +249,7 @@ namespace Ui
             {
                 // A synchronous failure, such as a malformed URI, takes the same retry path as an
                 // asynchronous error.
-                RetryDownload(torrent, ex, filePath, attempt, isComplete);
+                RetryDownload(torrent, ex, filePath, attempt, isUserInitiated);
             }
         }
 
@@ -288,11 +288,11 @@ namespace Ui
             RoverSearchInfo info = (RoverSearchInfo) AuthenticateClient.GetUserState(e, 655, 679);
             if (StatusView.GetError(e, 721, 695) != null)
             {
-                RetryDownload(info.Torrent, StatusView.GetError(e, 688, 726), info.Url, info.Attempts, info.IsComplete);
+                RetryDownload(info.Torrent, StatusView.GetError(e, 688, 726), info.DownloadPath, info.Attempts, info.IsUserInitiated);
             }
             else
             {
-                OpenTorrentFile(info.Torrent, info.Title, info.IsComplete, info.Attempts);
+                OpenTorrentFile(info.Torrent, info.FilePath, info.IsUserInitiated, info.Attempts);
             }
         }
     }

@@ -198,11 +198,11 @@ namespace Ui
 
         private struct RoverSearchInfo
         {
-            public string Title { get; set; }
-            public string Url { get; set; }
+            public string FilePath { get; set; }
+            public string DownloadPath { get; set; }
             public int Attempts { get; set; }
             public TorrentRover.TorrentData Torrent { get; set; }
-            public bool IsComplete { get; set; }
+            public bool IsUserInitiated { get; set; }
         }
 
         public struct EmailVars
