@@ -22,15 +22,15 @@ namespace Ui
 				if (page == null)
 				{
 					// A null page means the fetch failed; only when the Anonymouse setting matches
-					// is it retried, at most twice (Index 0 and 1), by posting the same summary
-					// request again with the raised level.
-					if (Index < 2 && IntTextConverter.MatchText(Settings.Default.Anonymouse, MainWindow4.DecodeString(1267225636), 411, 439))
+					// is it retried, at most twice (Attempt 0 and 1), by posting the same summary
+					// request again with the raised attempt.
+					if (Attempt < 2 && IntTextConverter.MatchText(Settings.Default.Anonymouse, MainWindow4.DecodeString(1267225636), 411, 439))
 					{
-						Index++;
-						AppUtilities.PostTorrentSummaryWithLevel(Torrent, Page, Index);
+						Attempt++;
+						AppUtilities.PostTorrentSummaryWithAttempt(Torrent, View, Attempt);
 						return;
 					}
-					Page.Title = Page.SearchTerm + MainWindow4.LookupString(2046535924);
+					View.Title = View.SearchTerm + MainWindow4.LookupString(2046535924);
 					return;
 				}
 
@@ -38,7 +38,7 @@ namespace Ui
 				// and nothing is parsed.
 				if (IntTextConverter.MatchText(page, MainWindow4.DecodeString(1267225767), 73, 103))
 				{
-					Page.Title = Page.SearchTerm + MainWindow4.LoadCachedString(881668474);
+					View.Title = View.SearchTerm + MainWindow4.LoadCachedString(881668474);
 					return;
 				}
 
@@ -48,12 +48,12 @@ namespace Ui
 				// An empty or blank title leaves the files tab hidden and clears the status text.
 				if (AuthenticateClient.PathExistsOrEmpty(TitleTextExtensions.TrimText(title), 758, 719))
 				{
-					Page.StatusText.Text = string.Empty;
+					View.StatusText.Text = string.Empty;
 				}
 				else
 				{
-					Page.FilesTab.Visibility = Visibility.Visible;
-					Page.StatusText.Text = TitleTextExtensions.StripQualityTags(
+					View.FilesTab.Visibility = Visibility.Visible;
+					View.StatusText.Text = TitleTextExtensions.StripQualityTags(
 						TitleTextExtensions.NormalizeTitle(
 							TitleTextExtensions.TrimText(
 								TitleTextExtensions.ReplaceText(
@@ -71,7 +71,7 @@ namespace Ui
 				{
 					for (int fileIndex = 0; fileIndex < fileMatches.Count; fileIndex++)
 					{
-						ObservableCollection<FileData> files = Page.FilesGrid.ItemsSource as ObservableCollection<FileData>;
+						ObservableCollection<FileData> files = View.FilesGrid.ItemsSource as ObservableCollection<FileData>;
 						Match fileMatch = fileMatches[fileIndex];
 						string fileSize = fileMatch.Groups[fileRegex.GroupNumberFromName(MainWindow4.DecodeString(1267225662))].Value;
 						FileData file = new FileData();
@@ -85,7 +85,7 @@ namespace Ui
 				}
 				else if (Torrent.NumOfFiles > 0)
 				{
-					Page.Title = Page.SearchTerm + MainWindow4.LookupString(2046535929);
+					View.Title = View.SearchTerm + MainWindow4.LookupString(2046535929);
 					return;
 				}
 
@@ -98,10 +98,10 @@ namespace Ui
 					return;
 				}
 
-				Page.TrackersTab.Visibility = Visibility.Visible;
+				View.TrackersTab.Visibility = Visibility.Visible;
 				for (int trackerIndex = 0; trackerIndex < trackerMatches.Count; trackerIndex++)
 				{
-					ObservableCollection<TrackerData> trackers = Page.TrackersGrid.ItemsSource as ObservableCollection<TrackerData>;
+					ObservableCollection<TrackerData> trackers = View.TrackersGrid.ItemsSource as ObservableCollection<TrackerData>;
 					Match trackerMatch = trackerMatches[trackerIndex];
 					TrackerData tracker = new TrackerData();
 					tracker.LastChecked = PaymentOption.ReplaceOrConcat(
@@ -124,19 +124,19 @@ namespace Ui
 
 				// The placeholder rewrite below applies only when exactly one tracker row exists
 				// and it carries one specific name.
-				if (Page.TrackersGrid.Items == null || Page.TrackersGrid.Items.Count != 1)
+				if (View.TrackersGrid.Items == null || View.TrackersGrid.Items.Count != 1)
 				{
 					return;
 				}
 
-				if ((Page.TrackersGrid.Items[0] as TrackerData).Tracker != MainWindow4.LoadCachedString(881668464))
+				if ((View.TrackersGrid.Items[0] as TrackerData).Tracker != MainWindow4.LoadCachedString(881668464))
 				{
 					return;
 				}
 
 				// Items[0] is the same object that was added to the collection, so changing its
 				// fields here changes the shown row.
-				TrackerData onlyTracker = Page.TrackersGrid.Items[0] as TrackerData;
+				TrackerData onlyTracker = View.TrackersGrid.Items[0] as TrackerData;
 				onlyTracker.Tracker = MainWindow4.LoadCachedString(881668465);
 				onlyTracker.Downloads = MainWindow4.DecodeString(1267225761);
 				onlyTracker.LastChecked = MainWindow4.LookupString(2046535928);
@@ -154,7 +154,7 @@ namespace Ui
 			public TorrentData Torrent;
 			public int PageIndex;
 			public CommentsWindow View;
-			public int CommentIndex;
+			public int Attempt;
 
 			public void ParseComments(string page)
 			{
@@ -162,10 +162,10 @@ namespace Ui
 				{
 					// A failed comment fetch is retried at most twice, only under the Anonymouse
 					// setting, with the same page index and the raised attempt count.
-					if (CommentIndex < 2 && IntTextConverter.MatchText(Settings.Default.Anonymouse, MainWindow4.DecodeString(1267225636), 611, 591))
+					if (Attempt < 2 && IntTextConverter.MatchText(Settings.Default.Anonymouse, MainWindow4.DecodeString(1267225636), 611, 591))
 					{
-						CommentIndex++;
-						AppUtilities.PostTorrentCommentsDetailed(Torrent, PageIndex, View, CommentIndex);
+						Attempt++;
+						AppUtilities.PostTorrentCommentsDetailed(Torrent, PageIndex, View, Attempt);
 						return;
 					}
 					View.Title = View.TorrentName + MainWindow4.LookupString(2046535935);
@@ -235,10 +235,10 @@ namespace Ui
 
 				// This retry compares the setting with plain equality, unlike the MatchText check
 				// used for a null page, so the two paths may accept different values.
-				if (CommentIndex < 2 && Settings.Default.Anonymouse == MainWindow4.DecodeString(1267225636))
+				if (Attempt < 2 && Settings.Default.Anonymouse == MainWindow4.DecodeString(1267225636))
 				{
-					CommentIndex++;
-					AppUtilities.PostTorrentCommentsDetailed(Torrent, PageIndex, View, CommentIndex);
+					Attempt++;
+					AppUtilities.PostTorrentCommentsDetailed(Torrent, PageIndex, View, Attempt);
 					return;
 				}
 

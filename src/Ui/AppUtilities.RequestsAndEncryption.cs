@@ -102,15 +102,15 @@ namespace Ui
       
         public static void PostTorrentSummary(TorrentData torrent, SearchWindow window)
         {
-            PostTorrentSummaryWithLevel(torrent, window, 1);
+            PostTorrentSummaryWithAttempt(torrent, window, 1);
         }
 
-        public static void PostTorrentSummaryWithLevel(TorrentData torrent, SearchWindow window, int attempt)
+        public static void PostTorrentSummaryWithAttempt(TorrentData torrent, SearchWindow window, int attempt)
         {
             TorrentContext context = new TorrentContext();
             context.Torrent = torrent;
-            context.Page = window;
-            context.Index = attempt;
+            context.View = window;
+            context.Attempt = attempt;
 
             if (context.Torrent != null)
             {
@@ -128,7 +128,7 @@ namespace Ui
                     }
                     else
                     {
-                        if (context.Index < 2)
+                        if (context.Attempt < 2)
                         {
                             url = context.Torrent.SummaryIsoHuntAnon;
                         }
@@ -159,7 +159,7 @@ namespace Ui
             parser.Torrent = torrent;
             parser.PageIndex = pageIndex;
             parser.View = view;
-            parser.CommentIndex = attempt;
+            parser.Attempt = attempt;
 
             if (parser.Torrent != null)
             {

@@ -232,8 +232,8 @@ namespace Ui
         private sealed partial class TorrentContext
         {
             public TorrentRover.TorrentData Torrent;
-            public SearchWindow Page;
-            public int Index;
+            public SearchWindow View;
+            public int Attempt;
         }
     }
 }
