@@ -200,7 +200,7 @@ namespace TorrentRover
              String postdata = "smid=" + AppUtilities.BuildProtectedValue(ipAddress + "&" + ammount + "&length=" + length + "&Cardtype=" + Cardtype +
                  "&smusername=" + TitleTextExtensions.TrimText(EmailTextBox.Text) + "&" + TitleTextExtensions.TrimText(NoteTextBox.Text));
 
-            AppUtilities.WriteSettings(postdata);
+            AppUtilities.OpenWithShell(postdata);
         }
     }
 }

@@ -498,7 +498,7 @@ namespace TorrentRover
                 else if (IsFinished == true)
                 {
                     AppUtilities.SyncFinishedState(this);
-                    AppUtilities.RefreshTorrentMenu(this);
+                    AppUtilities.OpenSearchOnNewBest(this);
                     if (Parent != null && Parent.Parent != null && Parent.Parent.HowOften == HowOftens.Once)
                         Parent.Parent.Status = Statuses.Stopped;
                 }

@@ -109,7 +109,7 @@ namespace Ui
         /// an empty rover collection to a GUID-named file and deleting it again. It returns false
         /// only on UnauthorizedAccessException; other IO errors reach the caller.
         /// </summary>
-        public static bool SaveRoversToFile(string Path)
+        public static bool CanWriteToFolder(string Path)
         {
             try
             {
@@ -182,7 +182,7 @@ namespace Ui
             if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return FilePath;
 
             // Checks that the target folder can be written before the path is accepted.
-            if (SaveRoversToFile(GetSafeDirectoryName(dialog.FileName)))
+            if (CanWriteToFolder(GetSafeDirectoryName(dialog.FileName)))
             {
                 // A file already listed in OpenTrfs is not returned; the user can pick again or
                 // keep the previous path.
@@ -249,7 +249,7 @@ else
             }
 
             // A folder is accepted only if the probe write succeeds there.
-            if (SaveRoversToFile(dialog.SelectedPath))
+            if (CanWriteToFolder(dialog.SelectedPath))
             {
                 return dialog.SelectedPath;
             }

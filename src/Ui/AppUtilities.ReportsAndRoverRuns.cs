@@ -110,18 +110,18 @@ static public partial class AppUtilities
     {
         // A process matches when its owner string contains the current owner, so the current
         // process itself is included if it is in the list.
-        var currentOwner = GetWmiProperty(currentProcess.Id);
+        var currentOwner = GetProcessOwner(currentProcess.Id);
         ObservableCollection<Process> matches = new ObservableCollection<Process>();
         if (processList != null)
             if (processList.Length > 0)
                 foreach (Process process in processList)
-                    if (GetWmiProperty(process.Id).Contains(currentOwner))
+                    if (GetProcessOwner(process.Id).Contains(currentOwner))
         matches.Add(process);
         return matches;
     }
 
     //get process owner
-    public static string GetWmiProperty(int pid)
+    public static string GetProcessOwner(int pid)
     {
         // pid is an int, so only a number is ever joined into the query.
         string procedure = "SELECT * FROM Win32_Process WHERE ProcessId = " + pid;
@@ -140,7 +140,7 @@ static public partial class AppUtilities
     }
 
     //open the rover in MainWindow when its latest search found a new best torrent
-    public static void RefreshTorrentMenu(TorrentData torrent)
+    public static void OpenSearchOnNewBest(TorrentData torrent)
     {
         //is it real
         if (torrent == null) return;

@@ -56,7 +56,7 @@ namespace Ui
             }
         }
 
-        public static void LaunchUpdater(string address)
+        public static void OpenInBrowser(string address)
         {
             // Records which launch branch was taken so the crash report shows which Process.Start
             // failed.
@@ -114,7 +114,7 @@ namespace Ui
         /// Opens the path through the shell; a failure is reported without marking it a crash and
         /// then shown to the user.
         /// </summary>
-        public static void WriteSettings(string path)
+        public static void OpenWithShell(string path)
         {
             try
             {

@@ -14,31 +14,31 @@ namespace Ui
         }
         private void OpenHelpLink(object sender, MouseButtonEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668543));
+            AppUtilities.OpenWithShell(MainWindow4.LoadCachedString(881668543));
         }
         private void OpenSupportLink(object sender, MouseButtonEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225855));
+            AppUtilities.OpenWithShell(MainWindow4.DecodeString(1267225855));
         }
         private void OpenForumLink(object sender, MouseButtonEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.LookupString(2046535759));
+            AppUtilities.OpenWithShell(MainWindow4.LookupString(2046535759));
         }
         private void OpenDocsLink(object sender, MouseButtonEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668540));
+            AppUtilities.OpenWithShell(MainWindow4.LoadCachedString(881668540));
         }
         private void OpenReleaseLink(object sender, MouseButtonEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225854));
+            AppUtilities.OpenWithShell(MainWindow4.DecodeString(1267225854));
         }
         private void OpenContactLink(object sender, MouseButtonEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.LookupString(2046535758));
+            AppUtilities.OpenWithShell(MainWindow4.LookupString(2046535758));
         }
         private void OpenHomeLink(object sender, MouseButtonEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668541));
+            AppUtilities.OpenWithShell(MainWindow4.LoadCachedString(881668541));
         }
         private void ApplyStartupOptions(object sender, System.Windows.RoutedEventArgs e)
         {

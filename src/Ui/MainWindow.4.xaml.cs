@@ -148,9 +148,9 @@ namespace Ui
                 // Searches with HowOften of 0, or all searches when the weekly-episodes setting is
                 // off, get the plain page. The others get the episode-list form of the address.
                 if ((data.HowOften == 0) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
-                    AppUtilities.LaunchUpdater(MainWindow4.LoadCachedString(881668439) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815)));
+                    AppUtilities.OpenInBrowser(MainWindow4.LoadCachedString(881668439) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815)));
                 else
-                    AppUtilities.LaunchUpdater(MainWindow4.LookupString(2046535836) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)) + MainWindow4.DecodeString(1267225813));
+                    AppUtilities.OpenInBrowser(MainWindow4.LookupString(2046535836) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)) + MainWindow4.DecodeString(1267225813));
             }
             e.Handled = true;
         }
@@ -170,9 +170,9 @@ namespace Ui
             foreach (RoverData data in roversGrid.SelectedItems)
             {
                 if ((data.HowOften == 0) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
-                    AppUtilities.LaunchUpdater(MainWindow4.LookupString(2046535839) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)));
+                    AppUtilities.OpenInBrowser(MainWindow4.LookupString(2046535839) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)));
                 else
-                    AppUtilities.LaunchUpdater(MainWindow4.DecodeString(1267225812) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858)) + MainWindow4.LoadCachedString(881668458));
+                    AppUtilities.OpenInBrowser(MainWindow4.DecodeString(1267225812) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858)) + MainWindow4.LoadCachedString(881668458));
             }
 
             e.Handled = true;
@@ -192,7 +192,7 @@ namespace Ui
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {
-                AppUtilities.LaunchUpdater(MainWindow4.LookupString(2046535838) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)));
+                AppUtilities.OpenInBrowser(MainWindow4.LookupString(2046535838) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)));
             }
 
             e.Handled = true;
@@ -212,7 +212,7 @@ namespace Ui
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {
-                AppUtilities.LaunchUpdater(MainWindow4.DecodeString(1267225811) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858)));
+                AppUtilities.OpenInBrowser(MainWindow4.DecodeString(1267225811) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858)));
             }
 
             e.Handled = true;

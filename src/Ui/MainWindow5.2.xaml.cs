@@ -79,44 +79,44 @@ namespace Ui
                 switch (searchIndex)
                 {
                     case 0:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668456), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668456), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 1:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535819), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535819), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 2:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225810), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225810), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 3:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668457), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668457), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 4:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535818), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535818), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 5:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225809), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225809), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 6:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668462), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668462), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 7:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535821), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535821), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 8:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225808), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225808), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 9:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668463), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668463), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 10:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     // Reached when no menu item is checked, a header is not in LookupNine, or the
                     // header is null; a report is sent and a fallback URL is still opened, so the
                     // command always launches something.
                     default:
                         AppUtilities.SendCrashReport(null, MainWindow4.LookupString(2046535823), false, null);
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535822), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535822), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                 }
             }

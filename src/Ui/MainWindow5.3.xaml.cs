@@ -192,7 +192,7 @@ namespace Ui
         #region Link Methods
         private void ShowClearMessage(object sender, RoutedEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.LookupString(2046535922));
+            AppUtilities.OpenWithShell(MainWindow4.LookupString(2046535922));
             // Command handlers call these link methods with null arguments, so e may be null.
             if (e != null)
                 e.Handled = true;
@@ -200,14 +200,14 @@ namespace Ui
 
         private void ShowResetMessage(object sender, RoutedEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668450));
+            AppUtilities.OpenWithShell(MainWindow4.LoadCachedString(881668450));
             if (e != null)
                 e.Handled = true;
         }
 
         private void ShowRefreshMessage(object sender, RoutedEventArgs e)
         {
-            AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225772));
+            AppUtilities.OpenWithShell(MainWindow4.DecodeString(1267225772));
             if (e != null)
                 e.Handled = true;
         }

@@ -187,7 +187,7 @@ namespace Ui
                 pass
             }));
 
-            AppUtilities.WriteSettings(url);
+            AppUtilities.OpenWithShell(url);
         }
 
         private void External(object sender, MouseButtonEventArgs e)

@@ -21,14 +21,14 @@ namespace Ui
         }
 
         /// <summary>
-        /// Clicking a link only passes its stored value to WriteSettings. No visibility changes
+        /// Clicking a link only passes its stored value to OpenWithShell. No visibility changes
         /// here.
         /// </summary>
-        void OnBetaLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668468)); }
+        void OnBetaLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.OpenWithShell(MainWindow4.LoadCachedString(881668468)); }
 
-        void OnDonateLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225789)); }
+        void OnDonateLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.OpenWithShell(MainWindow4.DecodeString(1267225789)); }
 
-        void OnStableLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LookupString(2046535933)); }
+        void OnStableLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.OpenWithShell(MainWindow4.LookupString(2046535933)); }
 
         /// <summary>
         /// Every link starts collapsed in the XAML, and this handler only ever makes things
