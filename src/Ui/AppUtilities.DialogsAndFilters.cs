@@ -273,26 +273,26 @@ MessageBoxButton.OKCancel, MessageBoxImage.Exclamation, MessageBoxResult.OK) == 
         /// Copies the finished flag to every torrent with the same GUID in the grandparent's
         /// Torrents list. It does nothing when either parent level is null.
         /// </summary>
-        public static void SyncFinishedState(TorrentData User)
+        public static void SyncFinishedState(TorrentData torrent)
         {
-            if (User.Parent == null) return;
-            if (User.Parent.Parent == null) return;
+            if (torrent.Parent == null) return;
+            if (torrent.Parent.Parent == null) return;
 
-            ObservableCollection<TorrentData> names = User.Parent.Parent.Torrents;
+            ObservableCollection<TorrentData> torrents = torrent.Parent.Parent.Torrents;
 
-            for(int i = 0; i < names.Count; )
+            for(int i = 0; i < torrents.Count; )
             {
-                if (names[i].GUID == User.GUID)
+                if (torrents[i].GUID == torrent.GUID)
                 {
                     // The property is assigned only when the value differs, so its setter runs
                     // only on a real change.
-                    if (names[i].IsFinished != User.IsFinished)
+                    if (torrents[i].IsFinished != torrent.IsFinished)
                     {
-                        names[i].IsFinished = User.IsFinished;
+                        torrents[i].IsFinished = torrent.IsFinished;
                     }
                 }
                 i++;
-                if (i >= names.Count)
+                if (i >= torrents.Count)
                     break;
             }
         }
@@ -305,7 +305,7 @@ MessageBoxButton.OKCancel, MessageBoxImage.Exclamation, MessageBoxResult.OK) == 
         /// </summary>
         public static string BuildExcludeFilter()
         {
-            string name = string.Empty;
+            string filter = string.Empty;
 
             if (!TorrentRover.Properties.Settings.Default.FilterFileNames) return string.Empty;
 
@@ -317,9 +317,9 @@ MessageBoxButton.OKCancel, MessageBoxImage.Exclamation, MessageBoxResult.OK) == 
             {
                 // Blank entries, such as those from "a,,b" or a trailing comma, are skipped.
                 if (!string.IsNullOrEmpty(TitleTextExtensions.TrimText(filterWord[i])))
-                    name = string.Concat(name, "FileName not like '%", EscapeLikeValue(TitleTextExtensions.TrimText(filterWord[i])), "%' and ");
+                    filter = string.Concat(filter, "FileName not like '%", EscapeLikeValue(TitleTextExtensions.TrimText(filterWord[i])), "%' and ");
             }
-            return name;
+            return filter;
         }
 
 
@@ -329,7 +329,7 @@ MessageBoxButton.OKCancel, MessageBoxImage.Exclamation, MessageBoxResult.OK) == 
         /// </summary>
         public static string BuildIncludeFilter()
         {
-            string name = string.Empty;
+            string filter = string.Empty;
 
             if (!TorrentRover.Properties.Settings.Default.FilterFileNames) return string.Empty;
 
@@ -340,9 +340,9 @@ MessageBoxButton.OKCancel, MessageBoxImage.Exclamation, MessageBoxResult.OK) == 
             for (int i = 0; i < filterWord.Length; i++)
             {
                 if (!string.IsNullOrEmpty(TitleTextExtensions.TrimText(filterWord[i])))
-                    name = string.Concat(name, "FileName like '%", EscapeLikeValue(TitleTextExtensions.TrimText(filterWord[i])), "%' or ");
+                    filter = string.Concat(filter, "FileName like '%", EscapeLikeValue(TitleTextExtensions.TrimText(filterWord[i])), "%' or ");
             }
-            return name;
+            return filter;
         }
 
         /// <summary>

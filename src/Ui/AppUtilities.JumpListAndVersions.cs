@@ -266,13 +266,13 @@ namespace Ui
             ti.Source = FetchPageText(ti.Address, 1, ti.DirectUserAction);
 
             // Execute callback function in the app-UI thread.
-            System.Windows.Threading.Dispatcher dp = Application.Current.Dispatcher;
+            System.Windows.Threading.Dispatcher dispatcher = Application.Current.Dispatcher;
 
-            PostGetSource ps = ti.Callback;
+            PostGetSource callback = ti.Callback;
 
             // BeginInvoke hands the result to the UI thread without waiting, so the callback can
             // touch controls. It runs later, after this method has returned.
-            dp.BeginInvoke(ps, new object[] { ti.Source });
+            dispatcher.BeginInvoke(callback, new object[] { ti.Source });
         }
     }
 }

@@ -18,22 +18,22 @@ static public partial class AppUtilities
     //Exception catch handling & error report sending
     public static void SendCrashReport(Exception Exception, string AdditionalInfo, bool Crash, string HelpInfo)
     {//prepare error information to be sent
-        string ex = "**START**" + Environment.NewLine + "Date & Time Of Error: " + DateTime.Now;
-        if (Exception != null) ex += MainWindow4.LookupString(2046535949) + (Exception.Message == null ? "n/a" : Exception.Message) + MainWindow4.LoadCachedString(881668404) + (Exception.InnerException == null ? "n/a" : Exception.InnerException.ToString()) + MainWindow4.LoadCachedString(881668405) + (Exception.StackTrace == null ? MainWindow4.DecodeString(1267225926) : Exception.StackTrace) + MainWindow4.DecodeString(1267225925) + (Exception.Source == null ? MainWindow4.LookupString(2046535948) : Exception.Source);
+        string report = "**START**" + Environment.NewLine + "Date & Time Of Error: " + DateTime.Now;
+        if (Exception != null) report += MainWindow4.LookupString(2046535949) + (Exception.Message == null ? "n/a" : Exception.Message) + MainWindow4.LoadCachedString(881668404) + (Exception.InnerException == null ? "n/a" : Exception.InnerException.ToString()) + MainWindow4.LoadCachedString(881668405) + (Exception.StackTrace == null ? MainWindow4.DecodeString(1267225926) : Exception.StackTrace) + MainWindow4.DecodeString(1267225925) + (Exception.Source == null ? MainWindow4.LookupString(2046535948) : Exception.Source);
         // Only the last 1000 characters of the status log are kept, so a 1500-character log is cut
         // with Substring(500) and the newest entries survive.
-        ex += MainWindow4.LookupString(2046535951) + (MainApplication.StatusMessage.Length > 1000 ? MainApplication.StatusMessage.Substring(MainApplication.StatusMessage.Length - 1000) : MainApplication.StatusMessage);
-        if (!string.IsNullOrEmpty(HelpInfo)) ex += MainWindow4.LoadCachedString(881668298) + HelpInfo;
+        report += MainWindow4.LookupString(2046535951) + (MainApplication.StatusMessage.Length > 1000 ? MainApplication.StatusMessage.Substring(MainApplication.StatusMessage.Length - 1000) : MainApplication.StatusMessage);
+        if (!string.IsNullOrEmpty(HelpInfo)) report += MainWindow4.LoadCachedString(881668298) + HelpInfo;
 
         string signature = BuildClientSignature();
         // The signature must contain a '+', since everything from the last '+' on is dropped. This
         // line runs outside the try, so a failure here reaches the caller instead of being
         // swallowed.
-        ex = ex + Environment.NewLine + "Anonymouse account: " + TorrentRover.Properties.Settings.Default.Anonymouse + MainWindow4.LookupString(2046535950) + GetProductVersion() + MainWindow4.LookupString(2046536049) + signature.Substring(0, signature.LastIndexOf('+')) + MainWindow4.LoadCachedString(881668296) + MainApplication.LastActivityTime.ToString() + MainWindow4.LoadCachedString(881668297) + Crash.ToString() + Environment.NewLine + "Current Culture : " + CultureInfo.CurrentCulture.EnglishName;
+        report = report + Environment.NewLine + "Anonymouse account: " + TorrentRover.Properties.Settings.Default.Anonymouse + MainWindow4.LookupString(2046535950) + GetProductVersion() + MainWindow4.LookupString(2046536049) + signature.Substring(0, signature.LastIndexOf('+')) + MainWindow4.LoadCachedString(881668296) + MainApplication.LastActivityTime.ToString() + MainWindow4.LoadCachedString(881668297) + Crash.ToString() + Environment.NewLine + "Current Culture : " + CultureInfo.CurrentCulture.EnglishName;
 
         try
         {//send error report
-            string payload = AdditionalInfo + MainWindow4.DecodeString(1267225923) + ex + MainWindow4.DecodeString(1267225922);
+            string payload = AdditionalInfo + MainWindow4.DecodeString(1267225923) + report + MainWindow4.DecodeString(1267225922);
             payload = BuildProtectedValue(payload);
 
             AuthenticateClient Email = new AuthenticateClient();
@@ -42,7 +42,7 @@ static public partial class AppUtilities
 
             // The report text and the crash flag go along as user state so the completion handler
             // can decide whether to show a message.
-            Email.EmailAsync(payload, new EmailVars() {Error = ex, Crash = Crash});
+            Email.EmailAsync(payload, new EmailVars() {Error = report, Crash = Crash});
         }
         catch 
         { //if we cant send the report for whatever reason -> dont really care atm
@@ -124,16 +124,16 @@ static public partial class AppUtilities
     public static string GetProcessOwner(int pid)
     {
         // pid is an int, so only a number is ever joined into the query.
-        string procedure = "SELECT * FROM Win32_Process WHERE ProcessId = " + pid;
-        ManagementObjectCollection objectCollection = new ManagementObjectSearcher(procedure).Get();
+        string query = "SELECT * FROM Win32_Process WHERE ProcessId = " + pid;
+        ManagementObjectCollection objectCollection = new ManagementObjectSearcher(query).Get();
         foreach (ManagementObject managementObject in objectCollection)
         {
-            string[] oString = new string[2] { String.Empty, String.Empty };
+            string[] ownerParts = new string[2] { String.Empty, String.Empty };
             // The method fills the two-element array. The owner string is built from the second
             // element, then the first, and only when the call returns 0.
-            int returnValue = Convert.ToInt32(managementObject.InvokeMethod(MainWindow4.LookupString(2046536050), oString));
+            int returnValue = Convert.ToInt32(managementObject.InvokeMethod(MainWindow4.LookupString(2046536050), ownerParts));
             if (returnValue == 0)
-                return oString[1] + MainWindow4.LookupString(2046535826) + oString[0];
+                return ownerParts[1] + MainWindow4.LookupString(2046535826) + ownerParts[0];
         }
         // "NA" is returned when no process has this id or no call succeeded.
         return "NA";
