@@ -10,7 +10,7 @@ namespace Ui
     {
 
         // The twelve categories, read through the same keys RefreshCounters counts them by.
-        public static ObservableCollection<string> DefaultRoverNames = new ObservableCollection<string>
+        public static ObservableCollection<string> CategoryNames = new ObservableCollection<string>
         {
             MainWindow4.LoadCachedString(881668371), MainWindow4.DecodeString(1267225967), MainWindow4.LookupString(2046535873),
             MainWindow4.LoadCachedString(881668368), MainWindow4.DecodeString(1267225966), MainWindow4.LookupString(2046535872),

@@ -39,7 +39,7 @@ namespace Ui
             // only this once.
             Application.Current.Activated += new EventHandler(SaveActivationState);
 
-            roverStatusColumn.ItemsSource = AppUtilities.DefaultRoverNames;
+            roverStatusColumn.ItemsSource = AppUtilities.CategoryNames;
             roverFilterColumn.ItemsSource = Enum.GetValues(typeof(Actions));
             roversGrid.CellEditEnding += ValidateCellEdit;
 
@@ -204,7 +204,7 @@ namespace Ui
             }
 
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668537));
-            categoryBox.ItemsSource = AppUtilities.DefaultRoverNames;
+            categoryBox.ItemsSource = AppUtilities.CategoryNames;
             categoryBox.SelectedItem = Settings.Default.QuickSearchLabel;
             // Only Button items are resized. Separators and other toolbar content are left alone.
             // Buttons are made square at the saved size.

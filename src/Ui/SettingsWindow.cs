@@ -209,7 +209,7 @@ namespace Ui
             ShowQuickLinkInJumpListCheck.IsChecked = TorrentRover.Properties.Settings.Default.ShowQuickLinkInJumpList;
 
             //Comments
-            LabelComboBox.ItemsSource = AppUtilities.DefaultRoverNames;
+            LabelComboBox.ItemsSource = AppUtilities.CategoryNames;
             LabelComboBox.SelectedItem = TorrentRover.Properties.Settings.Default.Label;
 
             HowOftenComboBox.ItemsSource = Enum.GetValues(typeof(TorrentRover.HowOftens));

@@ -53,7 +53,7 @@ namespace Ui
 
         private void EditorLoaded(object sender, RoutedEventArgs e)
         {
-            this.categoryComboBox.ItemsSource = AppUtilities.DefaultRoverNames;
+            this.categoryComboBox.ItemsSource = AppUtilities.CategoryNames;
             this.howOftenComboBox.ItemsSource = Enum.GetValues(typeof(HowOftens));
             this.actionComboBox.ItemsSource = Enum.GetValues(typeof(Actions));
             // These handlers are attached only after the item sources and initial values are set.
