@@ -48,12 +48,12 @@ namespace Ui
             }
 
             int howOftenChecked = int.MinValue;
-            if (parser.search.Parent != null && (int)parser.search.Parent.HowOften != 0)
+            if (parser.search.Parent != null && parser.search.Parent.HowOften != HowOftens.Once)
             {
                 TimeSpan UpdateAge = new TimeSpan();
                 if (parser.search.Parent != null)
                 {
-                    if (parser.search.Parent.RoverSearches[0] != parser.search && (int)parser.search.Parent.HowOften != 0)
+                    if (parser.search.Parent.RoverSearches[0] != parser.search && parser.search.Parent.HowOften != HowOftens.Once)
                     {
                         int index = parser.search.Parent.GetRoverSearchIndex(parser.search);
                         while (index >= 0)
