@@ -47,7 +47,7 @@ namespace Ui
                 }
             }
 
-            int howOftenChecked = int.MinValue;
+            int ageDays = int.MinValue;
             if (parser.search.Parent != null && parser.search.Parent.HowOften != HowOftens.Once)
             {
                 TimeSpan UpdateAge = new TimeSpan();
@@ -70,7 +70,7 @@ namespace Ui
 
                 if (AuthenticateClient.CompareTimeSpans(UpdateAge, new TimeSpan(), 1014, 906))
                 {
-                    howOftenChecked = (int)DownloadCheckCompletedEventArgs.FloorOrCeiling(NullableBoolToVisibilityConverter.ToTotalUnits(ref UpdateAge, 84, 102), 698, 671);
+                    ageDays = (int)DownloadCheckCompletedEventArgs.FloorOrCeiling(NullableBoolToVisibilityConverter.ToTotalUnits(ref UpdateAge, 84, 102), 698, 671);
                 }
             }
             
@@ -82,8 +82,8 @@ namespace Ui
                     LongToStringConverter.TrimText(TitleTextExtensions.ToLowerSafe(parser.search.isoHuntSearch), 408, 391),
                     MainWindow4.LoadCachedString(881668437),
                     MainWindow4.LookupString(2046535858)) +
-                (howOftenChecked > 0 && howOftenChecked <= 183
-                    ? MainWindow4.LookupString(2046535966) + howOftenChecked.ToString()
+                (ageDays > 0 && ageDays <= 183
+                    ? MainWindow4.LookupString(2046535966) + ageDays.ToString()
                     : MainWindow4.DecodeString(1267225651));
 
             QueuePostGet(url, new PostGetSource(parser.ParseTorrentPage), parser.directUserAction);
