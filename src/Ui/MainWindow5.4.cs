@@ -18,7 +18,7 @@ namespace Ui
             StateSetter state = new StateSetter();
             state.owner = this;
             AppUtilities.LogTimestamp(MainWindow4.DecodeString(1267225620));
-            Title = AppUtilities.GetSecondaryPath();
+            Title = AppUtilities.GetProductName();
             // Reload discards any in-memory values so the saved file is the source, and every
             // later step reads the fresh values.
             Settings.Default.Reload();
@@ -39,7 +39,7 @@ namespace Ui
             // only this once.
             Application.Current.Activated += new EventHandler(SaveActivationState);
 
-            roverStatusColumn.ItemsSource = AppUtilities.DefaultRoverNames;
+            roverStatusColumn.ItemsSource = AppUtilities.CategoryNames;
             roverFilterColumn.ItemsSource = Enum.GetValues(typeof(Actions));
             roversGrid.CellEditEnding += ValidateCellEdit;
 
@@ -204,7 +204,7 @@ namespace Ui
             }
 
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668537));
-            categoryBox.ItemsSource = AppUtilities.DefaultRoverNames;
+            categoryBox.ItemsSource = AppUtilities.CategoryNames;
             categoryBox.SelectedItem = Settings.Default.QuickSearchLabel;
             // Only Button items are resized. Separators and other toolbar content are left alone.
             // Buttons are made square at the saved size.

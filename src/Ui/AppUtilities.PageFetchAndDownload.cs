@@ -19,7 +19,7 @@ namespace Ui
         /// retryable pattern. Each retry recurses with attempt incremented, so callers should start
         /// at 0.
         /// </summary>
-        public static string FetchPageText(string url, int attempt, bool hasError)
+        public static string FetchPageText(string url, int attempt, bool directUserAction)
         {
             WebRequest request = null;
             WebResponse response = null;
@@ -29,7 +29,7 @@ namespace Ui
             string result = null;
             string text = null;
             ErrorNotifier notifier = new ErrorNotifier();
-            notifier.hasError = hasError;
+            notifier.directUserAction = directUserAction;
             try
             {
                 request = AuthenticateClient.CreateWebRequest(url, 872, 821);
@@ -52,20 +52,20 @@ namespace Ui
                 {
                     // The pre-increment passes the bumped count into the recursive call; the
                     // returned text becomes this call's result.
-                    result = FetchPageText(url, ++attempt, notifier.hasError);
+                    result = FetchPageText(url, ++attempt, notifier.directUserAction);
                 }
                 else
                 {
-                    // The success path queues ResetRovers on the application dispatcher without
+                    // The success path queues SetOnlineAfterFetch on the application dispatcher without
                     // waiting, so the caller gets the text before that action runs.
                     Dispatcher dispatcher = MainWindow2.GetDispatcher(SubscriptionEditWindow.GetApplication(901, 1022), 145, 244);
                     // The delegate is created once and cached in the static field, so later calls
                     // reuse the same instance.
-                    if (RefreshRequested == null)
+                    if (SetOnlineAfterFetchAction == null)
                     {
-                        RefreshRequested = new Action(ResetRovers);
+                        SetOnlineAfterFetchAction = new Action(SetOnlineAfterFetch);
                     }
-                    ResourceStrings.BeginInvokeOnDispatcher(dispatcher, RefreshRequested, null, 332, 336);
+                    ResourceStrings.BeginInvokeOnDispatcher(dispatcher, SetOnlineAfterFetchAction, null, 332, 336);
                     result = text;
                 }
             }
@@ -75,22 +75,22 @@ namespace Ui
                 // case.
                 message = TitleTextExtensions.ToLowerSafe(PaymentOption.GetExceptionMessage(ex, 281, 381));
                 // The first retryable group of messages ends, after the last attempt, by queueing
-                // ReloadRovers and returning null.
+                // SetOfflineAfterFirstErrorGroup and returning null.
                 if (IntTextConverter.MatchText(message, MainWindow4.LookupString(2046535974), 946, 924)
                     || IntTextConverter.MatchText(message, MainWindow4.LookupString(2046535977), 461, 483))
                 {
                     if (attempt < 2)
                     {
-                        result = FetchPageText(url, ++attempt, notifier.hasError);
+                        result = FetchPageText(url, ++attempt, notifier.directUserAction);
                     }
                     else
                     {
                         Dispatcher dispatcher = MainWindow2.GetDispatcher(SubscriptionEditWindow.GetApplication(299, 336), 67, 38);
-                        if (ShutdownRequested == null)
+                        if (SetOfflineAfterFirstErrorGroupAction == null)
                         {
-                            ShutdownRequested = new Action(ReloadRovers);
+                            SetOfflineAfterFirstErrorGroupAction = new Action(SetOfflineAfterFirstErrorGroup);
                         }
-                        ResourceStrings.BeginInvokeOnDispatcher(dispatcher, ShutdownRequested, null, 193, 221);
+                        ResourceStrings.BeginInvokeOnDispatcher(dispatcher, SetOfflineAfterFirstErrorGroupAction, null, 193, 221);
                         result = null;
                     }
                 }
@@ -99,15 +99,15 @@ namespace Ui
                 {
                     if (attempt < 2)
                     {
-                        result = FetchPageText(url, ++attempt, notifier.hasError);
+                        result = FetchPageText(url, ++attempt, notifier.directUserAction);
                     }
                     else
                     {
-                        if (SaveRequested == null)
+                        if (SetOfflineAfterSecondErrorGroupAction == null)
                         {
-                            SaveRequested = new Action(RefreshRovers);
+                            SetOfflineAfterSecondErrorGroupAction = new Action(SetOfflineAfterSecondErrorGroup);
                         }
-                        Application.Current.Dispatcher.BeginInvoke(SaveRequested, null);
+                        Application.Current.Dispatcher.BeginInvoke(SetOfflineAfterSecondErrorGroupAction, null);
                         result = null;
                     }
                 }
@@ -120,11 +120,11 @@ namespace Ui
                 else
                 {
                     ReportException(ex, MainWindow4.DecodeString(1267225952));
-                    if (ResetRequested == null)
+                    if (SetOfflineAfterOtherErrorAction == null)
                     {
-                        ResetRequested = new Action(ClearRovers);
+                        SetOfflineAfterOtherErrorAction = new Action(SetOfflineAfterOtherError);
                     }
-                    Application.Current.Dispatcher.BeginInvoke(ResetRequested, null);
+                    Application.Current.Dispatcher.BeginInvoke(SetOfflineAfterOtherErrorAction, null);
                     result = null;
                 }
             }
@@ -199,7 +199,7 @@ namespace Ui
             return false;
         }
 
-        public static void DownloadTorrentFile(TorrentData torrent, int attempt, bool isComplete)
+        public static void DownloadTorrentFile(TorrentData torrent, int attempt, bool isUserInitiated)
         {
             string downloadUrl = null;
             if (!(DoubleToStringConverter.GetMainWindow(SubscriptionEditWindow.GetApplication(221, 166), 132, 208) is MainWindow5))
@@ -235,13 +235,13 @@ namespace Ui
                     (DoubleToStringConverter.GetMainWindow(SubscriptionEditWindow.GetApplication(608, 539), 449, 405) as MainWindow5).BrowseDownloadDirectory();
                     FileData.AddDownloadCompleted(client, new AsyncCompletedEventHandler(OnFileDownloadCompleted), 619, 539);
                     // The state carries the path, torrent, attempt count and completion flag to
-                    // OnFileDownloadCompleted. Title and Url are both set to filePath.
+                    // OnFileDownloadCompleted. FilePath and DownloadPath are both set to filePath.
                     RoverSearchInfo info = default(RoverSearchInfo);
-                    info.Title = filePath;
+                    info.FilePath = filePath;
                     info.Torrent = torrent;
                     info.Attempts = attempt;
-                    info.IsComplete = isComplete;
-                    info.Url = filePath;
+                    info.IsUserInitiated = isUserInitiated;
+                    info.DownloadPath = filePath;
                     client.DownloadFileAsync(new Uri(downloadUrl, UriKind.Absolute), filePath, info);
                 }
             }
@@ -249,7 +249,7 @@ namespace Ui
             {
                 // A synchronous failure, such as a malformed URI, takes the same retry path as an
                 // asynchronous error.
-                RetryDownload(torrent, ex, filePath, attempt, isComplete);
+                RetryDownload(torrent, ex, filePath, attempt, isUserInitiated);
             }
         }
 
@@ -288,11 +288,11 @@ namespace Ui
             RoverSearchInfo info = (RoverSearchInfo) AuthenticateClient.GetUserState(e, 655, 679);
             if (StatusView.GetError(e, 721, 695) != null)
             {
-                RetryDownload(info.Torrent, StatusView.GetError(e, 688, 726), info.Url, info.Attempts, info.IsComplete);
+                RetryDownload(info.Torrent, StatusView.GetError(e, 688, 726), info.DownloadPath, info.Attempts, info.IsUserInitiated);
             }
             else
             {
-                OpenTorrentFile(info.Torrent, info.Title, info.IsComplete, info.Attempts);
+                OpenTorrentFile(info.Torrent, info.FilePath, info.IsUserInitiated, info.Attempts);
             }
         }
     }

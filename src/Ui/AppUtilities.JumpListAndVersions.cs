@@ -181,18 +181,18 @@ namespace Ui
             }
         }
 
-        public static string GetPrimaryPath()
+        public static string GetProductVersion()
         {
             return TorrentData.GetProductInfo(190, 230);
         }
 
-        public static string GetSecondaryPath()
+        public static string GetProductName()
         {
             return TorrentData.GetProductInfo(347, 258);
         }
 
         // Check if the first version is newer than the second one:
-        public static bool IsVersionNotNewer(string version, string otherVersion)
+        public static bool IsVersionNewer(string version, string otherVersion)
         {
             // Input that is rejected here throws instead of returning false, so callers must be
             // ready for an exception.
@@ -266,13 +266,13 @@ namespace Ui
             ti.Source = FetchPageText(ti.Address, 1, ti.DirectUserAction);
 
             // Execute callback function in the app-UI thread.
-            System.Windows.Threading.Dispatcher dp = Application.Current.Dispatcher;
+            System.Windows.Threading.Dispatcher dispatcher = Application.Current.Dispatcher;
 
-            PostGetSource ps = ti.Callback;
+            PostGetSource callback = ti.Callback;
 
             // BeginInvoke hands the result to the UI thread without waiting, so the callback can
             // touch controls. It runs later, after this method has returned.
-            dp.BeginInvoke(ps, new object[] { ti.Source });
+            dispatcher.BeginInvoke(callback, new object[] { ti.Source });
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Ui
             }
         }
 
-        public static void LaunchUpdater(string address)
+        public static void OpenInBrowser(string address)
         {
             // Records which launch branch was taken so the crash report shows which Process.Start
             // failed.
@@ -114,7 +114,7 @@ namespace Ui
         /// Opens the path through the shell; a failure is reported without marking it a crash and
         /// then shown to the user.
         /// </summary>
-        public static void WriteSettings(string path)
+        public static void OpenWithShell(string path)
         {
             try
             {
@@ -168,22 +168,22 @@ namespace Ui
             }
         }
 
-        private static void ResetRovers()
+        private static void SetOnlineAfterFetch()
         {
             SetStatusOnline();
         }
 
-        private static void ReloadRovers()
+        private static void SetOfflineAfterFirstErrorGroup()
         {
             SetStatusOffline();
         }
 
-        private static void RefreshRovers()
+        private static void SetOfflineAfterSecondErrorGroup()
         {
             SetStatusOffline();
         }
 
-        private static void ClearRovers()
+        private static void SetOfflineAfterOtherError()
         {
             SetStatusOffline();
         }
@@ -198,11 +198,11 @@ namespace Ui
 
         private struct RoverSearchInfo
         {
-            public string Title { get; set; }
-            public string Url { get; set; }
+            public string FilePath { get; set; }
+            public string DownloadPath { get; set; }
             public int Attempts { get; set; }
             public TorrentRover.TorrentData Torrent { get; set; }
-            public bool IsComplete { get; set; }
+            public bool IsUserInitiated { get; set; }
         }
 
         public struct EmailVars
@@ -213,15 +213,15 @@ namespace Ui
 
         private sealed class ErrorNotifier
         {
-            public bool hasError;
+            public bool directUserAction;
 
             /// <summary>
-            /// With an error set a warning box is shown and the status stays as it is; without one
-            /// the status is set offline.
+            /// For a direct user action a warning box is shown and the status stays as it is;
+            /// otherwise the status is set offline.
             /// </summary>
             public void Notify()
             {
-                if (hasError)
+                if (directUserAction)
                 {
                     MessageBox.Show(MainWindow4.LookupString(2046535799), MainWindow4.DecodeString(1267225639), MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                     return;
@@ -287,10 +287,10 @@ namespace Ui
         private sealed partial class PageParser
         {
             public TorrentRover.RoverSearch search;
-            public int searchIndex;
+            public int page;
             public GetTorrentDataCallBack callback;
-            public int pageNumber;
-            public bool includeAll;
+            public int attempt;
+            public bool directUserAction;
         }
     }
 }

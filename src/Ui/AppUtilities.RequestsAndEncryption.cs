@@ -13,14 +13,14 @@ namespace Ui
     public static partial class AppUtilities
     {
         // Starts the process that retrieves the torrent data
-        public static void SubmitSearchRequest(RoverSearch search, int page, GetTorrentDataCallBack callback, int attempt, bool includeAll)
+        public static void SubmitSearchRequest(RoverSearch search, int page, GetTorrentDataCallBack callback, int attempt, bool directUserAction)
         {
             PageParser parser = new PageParser();
             parser.search = search;
-            parser.searchIndex = page;
+            parser.page = page;
             parser.callback = callback;
-            parser.pageNumber = attempt;
-            parser.includeAll = includeAll;
+            parser.attempt = attempt;
+            parser.directUserAction = directUserAction;
 
             string baseUrl = null;
 
@@ -36,7 +36,7 @@ namespace Ui
                 }
                 else
                 {
-                    if (parser.pageNumber < 2)
+                    if (parser.attempt < 2)
                     {
                         baseUrl = MainWindow4.LoadCachedString(881668389);
                     }
@@ -47,13 +47,13 @@ namespace Ui
                 }
             }
 
-            int howOftenChecked = int.MinValue;
-            if (parser.search.Parent != null && (int)parser.search.Parent.HowOften != 0)
+            int ageDays = int.MinValue;
+            if (parser.search.Parent != null && parser.search.Parent.HowOften != HowOftens.Once)
             {
                 TimeSpan UpdateAge = new TimeSpan();
                 if (parser.search.Parent != null)
                 {
-                    if (parser.search.Parent.RoverSearches[0] != parser.search && (int)parser.search.Parent.HowOften != 0)
+                    if (parser.search.Parent.RoverSearches[0] != parser.search && parser.search.Parent.HowOften != HowOftens.Once)
                     {
                         int index = parser.search.Parent.GetRoverSearchIndex(parser.search);
                         while (index >= 0)
@@ -70,23 +70,23 @@ namespace Ui
 
                 if (AuthenticateClient.CompareTimeSpans(UpdateAge, new TimeSpan(), 1014, 906))
                 {
-                    howOftenChecked = (int)DownloadCheckCompletedEventArgs.Ceiling(NullableBoolToVisibilityConverter.ToTotalUnits(ref UpdateAge, 84, 102), 698, 671);
+                    ageDays = (int)DownloadCheckCompletedEventArgs.Ceiling(NullableBoolToVisibilityConverter.ToTotalUnits(ref UpdateAge, 84, 102), 698, 671);
                 }
             }
             
             string url = baseUrl +
                 MainWindow4.DecodeString(1267225972) +
-                parser.searchIndex.ToString() +
+                parser.page.ToString() +
                 MainWindow4.LookupString(2046535967) +
                 TitleTextExtensions.ReplaceText(
                     LongToStringConverter.TrimText(TitleTextExtensions.ToLowerSafe(parser.search.isoHuntSearch), 408, 391),
                     MainWindow4.LoadCachedString(881668437),
                     MainWindow4.LookupString(2046535858)) +
-                (howOftenChecked > 0 && howOftenChecked <= 183
-                    ? MainWindow4.LookupString(2046535966) + howOftenChecked.ToString()
+                (ageDays > 0 && ageDays <= 183
+                    ? MainWindow4.LookupString(2046535966) + ageDays.ToString()
                     : MainWindow4.DecodeString(1267225651));
 
-            QueuePostGet(url, new PostGetSource(parser.ParseTorrentPage), parser.includeAll);
+            QueuePostGet(url, new PostGetSource(parser.ParseTorrentPage), parser.directUserAction);
         }
 
         public static void AdvanceSearchPage(RoverSearch search)
@@ -102,15 +102,15 @@ namespace Ui
       
         public static void PostTorrentSummary(TorrentData torrent, SearchWindow window)
         {
-            PostTorrentSummaryWithLevel(torrent, window, 1);
+            PostTorrentSummaryWithAttempt(torrent, window, 1);
         }
 
-        public static void PostTorrentSummaryWithLevel(TorrentData torrent, SearchWindow window, int attempt)
+        public static void PostTorrentSummaryWithAttempt(TorrentData torrent, SearchWindow window, int attempt)
         {
             TorrentContext context = new TorrentContext();
             context.Torrent = torrent;
-            context.Page = window;
-            context.Index = attempt;
+            context.View = window;
+            context.Attempt = attempt;
 
             if (context.Torrent != null)
             {
@@ -128,7 +128,7 @@ namespace Ui
                     }
                     else
                     {
-                        if (context.Index < 2)
+                        if (context.Attempt < 2)
                         {
                             url = context.Torrent.SummaryIsoHuntAnon;
                         }
@@ -159,7 +159,7 @@ namespace Ui
             parser.Torrent = torrent;
             parser.PageIndex = pageIndex;
             parser.View = view;
-            parser.CommentIndex = attempt;
+            parser.Attempt = attempt;
 
             if (parser.Torrent != null)
             {
