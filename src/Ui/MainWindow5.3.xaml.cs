@@ -317,11 +317,11 @@ namespace Ui
 
         public void InitializeComponent()
         {
-            if (isBusy)
+            if (contentLoaded)
             {
                 return;
             }
-            isBusy = true;
+            contentLoaded = true;
             var resourceLocator = new Uri(MainWindow4.LoadCachedString(881668451), UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }

@@ -39,9 +39,9 @@ namespace Ui
                 e.Cancel = true;
                 return;
             }
-            // The prompt is shown at most once. contentLoaded is set just below after the user
+            // The prompt is shown at most once. exitConfirmed is set just below after the user
             // agrees, so a close retried after a deferral does not ask again.
-            if (TorrentRover.Properties.Settings.Default.ConfirmOnExit && !this.contentLoaded && MessageBox.Show(MainWindow4.LoadCachedString(881668531), MainWindow4.LookupString(2046535856), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) != MessageBoxResult.Yes)
+            if (TorrentRover.Properties.Settings.Default.ConfirmOnExit && !this.exitConfirmed && MessageBox.Show(MainWindow4.LoadCachedString(881668531), MainWindow4.LookupString(2046535856), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) != MessageBoxResult.Yes)
             {
                 // Clearing IsRefreshing after a "No" lets a later close go back to the tray when
                 // CloseToTray is on.
@@ -51,7 +51,7 @@ namespace Ui
             }
             // Records that exit was confirmed, so the prompt is skipped on later calls to this
             // handler.
-            this.contentLoaded = true;
+            this.exitConfirmed = true;
             // The close is cancelled while the timer runs or an upgrade check is pending.
             // IsRefreshing and closingCompleted stay set, so the handler can run again once that
             // work ends without minimising or prompting.

@@ -25,7 +25,7 @@ namespace Ui
         private System.Windows.Forms.Timer refreshTimer = new System.Windows.Forms.Timer();
         private DataGridColumn sortColumn;
         private DataGridColumn roverCellColumn;
-        private bool contentLoaded;
+        private bool exitConfirmed;
         private bool isDirty2;
         private bool closingCompleted;
         private bool isDirty;
@@ -123,7 +123,7 @@ namespace Ui
         internal Button optionsCancelButton;
         internal Grid OptionsGrid;
         internal CheckBox GettingStartedCheckBox;
-        private bool isBusy;
+        private bool contentLoaded;
         private static PostSetServerVars postSetServerVars;
 
         public delegate void PostSetServerVars(bool flag);

@@ -684,7 +684,7 @@ namespace Ui {
             ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.ApplyStartupOptions);
             return;
             }
-            this.isBusy = true;
+            this.contentLoaded = true;
         }
     }
 }
