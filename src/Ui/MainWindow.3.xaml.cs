@@ -131,20 +131,20 @@ namespace Ui
 
             // At most one pending action runs per tick, in this order of priority. The flag is
             // then cleared, and any other pending flags wait for a later pass.
-            if (closingCompleted && !MainApplication.IsTimerRunning && !MainApplication.IsUpgradeChecked)
+            if (hasPendingAction && !MainApplication.IsTimerRunning && !MainApplication.IsUpgradeChecked)
             {
-                if (isRefreshing && !string.IsNullOrEmpty(currentPath))
+                if (loadPending && !string.IsNullOrEmpty(pendingLoadPath))
                 {
                     // The reload flag and its path are reset only after the load, so a failed load
                     // leaves the request pending.
-                    LoadRovers(currentPath, true);
-                    isRefreshing = false;
-                    currentPath = null;
+                    LoadRovers(pendingLoadPath, true);
+                    loadPending = false;
+                    pendingLoadPath = null;
                 }
-                else if (isDirty)
+                else if (closeCollectionPending)
                 {
                     OnExecutedCommand(null, null);
-                    isDirty = false;
+                    closeCollectionPending = false;
                 }
                 else if (MainApplication.IsRefreshing)
                 {
@@ -156,7 +156,7 @@ namespace Ui
                     SaveRovers(false);
                 }
 
-                closingCompleted = false;
+                hasPendingAction = false;
             }
 
             // The IsSyncing flag keeps a second sync from starting while one is still running.

@@ -111,7 +111,7 @@ namespace Ui
         {
             // Unlike FocusRoverCell there is no null-selection guard here; a null item yields an
             // invalid cell, and the check below then falls through to the deferred attempt.
-            torrentGrid.CurrentCell = new DataGridCellInfo(torrentGrid.SelectedItem as TorrentData, (sortColumn != null) ? (sortColumn) : (torrentGrid.Columns[0]));
+            torrentGrid.CurrentCell = new DataGridCellInfo(torrentGrid.SelectedItem as TorrentData, (torrentCellColumn != null) ? (torrentCellColumn) : (torrentGrid.Columns[0]));
             DataGridCellInfo currentCell = torrentGrid.CurrentCell;
 
             if (currentCell.IsValid && currentCell.Item != null && currentCell.Column.GetCellContent(currentCell.Item) != null)

@@ -62,10 +62,10 @@ namespace Ui {
                     SaveRoversAs(true, null);
                 return;
             }
-            // A save or load already in progress marks closingCompleted and skips this save rather
+            // A save or load already in progress marks hasPendingAction and skips this save rather
             // than writing the file concurrently.
             if (MainApplication.IsTimerRunning || MainApplication.IsUpgradeChecked) {
-                closingCompleted = true;
+                hasPendingAction = true;
                 return;
             }
             // An empty collection is never written as an empty XML file; any existing file at the
@@ -164,12 +164,12 @@ namespace Ui {
             }
             if (!AuthenticateClient.PathExistsOrEmpty(filename, 444, 390))
                 return;
-            // While a save runs, the load is only recorded in isRefreshing and currentPath, and
-            // closingCompleted is set.
+            // While a save runs, the load is only recorded in loadPending and pendingLoadPath, and
+            // hasPendingAction is set.
             if (MainApplication.IsTimerRunning) {
-                closingCompleted = true;
-                this.isRefreshing = true;
-                this.currentPath = filename;
+                hasPendingAction = true;
+                this.loadPending = true;
+                this.pendingLoadPath = filename;
                 return;
             }
             // The current collection is saved first so that switching files does not lose unsaved
@@ -262,12 +262,12 @@ namespace Ui {
 
         /// <summary>
         /// Closes the current collection. While a save runs, the close is only recorded in
-        /// closingCompleted and isDirty.
+        /// hasPendingAction and closeCollectionPending.
         /// </summary>
         private void OnExecutedCommand(object sender, ExecutedRoutedEventArgs e) {
             if (MainApplication.IsTimerRunning) {
-                closingCompleted = true;
-                isDirty = true;
+                hasPendingAction = true;
+                closeCollectionPending = true;
             }
             else {
                 // With no usable path, the collection is saved through a Save As prompt; otherwise

@@ -21,9 +21,9 @@ namespace Ui
         /// </summary>
         private void HandleWindowClosing(object sender, CancelEventArgs e)
         {
-            // While isDirty2 is set the handler does nothing, so the close goes ahead with no
+            // While closeImmediately is set the handler does nothing, so the close goes ahead with no
             // prompt and no settings saved.
-            if (this.isDirty2)
+            if (this.closeImmediately)
             {
                 return;
             }
@@ -53,12 +53,12 @@ namespace Ui
             // handler.
             this.exitConfirmed = true;
             // The close is cancelled while the timer runs or an upgrade check is pending.
-            // IsRefreshing and closingCompleted stay set, so the handler can run again once that
+            // IsRefreshing and hasPendingAction stay set, so the handler can run again once that
             // work ends without minimising or prompting.
             if (MainApplication.IsTimerRunning || MainApplication.IsUpgradeChecked)
             {
                 MainApplication.IsRefreshing = true;
-                this.closingCompleted = true;
+                this.hasPendingAction = true;
                 e.Cancel = true;
                 return;
             }

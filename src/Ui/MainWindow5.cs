@@ -23,14 +23,14 @@ namespace Ui
         private static ObservableCollection<RoverData> roverCache;
         private static PropertyChangedEventHandler propertyChangedHandler;
         private System.Windows.Forms.Timer refreshTimer = new System.Windows.Forms.Timer();
-        private DataGridColumn sortColumn;
+        private DataGridColumn torrentCellColumn;
         private DataGridColumn roverCellColumn;
         private bool exitConfirmed;
-        private bool isDirty2;
-        private bool closingCompleted;
-        private bool isDirty;
-        private bool isRefreshing;
-        private string currentPath;
+        private bool closeImmediately;
+        private bool hasPendingAction;
+        private bool closeCollectionPending;
+        private bool loadPending;
+        private string pendingLoadPath;
         internal MainWindow5 mainWindow;
         internal TaskbarItemInfo taskbarInfo;
         internal System.Windows.Controls.Menu mainMenu;
@@ -237,7 +237,7 @@ namespace Ui
             // reset. In that case the last valid column is kept rather than overwritten with null.
             if (currentCell.IsValid && currentCell.Column != null)
             {
-                this.sortColumn = torrentGrid.CurrentCell.Column;
+                this.torrentCellColumn = torrentGrid.CurrentCell.Column;
             }
         }
 
