@@ -13,7 +13,7 @@ namespace Ui
 {
     public partial class MainWindow5 : Window, IComponentConnector, IStyleConnector
     {
-        private void OnWindowLoaded2(object sender, RoutedEventArgs e)
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
             StateSetter state = new StateSetter();
             state.owner = this;

@@ -145,13 +145,13 @@ namespace Ui
 
             AppUtilities.LogTimestamp(MainWindow4.LookupString(2046535777));
             // Each list, when it gets focus, switches the menu to its own set of shortcut texts.
-            roversGrid.GotFocus += new RoutedEventHandler(OnWindowLoaded);
-            searchComboBox.GotFocus += new RoutedEventHandler(ApplyAltMenuTexts);
-            torrentGrid.GotFocus += new RoutedEventHandler(UpdateMenuTexts);
+            roversGrid.GotFocus += new RoutedEventHandler(ApplyRoverMenuTexts);
+            searchComboBox.GotFocus += new RoutedEventHandler(ApplySearchMenuTexts);
+            torrentGrid.GotFocus += new RoutedEventHandler(ApplyTorrentMenuTexts);
             SettingsWindow.AttachKeyHandler(roversGrid, new KeyEventHandler(OnRoverGridKeyDown), 246, 171);
             SettingsWindow.AttachKeyHandler(torrentGrid, new KeyEventHandler(OnTorrentGridKeyDown), 857, 772);
-            SettingsWindow.AttachKeyHandler(searchComboBox, new KeyEventHandler(OnRoverSortKeyDown), 735, 641);
-            Loaded += new RoutedEventHandler(OnWindowLoaded2);
+            SettingsWindow.AttachKeyHandler(searchComboBox, new KeyEventHandler(OnSearchListKeyDown), 735, 641);
+            Loaded += new RoutedEventHandler(OnWindowLoaded);
             Closing += new CancelEventHandler(HandleWindowClosing);
             // Both grids report sorting through separate handlers, so each grid keeps its own sort
             // state.
@@ -257,7 +257,7 @@ namespace Ui
         /// This handler and the two below each rewrite all five shortcut texts, so the menu matches
         /// whichever list gained focus last. An empty text shows no shortcut for that item.
         /// </summary>
-        private void UpdateMenuTexts(object sender, RoutedEventArgs e)
+        private void ApplyTorrentMenuTexts(object sender, RoutedEventArgs e)
         {
             this.exitMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668487);
             this.EditMenuItem.InputGestureText = MainWindow4.DecodeString(1267225656);
@@ -266,7 +266,7 @@ namespace Ui
             this.fileMenuItem.InputGestureText = MainWindow4.DecodeString(1267225655);
         }
 
-        private void ApplyAltMenuTexts(object sender, RoutedEventArgs e)
+        private void ApplySearchMenuTexts(object sender, RoutedEventArgs e)
         {
             this.EditMenuItem.InputGestureText = MainWindow4.DecodeString(1267225654);
             this.exitMenuItem.InputGestureText = string.Empty;
@@ -275,7 +275,7 @@ namespace Ui
             this.fileMenuItem.InputGestureText = MainWindow4.LookupString(2046535779);
         }
 
-        private void OnWindowLoaded(object sender, RoutedEventArgs e)
+        private void ApplyRoverMenuTexts(object sender, RoutedEventArgs e)
         {
             this.DeleteMenuItem.InputGestureText = MainWindow4.LookupString(2046535778);
             this.EditMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668506);
@@ -315,7 +315,7 @@ namespace Ui
             }
         }
 
-        private void OnRoverSortKeyDown(object sender, KeyEventArgs e)
+        private void OnSearchListKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Delete)
             {
