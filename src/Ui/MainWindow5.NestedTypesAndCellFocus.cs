@@ -41,12 +41,12 @@ namespace Ui
 
         #endregion
 
-        private void OnRefreshClick()
+        private void ApplyRoverSortAfterSorting()
         {
             ApplyRoverSortSettings();
         }
 
-        private void OnCancelClick()
+        private void ApplyTorrentSortAfterSorting()
         {
             ApplyTorrentSortSettings();
         }
@@ -92,17 +92,17 @@ namespace Ui
             }
         }
 
-        private void OnCancelKey()
+        private void ApplyTorrentSortAfterSearchChange()
         {
             ApplyTorrentSortSettings();
         }
 
-        private void OnRefreshKey()
+        private void ApplyRoverSortOnLoad()
         {
             ApplyRoverSortSettings();
         }
 
-        private void OnStopKey()
+        private void ApplyTorrentSortOnLoad()
         {
             ApplyTorrentSortSettings();
         }

@@ -88,7 +88,7 @@ namespace Ui {
 			// Marking the event handled stops the grid from applying its own sort; the saved list
 			// drives sorting instead, through the action queued after this.
 			e.Handled = true;
-			Application.Current.Dispatcher.BeginInvoke(new Action(OnCancelClick), null);
+			Application.Current.Dispatcher.BeginInvoke(new Action(ApplyTorrentSortAfterSorting), null);
 		}
 
 		private void OnSearchSelectionChanged(object sender, SelectionChangedEventArgs e) {
@@ -114,7 +114,7 @@ namespace Ui {
 
 				// Queued on the dispatcher so it runs after the selection change and any layout
 				// work it triggers.
-				Application.Current.Dispatcher.BeginInvoke(new Action(OnCancelKey), null);
+				Application.Current.Dispatcher.BeginInvoke(new Action(ApplyTorrentSortAfterSearchChange), null);
 			}
 		}
 		private void OnItemContainerStatusChanged(object sender, EventArgs e) {

@@ -99,7 +99,7 @@ namespace Ui
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668539));
             // Queued on the dispatcher rather than called directly, so it runs after this Loaded
             // handler returns and the grids have their restored settings.
-            Application.Current.Dispatcher.BeginInvoke(new Action(OnRefreshKey), new object[0]);
+            Application.Current.Dispatcher.BeginInvoke(new Action(ApplyRoverSortOnLoad), new object[0]);
 
             if (!double.IsNaN(Settings.Default.lvRRank))
             {
@@ -152,7 +152,7 @@ namespace Ui
             }
             // Also deferred; it runs after the refresh queued above, because dispatcher items of
             // equal priority run in the order they were posted.
-            Application.Current.Dispatcher.BeginInvoke(new Action(OnStopKey), new object[0]);
+            Application.Current.Dispatcher.BeginInvoke(new Action(ApplyTorrentSortOnLoad), new object[0]);
 
             if (!double.IsNaN(Settings.Default.lvTRank))
             {

@@ -259,7 +259,7 @@ namespace Ui
 
       // The refresh is queued on the dispatcher, so it runs after this handler returns and the new
       // setting is saved.
-      System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(OnRefreshClick), new object[0]);
+      System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(ApplyRoverSortAfterSorting), new object[0]);
       }
       #endregion
       }
