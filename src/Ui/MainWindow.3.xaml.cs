@@ -261,9 +261,9 @@ namespace Ui
             TorrentRover.Properties.Settings.Default.Save();
 
             mainMenu.Visibility = TorrentRover.Properties.Settings.Default.IsVisibleMenu ? Visibility.Visible : Visibility.Collapsed;
-            contentGrid2.Visibility = TorrentRover.Properties.Settings.Default.IsVisibleToolbar ? Visibility.Visible : Visibility.Collapsed;
+            toolBarGrid.Visibility = TorrentRover.Properties.Settings.Default.IsVisibleToolbar ? Visibility.Visible : Visibility.Collapsed;
             StatusBarGrid.Visibility = TorrentRover.Properties.Settings.Default.IsVisibleStatusBar ? Visibility.Visible : Visibility.Collapsed;
-            contentGrid.Visibility = TorrentRover.Properties.Settings.Default.IsVisibleCategoryList ? Visibility.Visible : Visibility.Collapsed;
+            categoryListGrid.Visibility = TorrentRover.Properties.Settings.Default.IsVisibleCategoryList ? Visibility.Visible : Visibility.Collapsed;
         }
     }
 }

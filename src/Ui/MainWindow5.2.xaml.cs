@@ -38,7 +38,7 @@ namespace Ui
                
                 // Only the first checked item counts; if none is checked, searchString stays empty
                 // and falls through to the default case below.
-                foreach (MenuItem mi in MenuItemSettings.Items)
+                foreach (MenuItem mi in googleSearchMenuItem.Items)
                 {
                     if (mi.IsChecked == true)
                     {

@@ -39,8 +39,8 @@ namespace Ui
             // only this once.
             Application.Current.Activated += new EventHandler(SaveActivationState);
 
-            roverStatusColumn.ItemsSource = AppUtilities.DefaultRoverNames;
-            roverFilterColumn.ItemsSource = Enum.GetValues(typeof(Actions));
+            roverCategoryColumn.ItemsSource = AppUtilities.DefaultRoverNames;
+            roverActionColumn.ItemsSource = Enum.GetValues(typeof(Actions));
             roversGrid.CellEditEnding += ValidateCellEdit;
 
             // The resource must exist and be a RoutedUICommand; a missing or mistyped key makes
@@ -232,7 +232,7 @@ namespace Ui
             }
             // Each entry in this menu must be a MenuItem, because the loop casts every item. Only
             // the first header equal to the saved setting gets checked.
-            foreach (MenuItem item in MenuItemSettings.Items)
+            foreach (MenuItem item in googleSearchMenuItem.Items)
             {
                 if ((string)item.Header == Settings.Default.GoogleSearchSetting)
                 {

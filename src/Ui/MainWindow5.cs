@@ -34,34 +34,34 @@ namespace Ui
         internal MainWindow5 mainWindow;
         internal TaskbarItemInfo taskbarInfo;
         internal System.Windows.Controls.Menu mainMenu;
-        internal MenuItem fileMenuItem;
+        internal MenuItem editRoverMenuItem;
         internal MenuItem DeleteMenuItem;
-        internal MenuItem EditMenuItem;
-        internal MenuItem ToolsMenuItem;
-        internal MenuItem exitMenuItem;
-        internal Grid contentGrid2;
+        internal MenuItem runSearchMenuItem;
+        internal MenuItem deleteSearchMenuItem;
+        internal MenuItem downloadTorrentMenuItem;
+        internal Grid toolBarGrid;
         internal ToolBar MainToolBar;
         internal Button addButton;
         internal Button removeButton;
         internal Button startButton;
         internal Button stopButton;
         internal Button refreshButton;
-        internal Button clearButton;
+        internal Button closeRoversButton;
         internal Button upButton;
         internal Button downButton;
         internal Button settingsButton;
-        internal Button torrentToolButton1;
-        internal Button actionButton;
-        internal Button torrentToolButton3;
-        internal MenuItem MenuItemSettings;
-        internal Button torrentToolButton4;
-        internal Button torrentToolButton5;
+        internal Button webSearch1Button;
+        internal Button webSearch2Button;
+        internal Button webSearch3Button;
+        internal MenuItem googleSearchMenuItem;
+        internal Button googleSearchButton;
+        internal Button webSearch4Button;
         internal Button spinnerButton;
         internal System.Windows.Shapes.Path spinnerPath;
         internal System.Windows.Controls.TextBox searchBox;
         internal System.Windows.Controls.ComboBox categoryBox;
-        internal Button ActionButton;
-        internal Grid contentGrid;
+        internal Button quickAddButton;
+        internal Grid categoryListGrid;
         internal System.Windows.Controls.ListBox roverListBox;
         internal TextBlock StatusText;
         internal TextBlock StatusTextBlock;
@@ -86,30 +86,30 @@ namespace Ui
         internal TextBlock commentBodyText;
         internal System.Windows.Controls.GridSplitter leftSplitter;
         internal DataGrid roversGrid;
-        internal DataGridComboBoxColumn roverStatusColumn;
-        internal DataGridComboBoxColumn roverFilterColumn;
+        internal DataGridComboBoxColumn roverCategoryColumn;
+        internal DataGridComboBoxColumn roverActionColumn;
         internal System.Windows.Controls.GridSplitter rightSplitter;
         internal Grid bottomGrid;
         internal ToolBar SubscriptionToolBar;
-        internal Button bottomButton1;
-        internal Button refreshButton2;
-        internal Button stopButton2;
-        internal Button bottomButton4;
-        internal Button bottomButton5;
-        internal Button bottomButton6;
+        internal Button previousSeasonButton;
+        internal Button runSearchButton;
+        internal Button deleteSearchButton;
+        internal Button previousEpisodeButton;
+        internal Button nextEpisodeButton;
+        internal Button nextSeasonButton;
         internal System.Windows.Controls.ComboBox searchComboBox;
-        internal TextBlock sortLabelText;
+        internal TextBlock pagesFetchedText;
         internal TextBlock countLabelText;
         internal TextBlock statusLabelText;
-        internal TextBlock totalLabelText;
+        internal TextBlock pagesTotalText;
         internal DataGrid torrentGrid;
         internal ToolBar TorrentToolBar;
-        internal Button torrentActionButton1;
-        internal System.Windows.Shapes.Path torrentIconPath2;
-        internal Button torrentActionButton2;
-        internal Button torrentActionButton3;
-        internal Button torrentActionButton4;
-        internal Button torrentActionButton5;
+        internal Button downloadTorrentButton;
+        internal System.Windows.Shapes.Path downloadTorrentIconPath;
+        internal Button deleteTorrentButton;
+        internal Button unfinishTorrentButton;
+        internal Button torrentFilesButton;
+        internal Button torrentCommentsButton;
         internal Grid StatusBarGrid;
         internal TextBlock optionsLabelText1;
         internal TextBlock optionsLabelText2;
@@ -159,7 +159,7 @@ namespace Ui
             torrentGrid.Sorting += new DataGridSortingEventHandler(OnTorrentGridSorting);
             SettingsWindow.AttachKeyHandler(searchBox, new KeyEventHandler(OnSearchKeyDown), 175, 241);
             SettingsWindow.AttachKeyHandler(categoryBox, new KeyEventHandler(OnSearchBoxKeyDown), 241, 175);
-            this.ActionButton.Click += new RoutedEventHandler(OnAddButtonClick);
+            this.quickAddButton.Click += new RoutedEventHandler(OnAddButtonClick);
 
             ((Selector)(roversGrid)).SelectionChanged += new SelectionChangedEventHandler(OnShowSelectionChanged);
             roversGrid.CurrentCellChanged += new EventHandler<EventArgs>(OnRoverCellChanged);
@@ -259,29 +259,29 @@ namespace Ui
         /// </summary>
         private void ApplyTorrentMenuTexts(object sender, RoutedEventArgs e)
         {
-            this.exitMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668487);
-            this.EditMenuItem.InputGestureText = MainWindow4.DecodeString(1267225656);
+            this.downloadTorrentMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668487);
+            this.runSearchMenuItem.InputGestureText = MainWindow4.DecodeString(1267225656);
             this.DeleteMenuItem.InputGestureText = MainWindow4.LookupString(2046535776);
-            this.ToolsMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668484);
-            this.fileMenuItem.InputGestureText = MainWindow4.DecodeString(1267225655);
+            this.deleteSearchMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668484);
+            this.editRoverMenuItem.InputGestureText = MainWindow4.DecodeString(1267225655);
         }
 
         private void ApplySearchMenuTexts(object sender, RoutedEventArgs e)
         {
-            this.EditMenuItem.InputGestureText = MainWindow4.DecodeString(1267225654);
-            this.exitMenuItem.InputGestureText = string.Empty;
+            this.runSearchMenuItem.InputGestureText = MainWindow4.DecodeString(1267225654);
+            this.downloadTorrentMenuItem.InputGestureText = string.Empty;
             this.DeleteMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668485);
-            this.ToolsMenuItem.InputGestureText = MainWindow4.DecodeString(1267225653);
-            this.fileMenuItem.InputGestureText = MainWindow4.LookupString(2046535779);
+            this.deleteSearchMenuItem.InputGestureText = MainWindow4.DecodeString(1267225653);
+            this.editRoverMenuItem.InputGestureText = MainWindow4.LookupString(2046535779);
         }
 
         private void ApplyRoverMenuTexts(object sender, RoutedEventArgs e)
         {
             this.DeleteMenuItem.InputGestureText = MainWindow4.LookupString(2046535778);
-            this.EditMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668506);
-            this.exitMenuItem.InputGestureText = string.Empty;
-            this.ToolsMenuItem.InputGestureText = MainWindow4.LookupString(2046535781);
-            this.fileMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668507);
+            this.runSearchMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668506);
+            this.downloadTorrentMenuItem.InputGestureText = string.Empty;
+            this.deleteSearchMenuItem.InputGestureText = MainWindow4.LookupString(2046535781);
+            this.editRoverMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668507);
         }
 
         private void OnRoverGridKeyDown(object sender, KeyEventArgs e)

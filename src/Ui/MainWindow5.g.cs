@@ -271,22 +271,22 @@ namespace Ui {
             this.mainMenu = ((System.Windows.Controls.Menu)(target));
             return;
             case 68:
-            this.fileMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.editRoverMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 69:
             this.DeleteMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 70:
-            this.EditMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.runSearchMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 71:
-            this.ToolsMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.deleteSearchMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 72:
-            this.exitMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.downloadTorrentMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 73:
-            this.contentGrid2 = ((System.Windows.Controls.Grid)(target));
+            this.toolBarGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 74:
             this.MainToolBar = ((System.Windows.Controls.ToolBar)(target));
@@ -307,7 +307,7 @@ namespace Ui {
             this.refreshButton = ((System.Windows.Controls.Button)(target));
             return;
             case 80:
-            this.clearButton = ((System.Windows.Controls.Button)(target));
+            this.closeRoversButton = ((System.Windows.Controls.Button)(target));
             return;
             case 81:
             this.upButton = ((System.Windows.Controls.Button)(target));
@@ -319,16 +319,16 @@ namespace Ui {
             this.settingsButton = ((System.Windows.Controls.Button)(target));
             return;
             case 84:
-            this.torrentToolButton1 = ((System.Windows.Controls.Button)(target));
+            this.webSearch1Button = ((System.Windows.Controls.Button)(target));
             return;
             case 85:
-            this.actionButton = ((System.Windows.Controls.Button)(target));
+            this.webSearch2Button = ((System.Windows.Controls.Button)(target));
             return;
             case 86:
-            this.torrentToolButton3 = ((System.Windows.Controls.Button)(target));
+            this.webSearch3Button = ((System.Windows.Controls.Button)(target));
             return;
             case 87:
-            this.MenuItemSettings = ((System.Windows.Controls.MenuItem)(target));
+            this.googleSearchMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 88:
             ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
@@ -364,10 +364,10 @@ namespace Ui {
             ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
             return;
             case 99:
-            this.torrentToolButton4 = ((System.Windows.Controls.Button)(target));
+            this.googleSearchButton = ((System.Windows.Controls.Button)(target));
             return;
             case 100:
-            this.torrentToolButton5 = ((System.Windows.Controls.Button)(target));
+            this.webSearch4Button = ((System.Windows.Controls.Button)(target));
             return;
             case 101:
             this.spinnerButton = ((System.Windows.Controls.Button)(target));
@@ -382,10 +382,10 @@ namespace Ui {
             this.categoryBox = ((System.Windows.Controls.ComboBox)(target));
             return;
             case 105:
-            this.ActionButton = ((System.Windows.Controls.Button)(target));
+            this.quickAddButton = ((System.Windows.Controls.Button)(target));
             return;
             case 106:
-            this.contentGrid = ((System.Windows.Controls.Grid)(target));
+            this.categoryListGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 107:
             this.roverListBox = ((System.Windows.Controls.ListBox)(target));
@@ -547,10 +547,10 @@ namespace Ui {
             this.roversGrid.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.SelectSubscriptionRow);
             return;
             case 152:
-            this.roverStatusColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
+            this.roverCategoryColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
             return;
             case 153:
-            this.roverFilterColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
+            this.roverActionColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
             return;
             case 154:
             this.rightSplitter = ((System.Windows.Controls.GridSplitter)(target));
@@ -562,28 +562,28 @@ namespace Ui {
             this.SubscriptionToolBar = ((System.Windows.Controls.ToolBar)(target));
             return;
             case 157:
-            this.bottomButton1 = ((System.Windows.Controls.Button)(target));
+            this.previousSeasonButton = ((System.Windows.Controls.Button)(target));
             return;
             case 158:
-            this.refreshButton2 = ((System.Windows.Controls.Button)(target));
+            this.runSearchButton = ((System.Windows.Controls.Button)(target));
             return;
             case 159:
-            this.stopButton2 = ((System.Windows.Controls.Button)(target));
+            this.deleteSearchButton = ((System.Windows.Controls.Button)(target));
             return;
             case 160:
-            this.bottomButton4 = ((System.Windows.Controls.Button)(target));
+            this.previousEpisodeButton = ((System.Windows.Controls.Button)(target));
             return;
             case 161:
-            this.bottomButton5 = ((System.Windows.Controls.Button)(target));
+            this.nextEpisodeButton = ((System.Windows.Controls.Button)(target));
             return;
             case 162:
-            this.bottomButton6 = ((System.Windows.Controls.Button)(target));
+            this.nextSeasonButton = ((System.Windows.Controls.Button)(target));
             return;
             case 163:
             this.searchComboBox = ((System.Windows.Controls.ComboBox)(target));
             return;
             case 164:
-            this.sortLabelText = ((System.Windows.Controls.TextBlock)(target));
+            this.pagesFetchedText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 165:
             this.countLabelText = ((System.Windows.Controls.TextBlock)(target));
@@ -592,7 +592,7 @@ namespace Ui {
             this.statusLabelText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 167:
-            this.totalLabelText = ((System.Windows.Controls.TextBlock)(target));
+            this.pagesTotalText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 168:
             this.torrentGrid = ((System.Windows.Controls.DataGrid)(target));
@@ -601,22 +601,22 @@ namespace Ui {
             this.TorrentToolBar = ((System.Windows.Controls.ToolBar)(target));
             return;
             case 171:
-            this.torrentActionButton1 = ((System.Windows.Controls.Button)(target));
+            this.downloadTorrentButton = ((System.Windows.Controls.Button)(target));
             return;
             case 172:
-            this.torrentIconPath2 = ((System.Windows.Shapes.Path)(target));
+            this.downloadTorrentIconPath = ((System.Windows.Shapes.Path)(target));
             return;
             case 173:
-            this.torrentActionButton2 = ((System.Windows.Controls.Button)(target));
+            this.deleteTorrentButton = ((System.Windows.Controls.Button)(target));
             return;
             case 174:
-            this.torrentActionButton3 = ((System.Windows.Controls.Button)(target));
+            this.unfinishTorrentButton = ((System.Windows.Controls.Button)(target));
             return;
             case 175:
-            this.torrentActionButton4 = ((System.Windows.Controls.Button)(target));
+            this.torrentFilesButton = ((System.Windows.Controls.Button)(target));
             return;
             case 176:
-            this.torrentActionButton5 = ((System.Windows.Controls.Button)(target));
+            this.torrentCommentsButton = ((System.Windows.Controls.Button)(target));
             return;
             case 177:
             this.StatusBarGrid = ((System.Windows.Controls.Grid)(target));
