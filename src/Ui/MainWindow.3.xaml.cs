@@ -143,7 +143,7 @@ namespace Ui
                 }
                 else if (closeCollectionPending)
                 {
-                    OnExecutedCommand(null, null);
+                    CloseRovers(null, null);
                     closeCollectionPending = false;
                 }
                 else if (MainApplication.IsRefreshing)

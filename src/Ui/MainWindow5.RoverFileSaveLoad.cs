@@ -255,7 +255,7 @@ namespace Ui {
                 SaveRoversAs(true, null);
         }
 
-        private void OnCanExecuteCommand(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanCloseRovers(object sender, CanExecuteRoutedEventArgs e) {
             e.CanExecute = true;
             e.Handled = true;
         }
@@ -264,7 +264,7 @@ namespace Ui {
         /// Closes the current collection. While a save runs, the close is only recorded in
         /// hasPendingAction and closeCollectionPending.
         /// </summary>
-        private void OnExecutedCommand(object sender, ExecutedRoutedEventArgs e) {
+        private void CloseRovers(object sender, ExecutedRoutedEventArgs e) {
             if (MainApplication.IsTimerRunning) {
                 hasPendingAction = true;
                 closeCollectionPending = true;
@@ -290,7 +290,7 @@ namespace Ui {
             }
         }
 
-        private void OnCanExecuteAction(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanOpenRoverFile(object sender, CanExecuteRoutedEventArgs e) {
             e.CanExecute = true;
             e.Handled = true;
         }

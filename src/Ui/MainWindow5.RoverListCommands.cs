@@ -86,7 +86,7 @@ namespace Ui
             if ((e != null))
                 e.Handled = true;
         }
-        private void CanExecuteStartAll(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        private void CanStartSelectedRovers(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             // With no grid or no selection, the command stays disabled.
             if ((roversGrid == null || roversGrid.SelectedItems.Count < 1))
@@ -107,7 +107,7 @@ namespace Ui
             }
             e.Handled = true;
         }
-        private void StartAllRovers(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
+        private void StartSelectedRovers(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             // The loop works on a copy of the selection, so it does not depend on SelectedItems
             // staying unchanged while statuses are set.
@@ -125,7 +125,7 @@ namespace Ui
             AppUtilities.RefreshCounters();
             e.Handled = true;
         }
-        private void CanExecuteStopAll(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        private void CanStopSelectedRovers(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid == null || roversGrid.SelectedItems.Count < 1))
             {
@@ -145,7 +145,7 @@ namespace Ui
             }
             e.Handled = true;
         }
-        private void StopAllRovers(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
+        private void StopSelectedRovers(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             var selected = new ObservableCollection<TorrentRover.RoverData>();
             foreach (TorrentRover.RoverData rover in roversGrid.SelectedItems)
@@ -159,7 +159,7 @@ namespace Ui
             AppUtilities.RefreshCounters();
             e.Handled = true;
         }
-        private void CanExecuteRankedRover(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        private void CanMoveRoverUp(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid == null || roversGrid.SelectedItems.Count < 1))
             {

@@ -171,9 +171,9 @@ namespace Ui
         }
         /// <summary>
         /// Enabled only when the grid exists and at least one row is selected, so
-        /// ShowTorrentComments always has something to open.
+        /// ShowTorrentFiles always has something to open.
         /// </summary>
-        private void CanShowComments(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        private void CanShowFiles(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             if (torrentGrid != null && global::Ui.DoubleToStringConverter.GetSelectedItems(torrentGrid, 367, 377).Count >= 1)
             {
@@ -201,7 +201,7 @@ namespace Ui
             }
             e.Handled = true;
         }
-        private void CanShowFiles(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        private void CanShowComments(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             if (torrentGrid != null && global::Ui.DoubleToStringConverter.GetSelectedItems(torrentGrid, 491, 509).Count >= 1)
             {
@@ -278,7 +278,7 @@ namespace Ui
         /// Reads the width of the toolbar's first item and enables the command only when that width
         /// is under 36. The cast to Button gives null if that item is not a Button.
         /// </summary>
-        private void CanCollapseToolbar(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        private void CanGrowButtons(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             if (global::Ui.ResourceStrings.GetWidth(global::TorrentRover.Services.AppStartupCompletedEventArgs.GetItemAt(global::TorrentRover.TorrentData.GetItems(MainToolBar, 810, 794), 0, 453, 510) as global::System.Windows.Controls.Button, 684, 641) < 36)
             {
