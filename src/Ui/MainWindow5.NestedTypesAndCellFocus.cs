@@ -34,9 +34,9 @@ namespace Ui
 
         private struct RoverSaveRequest
         {
-            public ObservableCollection<RoverData> rovers2;
-            public string filter;
-            public bool isActive;
+            public ObservableCollection<RoverData> roversCopy;
+            public string filename;
+            public bool showErrors;
         }
 
         #endregion

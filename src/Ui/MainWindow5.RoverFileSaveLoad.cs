@@ -89,10 +89,10 @@ namespace Ui {
                 // The request carries a copy of the rovers collection taken here, so rovers added or
                 // removed while the worker runs do not change the list it serializes.
                 RoverSaveRequest request = default(RoverSaveRequest);
-                request.rovers2 = new ObservableCollection<RoverData>(rovers);
-                request.filter = filename;
-                // isActive carries the showErrors choice to the worker thread.
-                request.isActive = showErrors;
+                request.roversCopy = new ObservableCollection<RoverData>(rovers);
+                request.filename = filename;
+                // showErrors carries the caller's choice to the worker thread.
+                request.showErrors = showErrors;
                 ThreadPool.QueueUserWorkItem(callback, request);
                 return;
             }
@@ -130,12 +130,12 @@ namespace Ui {
         /// </summary>
         private void SaveRoversWorker(object state)
         {
-            bool showErrors = ((RoverSaveRequest)state).isActive;
+            bool showErrors = ((RoverSaveRequest)state).showErrors;
             try {
-                StreamWriter sw = new StreamWriter(((RoverSaveRequest)state).filter);
+                StreamWriter sw = new StreamWriter(((RoverSaveRequest)state).filename);
                 try {
                     XmlSerializer serializer = new XmlSerializer(typeof(ObservableCollection<RoverData>));
-                    serializer.Serialize(sw, ((RoverSaveRequest)state).rovers2);
+                    serializer.Serialize(sw, ((RoverSaveRequest)state).roversCopy);
                 }
                 catch (Exception ex) {
                     if (showErrors)
