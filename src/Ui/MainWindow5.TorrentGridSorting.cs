@@ -221,9 +221,9 @@ namespace Ui {
 						{ MainWindow4.LookupString(2046535764), 10 }, { MainWindow4.LoadCachedString(881668521), 11 },
 						{ MainWindow4.DecodeString(1267225629), 12 }
 					};
-				int iCS;
-				if (ShellHelpers.LookupThree.TryGetValue(header, out iCS)) {
-					switch (iCS) {
+				int index;
+				if (ShellHelpers.LookupThree.TryGetValue(header, out index)) {
+					switch (index) {
 						case 0: return MainWindow4.DecodeString(1267225628);
 						case 1: return MainWindow4.DecodeString(1267225605);
 						case 2: return MainWindow4.DecodeString(1267225627);
