@@ -214,7 +214,7 @@ namespace Ui
                 return;
             }
 
-            System.ComponentModel.ICollectionView defaultView = System.Windows.Data.CollectionViewSource.GetDefaultView(((System.Windows.Controls.ItemsControl)torrentGrid).ItemsSource);
+            System.ComponentModel.ICollectionView defaultView = System.Windows.Data.CollectionViewSource.GetDefaultView(torrentGrid.ItemsSource);
             // Clearing removes every sort when lvTSorts is empty, and the arrows are reset to
             // match.
             defaultView.SortDescriptions.Clear();

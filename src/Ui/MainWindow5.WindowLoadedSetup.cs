@@ -105,18 +105,18 @@ namespace Ui
             {
                 Dictionary<string, double> roverWidths = new Dictionary<string, double>(12)
                 {
-                    { MainWindow4.LookupString(2046535786), (double)Settings.Default.lvRRank },
-                    { MainWindow4.LookupString(2046535789), (double)Settings.Default.lvRSearch },
-                    { MainWindow4.LookupString(2046535800), (double)Settings.Default.lvRCategory },
-                    { MainWindow4.LookupString(2046535788), (double)Settings.Default.lvRHowOften },
-                    { MainWindow4.LookupString(2046535791), (double)Settings.Default.lvRStatus },
-                    { MainWindow4.LookupString(2046535790), (double)Settings.Default.lvRAction },
-                    { MainWindow4.LookupString(2046535761), (double)Settings.Default.lvRCalcLimit },
-                    { MainWindow4.LookupString(2046535760), (double)Settings.Default.lvRActionLimit },
-                    { MainWindow4.LookupString(2046535763), (double)Settings.Default.lvRReady },
-                    { MainWindow4.LookupString(2046535762), (double)Settings.Default.lvRAdded },
-                    { MainWindow4.LoadCachedString(881668508), (double)Settings.Default.lvRLastRan },
-                    { MainWindow4.DecodeString(1267225649), (double)Settings.Default.lvRNextRun }
+                    { MainWindow4.LookupString(2046535786), Settings.Default.lvRRank },
+                    { MainWindow4.LookupString(2046535789), Settings.Default.lvRSearch },
+                    { MainWindow4.LookupString(2046535800), Settings.Default.lvRCategory },
+                    { MainWindow4.LookupString(2046535788), Settings.Default.lvRHowOften },
+                    { MainWindow4.LookupString(2046535791), Settings.Default.lvRStatus },
+                    { MainWindow4.LookupString(2046535790), Settings.Default.lvRAction },
+                    { MainWindow4.LookupString(2046535761), Settings.Default.lvRCalcLimit },
+                    { MainWindow4.LookupString(2046535760), Settings.Default.lvRActionLimit },
+                    { MainWindow4.LookupString(2046535763), Settings.Default.lvRReady },
+                    { MainWindow4.LookupString(2046535762), Settings.Default.lvRAdded },
+                    { MainWindow4.LoadCachedString(881668508), Settings.Default.lvRLastRan },
+                    { MainWindow4.DecodeString(1267225649), Settings.Default.lvRNextRun }
                 };
                 // Saved widths are applied only when the rank width is not NaN, so NaN acts as the
                 // marker for "no widths saved yet". Every column header must be a key in the table
@@ -158,20 +158,20 @@ namespace Ui
             {
                 Dictionary<string, double> torrentWidths = new Dictionary<string, double>(14)
                 {
-                    { MainWindow4.DecodeString(1267225825), (double)Settings.Default.lvTSite },
-                    { MainWindow4.DecodeString(1267225615), (double)Settings.Default.lvTRank },
-                    { MainWindow4.DecodeString(1267225605), (double)Settings.Default.lvTTitle },
-                    { MainWindow4.DecodeString(1267225604), (double)Settings.Default.lvTIsBest },
-                    { MainWindow4.DecodeString(1267225603), (double)Settings.Default.lvTPoints },
-                    { MainWindow4.DecodeString(1267225632), (double)Settings.Default.lvTCategory },
-                    { MainWindow4.DecodeString(1267225602), (double)Settings.Default.lvTAge },
-                    { MainWindow4.DecodeString(1267225601), (double)Settings.Default.lvTSize },
-                    { MainWindow4.DecodeString(1267225600), (double)Settings.Default.lvTSeeders },
-                    { MainWindow4.DecodeString(1267225631), (double)Settings.Default.lvTLeechers },
-                    { MainWindow4.LookupString(2046535753), (double)Settings.Default.lvTRating },
-                    { MainWindow4.LoadCachedString(881668536), (double)Settings.Default.lvTComments },
-                    { MainWindow4.DecodeString(1267225621), (double)Settings.Default.lvTFiles },
-                    { MainWindow4.LookupString(2046535752), (double)Settings.Default.lvTSLRatio }
+                    { MainWindow4.DecodeString(1267225825), Settings.Default.lvTSite },
+                    { MainWindow4.DecodeString(1267225615), Settings.Default.lvTRank },
+                    { MainWindow4.DecodeString(1267225605), Settings.Default.lvTTitle },
+                    { MainWindow4.DecodeString(1267225604), Settings.Default.lvTIsBest },
+                    { MainWindow4.DecodeString(1267225603), Settings.Default.lvTPoints },
+                    { MainWindow4.DecodeString(1267225632), Settings.Default.lvTCategory },
+                    { MainWindow4.DecodeString(1267225602), Settings.Default.lvTAge },
+                    { MainWindow4.DecodeString(1267225601), Settings.Default.lvTSize },
+                    { MainWindow4.DecodeString(1267225600), Settings.Default.lvTSeeders },
+                    { MainWindow4.DecodeString(1267225631), Settings.Default.lvTLeechers },
+                    { MainWindow4.LookupString(2046535753), Settings.Default.lvTRating },
+                    { MainWindow4.LoadCachedString(881668536), Settings.Default.lvTComments },
+                    { MainWindow4.DecodeString(1267225621), Settings.Default.lvTFiles },
+                    { MainWindow4.LookupString(2046535752), Settings.Default.lvTSLRatio }
                 };
                 // Same rule as the rovers grid: every torrent column header must be one of the
                 // fourteen keys, or the load aborts with an exception.

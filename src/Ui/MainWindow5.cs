@@ -161,7 +161,7 @@ namespace Ui
             SettingsWindow.AttachKeyHandler(categoryBox, new KeyEventHandler(OnSearchBoxKeyDown), 241, 175);
             this.quickAddButton.Click += new RoutedEventHandler(OnAddButtonClick);
 
-            ((Selector)(roversGrid)).SelectionChanged += new SelectionChangedEventHandler(OnShowSelectionChanged);
+            roversGrid.SelectionChanged += new SelectionChangedEventHandler(OnShowSelectionChanged);
             roversGrid.CurrentCellChanged += new EventHandler<EventArgs>(OnRoverCellChanged);
             searchComboBox.SelectionChanged += new SelectionChangedEventHandler(OnSearchSelectionChanged);
             torrentGrid.CurrentCellChanged += new EventHandler<EventArgs>(OnTorrentCellChanged);
