@@ -6,7 +6,6 @@ namespace Ui
     using System.Windows.Controls;
     using System.Windows.Data;
     using System.Windows.Threading;
-    using System.Windows.Controls;
     using System.Windows.Shell;
     using TorrentRover;
     using TorrentRover.Properties;

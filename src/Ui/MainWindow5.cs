@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Xml.Serialization;
-using System.Windows.Controls;
 using System.Windows.Shell;
 using TorrentRover;
 using DataGrid = System.Windows.Controls.DataGrid;
