@@ -264,7 +264,7 @@ namespace Ui
                 torrentGrid.SelectedItem = torrent;
             // Deferred for the same reason as the subscription double click: the selection must be
             // settled before the details open.
-            Application.Current.Dispatcher.BeginInvoke(new Action(OpenTorrentDetails), new object[0]);
+            Application.Current.Dispatcher.BeginInvoke(new Action(DownloadSelectedTorrent), new object[0]);
             e.Handled = true;
         }
 

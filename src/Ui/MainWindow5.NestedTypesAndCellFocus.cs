@@ -136,7 +136,7 @@ namespace Ui
             }
         }
 
-        private void OpenTorrentDetails()
+        private void DownloadSelectedTorrent()
         {
             AppUtilities.BeginDownload(torrentGrid.SelectedItem as TorrentData, true);
         }
