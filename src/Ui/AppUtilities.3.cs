@@ -86,27 +86,27 @@ namespace Ui {
 			}
 			// Each label is a prefix string, the count formatted in the current culture, and the
 			// same suffix string.
-			window.StatusText.Text = MainWindow4.LookupString(2046535877) + total.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.StatusTextBlock.Text = MainWindow4.LookupString(2046535876) + queued.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.roverSizeText.Text = MainWindow4.LookupString(2046535879) + idle.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.pathTextBlock.Text = MainWindow4.LookupString(2046535878) + finished.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.AppState.Text = MainWindow4.LookupString(2046535881) + waiting.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.CountTextBlock.Text = MainWindow4.LookupString(2046535880) + isNew.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.roverDateText.Text = MainWindow4.LookupString(2046535883) + current.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.torrentNameText.Text = MainWindow4.LookupString(2046535882) + late.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.titleText.Text = MainWindow4.LookupString(2046535885) + other.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.countTextBlock.Text = MainWindow4.LookupString(2046535884) + categoryCount1.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.torrentSpeedText.Text = MainWindow4.LookupString(2046535887) + categoryCount2.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.torrentPeersText.Text = MainWindow4.LookupString(2046535886) + categoryCount3.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.torrentRatioText.Text = MainWindow4.LookupString(2046535985) + categoryCount4.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.torrentDateText.Text = MainWindow4.LookupString(2046535984) + categoryCount5.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.summaryTextBlock.Text = MainWindow4.LookupString(2046535987) + categoryCount6.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.torrentTrackerText.Text = MainWindow4.LookupString(2046535986) + categoryCount7.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.torrentCommentText.Text = MainWindow4.LookupString(2046535989) + categoryCount8.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.commentHeaderText.Text = MainWindow4.LookupString(2046535988) + categoryCount9.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.commentAuthorText.Text = MainWindow4.LookupString(2046535991) + categoryCount10.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.commentDateText.Text = MainWindow4.LookupString(2046535990) + categoryCount11.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
-			window.commentBodyText.Text = MainWindow4.LookupString(2046535993) + categoryCount12.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.totalCountText.Text = MainWindow4.LookupString(2046535877) + total.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.queuedCountText.Text = MainWindow4.LookupString(2046535876) + queued.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.idleCountText.Text = MainWindow4.LookupString(2046535879) + idle.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.finishedCountText.Text = MainWindow4.LookupString(2046535878) + finished.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.waitingCountText.Text = MainWindow4.LookupString(2046535881) + waiting.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.newCountText.Text = MainWindow4.LookupString(2046535880) + isNew.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.currentCountText.Text = MainWindow4.LookupString(2046535883) + current.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.lateCountText.Text = MainWindow4.LookupString(2046535882) + late.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.otherCountText.Text = MainWindow4.LookupString(2046535885) + other.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category1CountText.Text = MainWindow4.LookupString(2046535884) + categoryCount1.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category2CountText.Text = MainWindow4.LookupString(2046535887) + categoryCount2.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category3CountText.Text = MainWindow4.LookupString(2046535886) + categoryCount3.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category4CountText.Text = MainWindow4.LookupString(2046535985) + categoryCount4.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category5CountText.Text = MainWindow4.LookupString(2046535984) + categoryCount5.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category6CountText.Text = MainWindow4.LookupString(2046535987) + categoryCount6.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category7CountText.Text = MainWindow4.LookupString(2046535986) + categoryCount7.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category8CountText.Text = MainWindow4.LookupString(2046535989) + categoryCount8.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category9CountText.Text = MainWindow4.LookupString(2046535988) + categoryCount9.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category10CountText.Text = MainWindow4.LookupString(2046535991) + categoryCount10.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category11CountText.Text = MainWindow4.LookupString(2046535990) + categoryCount11.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
+			window.category12CountText.Text = MainWindow4.LookupString(2046535993) + categoryCount12.ToString(CultureInfo.CurrentCulture) + MainWindow4.DecodeString(1267225768);
 			// The filter is reapplied after the counters change, so the list reflects the same
 			// state the counts were taken from.
 			window.ApplyRoverFilter();

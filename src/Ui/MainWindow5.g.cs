@@ -396,147 +396,147 @@ namespace Ui {
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 109:
-            this.StatusText = ((System.Windows.Controls.TextBlock)(target));
+            this.totalCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 110:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 111:
-            this.StatusTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.queuedCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 112:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 113:
-            this.roverSizeText = ((System.Windows.Controls.TextBlock)(target));
+            this.idleCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 114:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 115:
-            this.pathTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.finishedCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 116:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 117:
-            this.AppState = ((System.Windows.Controls.TextBlock)(target));
+            this.waitingCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 118:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 119:
-            this.CountTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.newCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 120:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 121:
-            this.roverDateText = ((System.Windows.Controls.TextBlock)(target));
+            this.currentCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 122:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 123:
-            this.torrentNameText = ((System.Windows.Controls.TextBlock)(target));
+            this.lateCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 124:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 125:
-            this.titleText = ((System.Windows.Controls.TextBlock)(target));
+            this.otherCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 126:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 127:
-            this.countTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.category1CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 128:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 129:
-            this.torrentSpeedText = ((System.Windows.Controls.TextBlock)(target));
+            this.category2CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 130:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 131:
-            this.torrentPeersText = ((System.Windows.Controls.TextBlock)(target));
+            this.category3CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 132:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 133:
-            this.torrentRatioText = ((System.Windows.Controls.TextBlock)(target));
+            this.category4CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 134:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 135:
-            this.torrentDateText = ((System.Windows.Controls.TextBlock)(target));
+            this.category5CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 136:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 137:
-            this.summaryTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.category6CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 138:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 139:
-            this.torrentTrackerText = ((System.Windows.Controls.TextBlock)(target));
+            this.category7CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 140:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 141:
-            this.torrentCommentText = ((System.Windows.Controls.TextBlock)(target));
+            this.category8CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 142:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 143:
-            this.commentHeaderText = ((System.Windows.Controls.TextBlock)(target));
+            this.category9CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 144:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 145:
-            this.commentAuthorText = ((System.Windows.Controls.TextBlock)(target));
+            this.category10CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 146:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 147:
-            this.commentDateText = ((System.Windows.Controls.TextBlock)(target));
+            this.category11CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 148:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 149:
-            this.commentBodyText = ((System.Windows.Controls.TextBlock)(target));
+            this.category12CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 150:
             this.leftSplitter = ((System.Windows.Controls.GridSplitter)(target));
