@@ -50,7 +50,7 @@ namespace Ui
                 TorrentRover.Properties.Settings.Default.Save();
             }
 
-            OptionsGrid.Visibility = Visibility.Collapsed;
+            GettingStartedGrid.Visibility = Visibility.Collapsed;
             // Focus moves to the search box once the panel is gone.
             this.searchBox.Focus();
         }

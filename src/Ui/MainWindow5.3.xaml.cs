@@ -27,11 +27,11 @@ namespace Ui
                     button.Height += 2.0;
                 }
             }
-            for (int i = 0; i < SubscriptionToolBar.Items.Count; i++)
+            for (int i = 0; i < SearchToolBar.Items.Count; i++)
             {
-                if (SubscriptionToolBar.Items[i] is Button)
+                if (SearchToolBar.Items[i] is Button)
                 {
-                    var button = SubscriptionToolBar.Items[i] as Button;
+                    var button = SearchToolBar.Items[i] as Button;
                     button.Width += 2.0;
                     button.Height += 2.0;
                 }
@@ -75,11 +75,11 @@ namespace Ui
                     button.Height -= 2.0;
                 }
             }
-            for (int i = 0; i < SubscriptionToolBar.Items.Count; i++)
+            for (int i = 0; i < SearchToolBar.Items.Count; i++)
             {
-                if (SubscriptionToolBar.Items[i] is Button)
+                if (SearchToolBar.Items[i] is Button)
                 {
-                    var button = SubscriptionToolBar.Items[i] as Button;
+                    var button = SearchToolBar.Items[i] as Button;
                     button.Width -= 2.0;
                     button.Height -= 2.0;
                 }

@@ -24,7 +24,7 @@ namespace Ui
             Settings.Default.Reload();
             if (Settings.Default.ShowGettingStarted)
             {
-                OptionsGrid.Visibility = Visibility.Visible;
+                GettingStartedGrid.Visibility = Visibility.Visible;
             }
             AppUtilities.RefreshJumpList();
             AppUtilities.LogTimestamp(MainWindow4.DecodeString(1267225619));
@@ -208,7 +208,7 @@ namespace Ui
             categoryBox.SelectedItem = Settings.Default.QuickSearchLabel;
             // Only Button items are resized. Separators and other toolbar content are left alone.
             // Buttons are made square at the saved size.
-            foreach (ItemsControl toolBar in new ItemsControl[] { MainToolBar, SubscriptionToolBar, TorrentToolBar })
+            foreach (ItemsControl toolBar in new ItemsControl[] { MainToolBar, SearchToolBar, TorrentToolBar })
             {
                 for (int i = 0; i < toolBar.Items.Count; i++)
                 {
@@ -248,9 +248,9 @@ namespace Ui
             refreshTimer.Start();
             // Keyboard focus goes to the getting-started grid when it is shown, and otherwise to
             // the search box.
-            if (OptionsGrid.Visibility == Visibility.Visible)
+            if (GettingStartedGrid.Visibility == Visibility.Visible)
             {
-                OptionsGrid.Focus();
+                GettingStartedGrid.Focus();
             }
             else
             {

@@ -89,7 +89,7 @@ namespace Ui
         internal DataGridComboBoxColumn roverActionColumn;
         internal System.Windows.Controls.GridSplitter rightSplitter;
         internal Grid bottomGrid;
-        internal ToolBar SubscriptionToolBar;
+        internal ToolBar SearchToolBar;
         internal Button previousSeasonButton;
         internal Button runSearchButton;
         internal Button deleteSearchButton;
@@ -120,7 +120,7 @@ namespace Ui
         internal TextBlock TimeText;
         internal Button optionsOkButton;
         internal Button optionsCancelButton;
-        internal Grid OptionsGrid;
+        internal Grid GettingStartedGrid;
         internal CheckBox GettingStartedCheckBox;
         private bool contentLoaded;
         private static PostSetServerVars postSetServerVars;

@@ -559,7 +559,7 @@ namespace Ui {
             this.bottomGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 156:
-            this.SubscriptionToolBar = ((System.Windows.Controls.ToolBar)(target));
+            this.SearchToolBar = ((System.Windows.Controls.ToolBar)(target));
             return;
             case 157:
             this.previousSeasonButton = ((System.Windows.Controls.Button)(target));
@@ -654,7 +654,7 @@ namespace Ui {
             this.optionsCancelButton.Click += new System.Windows.RoutedEventHandler(this.OnSetServerVarsClick);
             return;
             case 188:
-            this.OptionsGrid = ((System.Windows.Controls.Grid)(target));
+            this.GettingStartedGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 189:
             ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenHelpLink);
