@@ -101,7 +101,7 @@ namespace Ui
         }
 
         /// <summary>
-        /// Resorts the LvRovers control
+        /// Resorts the rovers grid
         /// </summary>
         public void ApplyRoverSortSettings()
         {
@@ -163,7 +163,7 @@ namespace Ui
         }
 
         /// <summary>
-        /// Resorts the LvTorrents control
+        /// Resorts the torrents grid
         /// </summary>
         public void ApplyTorrentSortSettings()
         {

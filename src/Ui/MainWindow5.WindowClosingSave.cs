@@ -133,8 +133,8 @@ namespace Ui
                         throw new Exception("Unknown column");
                 }
             }
-            // Builds a comma-separated list of headers in display order. Example: DisplayIndex 0
-            // "Title" and 1 "Site" give "Title,Site," before the trim.
+            // Builds a plus-separated list of headers in display order. Example: DisplayIndex 0
+            // "Title" and 1 "Site" give "Title+Site+" before the trim.
             TorrentRover.Properties.Settings.Default.lvRColumnOrder = string.Empty;
             // Each pass picks the column whose DisplayIndex equals the index, so the result
             // follows what the user sees rather than the declaration order.
@@ -149,7 +149,7 @@ namespace Ui
 
                 }
             }
-            // Drops the trailing comma. This throws if the grid has no columns, because the string
+            // Drops the trailing plus. This throws if the grid has no columns, because the string
             // is then empty.
             TorrentRover.Properties.Settings.Default.lvRColumnOrder = TorrentRover.Properties.Settings.Default.lvRColumnOrder.Substring(0, TorrentRover.Properties.Settings.Default.lvRColumnOrder.Length - 1);
             // Same rule as the first grid: every header must match a case, or the exit throws
@@ -231,7 +231,7 @@ namespace Ui
                     }
                 }
             }
-            // Trims the trailing comma. An empty grid would make this throw.
+            // Trims the trailing plus. An empty grid would make this throw.
             TorrentRover.Properties.Settings.Default.lvTColumnOrder = TorrentRover.Properties.Settings.Default.lvTColumnOrder.Substring(0, TorrentRover.Properties.Settings.Default.lvTColumnOrder.Length - 1);
             // Everything above goes to disk in one Save call, so a throw earlier in the handler
             // leaves the stored settings unchanged.
