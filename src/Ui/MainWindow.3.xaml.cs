@@ -251,7 +251,7 @@ namespace Ui
             }
 
             UpdateEpisodeComboState();
-            ScheduleRefresh();
+            ScheduleRoverCellFocus();
         }
 
         private void ApplyVisibilitySettings()

@@ -77,12 +77,12 @@ namespace Ui
                 }
                 rovers.Remove(rover);
             }
-            // Save, counters, selection and refresh run after all removals so they see the final
+            // Save, counters, selection and cell focus run after all removals so they see the final
             // list once.
             SaveRovers(false);
             AppUtilities.RefreshCounters();
             AppUtilities.SelectRover(roversGrid.SelectedItem as TorrentRover.RoverData);
-            ScheduleRefresh();
+            ScheduleRoverCellFocus();
             if ((e != null))
                 e.Handled = true;
         }

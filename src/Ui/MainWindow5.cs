@@ -216,7 +216,7 @@ namespace Ui
             }
         }
 
-        private void ScheduleRefresh()
+        private void ScheduleRoverCellFocus()
         {
             // Focus goes back to the rover cell only when a row is selected and the search box
             // does not hold focus. This keeps typing in the search box from being interrupted.
