@@ -41,8 +41,8 @@ namespace Ui
                             {
                                 rovet.Rank = rovet.Rank + 1;
                                 ss[i].Rank = ss[i].Rank - 1;
-                                EditRover(rovet);
-                                EditRover(ss[i]);
+                                RefreshRoverRow(rovet);
+                                RefreshRoverRow(ss[i]);
                                 break;
                             }
                         }
@@ -117,8 +117,8 @@ namespace Ui
                                 // sees two entries sharing one rank.
                                 rovet.Rank = rovet.Rank - 1;
                                 ss[i].Rank = ss[i].Rank + 1;
-                                EditRover(rovet);
-                                EditRover(ss[i]);
+                                RefreshRoverRow(rovet);
+                                RefreshRoverRow(ss[i]);
                                 break;
                             }
                         }

@@ -34,7 +34,7 @@ namespace Ui {
             SetServer(false, false, postSetServerVars);
         }
 
-        public void EditRover(RoverData rover)
+        public void RefreshRoverRow(RoverData rover)
         {
             ((IEditableCollectionView)roversGrid.Items).EditItem(rover);
             ((IEditableCollectionView)roversGrid.Items).CommitEdit();
