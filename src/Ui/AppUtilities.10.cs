@@ -252,7 +252,7 @@ namespace Ui
                     // The counter is raised and shown before DownloadTorrentFile is called with 1
                     // for the same torrent.
                     MainApplication.ProcessedItems++;
-                    (Application.Current.MainWindow as MainWindow5).optionsLabelText3.Text = MainApplication.ProcessedItems.ToString(CultureInfo.CurrentCulture);
+                    (Application.Current.MainWindow as MainWindow5).processedCountText.Text = MainApplication.ProcessedItems.ToString(CultureInfo.CurrentCulture);
                     DownloadTorrentFile(torrent, 1, isUserInitiated);
                     return;
                 }

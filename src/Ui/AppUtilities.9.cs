@@ -199,7 +199,7 @@ static public partial class AppUtilities
         MainApplication.FailureCount++;
 
         //update queue
-        (Application.Current.MainWindow as MainWindow5).optionsLabelText2.Text = MainApplication.FailureCount.ToString(CultureInfo.CurrentCulture);
+        (Application.Current.MainWindow as MainWindow5).failureCountText.Text = MainApplication.FailureCount.ToString(CultureInfo.CurrentCulture);
 
         search.Status = MainWindow4.LookupString(2046536053);
 

@@ -220,7 +220,7 @@ namespace Ui
                     }
                 }
             }
-            optionsLabelText1.Text = MainApplication.LastCheckTime.ToString();
+            lastCheckText.Text = MainApplication.LastCheckTime.ToString();
             AppUtilities.LogTimestamp(MainWindow4.LookupString(2046535755));
             AppUtilities.RefreshCounters();
             AppUtilities.LogTimestamp(MainWindow4.LookupString(2046535754));

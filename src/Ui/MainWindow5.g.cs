@@ -622,13 +622,13 @@ namespace Ui {
             this.StatusBarGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 178:
-            this.optionsLabelText1 = ((System.Windows.Controls.TextBlock)(target));
+            this.lastCheckText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 179:
-            this.optionsLabelText2 = ((System.Windows.Controls.TextBlock)(target));
+            this.failureCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 180:
-            this.optionsLabelText3 = ((System.Windows.Controls.TextBlock)(target));
+            this.processedCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 181:
             this.EnabledCheckBox = ((System.Windows.Controls.CheckBox)(target));
@@ -646,12 +646,12 @@ namespace Ui {
             this.TimeText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 186:
-            this.optionsOkButton = ((System.Windows.Controls.Button)(target));
-            this.optionsOkButton.Click += new System.Windows.RoutedEventHandler(this.OnValidateClick);
+            this.detailsButton = ((System.Windows.Controls.Button)(target));
+            this.detailsButton.Click += new System.Windows.RoutedEventHandler(this.OnValidateClick);
             return;
             case 187:
-            this.optionsCancelButton = ((System.Windows.Controls.Button)(target));
-            this.optionsCancelButton.Click += new System.Windows.RoutedEventHandler(this.OnSetServerVarsClick);
+            this.retryButton = ((System.Windows.Controls.Button)(target));
+            this.retryButton.Click += new System.Windows.RoutedEventHandler(this.OnSetServerVarsClick);
             return;
             case 188:
             this.GettingStartedGrid = ((System.Windows.Controls.Grid)(target));

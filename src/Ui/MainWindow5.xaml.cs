@@ -120,12 +120,12 @@ namespace Ui
 
             if (show)
             {
-                optionsOkButton.Visibility = Visibility.Visible;
-                optionsCancelButton.Visibility = Visibility.Visible;
+                detailsButton.Visibility = Visibility.Visible;
+                retryButton.Visibility = Visibility.Visible;
                 return;
             }
-            optionsOkButton.Visibility = Visibility.Collapsed;
-            optionsCancelButton.Visibility = Visibility.Collapsed;
+            detailsButton.Visibility = Visibility.Collapsed;
+            retryButton.Visibility = Visibility.Collapsed;
         }
 
 
