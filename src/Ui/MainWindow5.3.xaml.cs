@@ -27,11 +27,11 @@ namespace Ui
                     button.Height += 2.0;
                 }
             }
-            for (int i = 0; i < SubscriptionToolBar.Items.Count; i++)
+            for (int i = 0; i < SearchToolBar.Items.Count; i++)
             {
-                if (SubscriptionToolBar.Items[i] is Button)
+                if (SearchToolBar.Items[i] is Button)
                 {
-                    var button = SubscriptionToolBar.Items[i] as Button;
+                    var button = SearchToolBar.Items[i] as Button;
                     button.Width += 2.0;
                     button.Height += 2.0;
                 }
@@ -75,11 +75,11 @@ namespace Ui
                     button.Height -= 2.0;
                 }
             }
-            for (int i = 0; i < SubscriptionToolBar.Items.Count; i++)
+            for (int i = 0; i < SearchToolBar.Items.Count; i++)
             {
-                if (SubscriptionToolBar.Items[i] is Button)
+                if (SearchToolBar.Items[i] is Button)
                 {
-                    var button = SubscriptionToolBar.Items[i] as Button;
+                    var button = SearchToolBar.Items[i] as Button;
                     button.Width -= 2.0;
                     button.Height -= 2.0;
                 }
@@ -264,7 +264,7 @@ namespace Ui
                 torrentGrid.SelectedItem = torrent;
             // Deferred for the same reason as the subscription double click: the selection must be
             // settled before the details open.
-            Application.Current.Dispatcher.BeginInvoke(new Action(OpenTorrentDetails), new object[0]);
+            Application.Current.Dispatcher.BeginInvoke(new Action(DownloadSelectedTorrent), new object[0]);
             e.Handled = true;
         }
 
@@ -317,11 +317,11 @@ namespace Ui
 
         public void InitializeComponent()
         {
-            if (isBusy)
+            if (contentLoaded)
             {
                 return;
             }
-            isBusy = true;
+            contentLoaded = true;
             var resourceLocator = new Uri(MainWindow4.LoadCachedString(881668451), UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }

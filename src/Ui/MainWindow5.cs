@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Xml.Serialization;
-using System.Windows.Controls;
 using System.Windows.Shell;
 using TorrentRover;
 using DataGrid = System.Windows.Controls.DataGrid;
@@ -23,107 +22,107 @@ namespace Ui
         private static ObservableCollection<RoverData> roverCache;
         private static PropertyChangedEventHandler propertyChangedHandler;
         private System.Windows.Forms.Timer refreshTimer = new System.Windows.Forms.Timer();
-        private DataGridColumn sortColumn;
+        private DataGridColumn torrentCellColumn;
         private DataGridColumn roverCellColumn;
-        private bool contentLoaded;
-        private bool isDirty2;
-        private bool closingCompleted;
-        private bool isDirty;
-        private bool isRefreshing;
-        private string currentPath;
+        private bool exitConfirmed;
+        private bool closeImmediately;
+        private bool hasPendingAction;
+        private bool closeCollectionPending;
+        private bool loadPending;
+        private string pendingLoadPath;
         internal MainWindow5 mainWindow;
         internal TaskbarItemInfo taskbarInfo;
         internal System.Windows.Controls.Menu mainMenu;
-        internal MenuItem fileMenuItem;
+        internal MenuItem editRoverMenuItem;
         internal MenuItem DeleteMenuItem;
-        internal MenuItem EditMenuItem;
-        internal MenuItem ToolsMenuItem;
-        internal MenuItem exitMenuItem;
-        internal Grid contentGrid2;
+        internal MenuItem runSearchMenuItem;
+        internal MenuItem deleteSearchMenuItem;
+        internal MenuItem downloadTorrentMenuItem;
+        internal Grid toolBarGrid;
         internal ToolBar MainToolBar;
         internal Button addButton;
         internal Button removeButton;
         internal Button startButton;
         internal Button stopButton;
         internal Button refreshButton;
-        internal Button clearButton;
+        internal Button closeRoversButton;
         internal Button upButton;
         internal Button downButton;
         internal Button settingsButton;
-        internal Button torrentToolButton1;
-        internal Button actionButton;
-        internal Button torrentToolButton3;
-        internal MenuItem MenuItemSettings;
-        internal Button torrentToolButton4;
-        internal Button torrentToolButton5;
+        internal Button webSearch1Button;
+        internal Button webSearch2Button;
+        internal Button webSearch3Button;
+        internal MenuItem googleSearchMenuItem;
+        internal Button googleSearchButton;
+        internal Button webSearch4Button;
         internal Button spinnerButton;
         internal System.Windows.Shapes.Path spinnerPath;
         internal System.Windows.Controls.TextBox searchBox;
         internal System.Windows.Controls.ComboBox categoryBox;
-        internal Button ActionButton;
-        internal Grid contentGrid;
+        internal Button quickAddButton;
+        internal Grid categoryListGrid;
         internal System.Windows.Controls.ListBox roverListBox;
-        internal TextBlock StatusText;
-        internal TextBlock StatusTextBlock;
-        internal TextBlock roverSizeText;
-        internal TextBlock pathTextBlock;
-        internal TextBlock AppState;
-        internal TextBlock CountTextBlock;
-        internal TextBlock roverDateText;
-        internal TextBlock torrentNameText;
-        internal TextBlock titleText;
-        internal TextBlock countTextBlock;
-        internal TextBlock torrentSpeedText;
-        internal TextBlock torrentPeersText;
-        internal TextBlock torrentRatioText;
-        internal TextBlock torrentDateText;
-        internal TextBlock summaryTextBlock;
-        internal TextBlock torrentTrackerText;
-        internal TextBlock torrentCommentText;
-        internal TextBlock commentHeaderText;
-        internal TextBlock commentAuthorText;
-        internal TextBlock commentDateText;
-        internal TextBlock commentBodyText;
+        internal TextBlock totalCountText;
+        internal TextBlock queuedCountText;
+        internal TextBlock idleCountText;
+        internal TextBlock finishedCountText;
+        internal TextBlock waitingCountText;
+        internal TextBlock newCountText;
+        internal TextBlock currentCountText;
+        internal TextBlock lateCountText;
+        internal TextBlock otherCountText;
+        internal TextBlock category1CountText;
+        internal TextBlock category2CountText;
+        internal TextBlock category3CountText;
+        internal TextBlock category4CountText;
+        internal TextBlock category5CountText;
+        internal TextBlock category6CountText;
+        internal TextBlock category7CountText;
+        internal TextBlock category8CountText;
+        internal TextBlock category9CountText;
+        internal TextBlock category10CountText;
+        internal TextBlock category11CountText;
+        internal TextBlock category12CountText;
         internal System.Windows.Controls.GridSplitter leftSplitter;
         internal DataGrid roversGrid;
-        internal DataGridComboBoxColumn roverStatusColumn;
-        internal DataGridComboBoxColumn roverFilterColumn;
+        internal DataGridComboBoxColumn roverCategoryColumn;
+        internal DataGridComboBoxColumn roverActionColumn;
         internal System.Windows.Controls.GridSplitter rightSplitter;
         internal Grid bottomGrid;
-        internal ToolBar SubscriptionToolBar;
-        internal Button bottomButton1;
-        internal Button refreshButton2;
-        internal Button stopButton2;
-        internal Button bottomButton4;
-        internal Button bottomButton5;
-        internal Button bottomButton6;
+        internal ToolBar SearchToolBar;
+        internal Button previousSeasonButton;
+        internal Button runSearchButton;
+        internal Button deleteSearchButton;
+        internal Button previousEpisodeButton;
+        internal Button nextEpisodeButton;
+        internal Button nextSeasonButton;
         internal System.Windows.Controls.ComboBox searchComboBox;
-        internal TextBlock sortLabelText;
+        internal TextBlock pagesFetchedText;
         internal TextBlock countLabelText;
         internal TextBlock statusLabelText;
-        internal TextBlock totalLabelText;
+        internal TextBlock pagesTotalText;
         internal DataGrid torrentGrid;
         internal ToolBar TorrentToolBar;
-        internal Button torrentActionButton1;
-        internal System.Windows.Shapes.Path torrentIconPath2;
-        internal Button torrentActionButton2;
-        internal Button torrentActionButton3;
-        internal Button torrentActionButton4;
-        internal Button torrentActionButton5;
+        internal Button downloadTorrentButton;
+        internal System.Windows.Shapes.Path downloadTorrentIconPath;
+        internal Button deleteTorrentButton;
+        internal Button unfinishTorrentButton;
+        internal Button torrentFilesButton;
+        internal Button torrentCommentsButton;
         internal Grid StatusBarGrid;
-        internal TextBlock optionsLabelText1;
-        internal TextBlock optionsLabelText2;
-        internal TextBlock optionsLabelText3;
+        internal TextBlock lastCheckText;
+        internal TextBlock failureCountText;
+        internal TextBlock processedCountText;
         internal CheckBox EnabledCheckBox;
         internal CheckBox ActiveCheckBox;
         internal TextBlock StatusText2;
         internal TextBlock optionsLabelText5;
         internal TextBlock TimeText;
-        internal Button optionsOkButton;
-        internal Button optionsCancelButton;
-        internal Grid OptionsGrid;
+        internal Button detailsButton;
+        internal Button retryButton;
+        internal Grid GettingStartedGrid;
         internal CheckBox GettingStartedCheckBox;
-        private bool isBusy;
+        private bool contentLoaded;
         private static PostSetServerVars postSetServerVars;
 
         public delegate void PostSetServerVars(bool flag);
@@ -145,13 +144,13 @@ namespace Ui
 
             AppUtilities.LogTimestamp(MainWindow4.LookupString(2046535777));
             // Each list, when it gets focus, switches the menu to its own set of shortcut texts.
-            roversGrid.GotFocus += new RoutedEventHandler(OnWindowLoaded);
-            searchComboBox.GotFocus += new RoutedEventHandler(ApplyAltMenuTexts);
-            torrentGrid.GotFocus += new RoutedEventHandler(UpdateMenuTexts);
+            roversGrid.GotFocus += new RoutedEventHandler(ApplyRoverMenuTexts);
+            searchComboBox.GotFocus += new RoutedEventHandler(ApplySearchMenuTexts);
+            torrentGrid.GotFocus += new RoutedEventHandler(ApplyTorrentMenuTexts);
             SettingsWindow.AttachKeyHandler(roversGrid, new KeyEventHandler(OnRoverGridKeyDown), 246, 171);
             SettingsWindow.AttachKeyHandler(torrentGrid, new KeyEventHandler(OnTorrentGridKeyDown), 857, 772);
-            SettingsWindow.AttachKeyHandler(searchComboBox, new KeyEventHandler(OnRoverSortKeyDown), 735, 641);
-            Loaded += new RoutedEventHandler(OnWindowLoaded2);
+            SettingsWindow.AttachKeyHandler(searchComboBox, new KeyEventHandler(OnSearchListKeyDown), 735, 641);
+            Loaded += new RoutedEventHandler(OnWindowLoaded);
             Closing += new CancelEventHandler(HandleWindowClosing);
             // Both grids report sorting through separate handlers, so each grid keeps its own sort
             // state.
@@ -159,9 +158,9 @@ namespace Ui
             torrentGrid.Sorting += new DataGridSortingEventHandler(OnTorrentGridSorting);
             SettingsWindow.AttachKeyHandler(searchBox, new KeyEventHandler(OnSearchKeyDown), 175, 241);
             SettingsWindow.AttachKeyHandler(categoryBox, new KeyEventHandler(OnSearchBoxKeyDown), 241, 175);
-            this.ActionButton.Click += new RoutedEventHandler(OnAddButtonClick);
+            this.quickAddButton.Click += new RoutedEventHandler(OnAddButtonClick);
 
-            ((Selector)(roversGrid)).SelectionChanged += new SelectionChangedEventHandler(OnShowSelectionChanged);
+            roversGrid.SelectionChanged += new SelectionChangedEventHandler(OnShowSelectionChanged);
             roversGrid.CurrentCellChanged += new EventHandler<EventArgs>(OnRoverCellChanged);
             searchComboBox.SelectionChanged += new SelectionChangedEventHandler(OnSearchSelectionChanged);
             torrentGrid.CurrentCellChanged += new EventHandler<EventArgs>(OnTorrentCellChanged);
@@ -217,7 +216,7 @@ namespace Ui
             }
         }
 
-        private void ScheduleRefresh()
+        private void ScheduleRoverCellFocus()
         {
             // Focus goes back to the rover cell only when a row is selected and the search box
             // does not hold focus. This keeps typing in the search box from being interrupted.
@@ -237,7 +236,7 @@ namespace Ui
             // reset. In that case the last valid column is kept rather than overwritten with null.
             if (currentCell.IsValid && currentCell.Column != null)
             {
-                this.sortColumn = torrentGrid.CurrentCell.Column;
+                this.torrentCellColumn = torrentGrid.CurrentCell.Column;
             }
         }
 
@@ -257,31 +256,31 @@ namespace Ui
         /// This handler and the two below each rewrite all five shortcut texts, so the menu matches
         /// whichever list gained focus last. An empty text shows no shortcut for that item.
         /// </summary>
-        private void UpdateMenuTexts(object sender, RoutedEventArgs e)
+        private void ApplyTorrentMenuTexts(object sender, RoutedEventArgs e)
         {
-            this.exitMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668487);
-            this.EditMenuItem.InputGestureText = MainWindow4.DecodeString(1267225656);
+            this.downloadTorrentMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668487);
+            this.runSearchMenuItem.InputGestureText = MainWindow4.DecodeString(1267225656);
             this.DeleteMenuItem.InputGestureText = MainWindow4.LookupString(2046535776);
-            this.ToolsMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668484);
-            this.fileMenuItem.InputGestureText = MainWindow4.DecodeString(1267225655);
+            this.deleteSearchMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668484);
+            this.editRoverMenuItem.InputGestureText = MainWindow4.DecodeString(1267225655);
         }
 
-        private void ApplyAltMenuTexts(object sender, RoutedEventArgs e)
+        private void ApplySearchMenuTexts(object sender, RoutedEventArgs e)
         {
-            this.EditMenuItem.InputGestureText = MainWindow4.DecodeString(1267225654);
-            this.exitMenuItem.InputGestureText = string.Empty;
+            this.runSearchMenuItem.InputGestureText = MainWindow4.DecodeString(1267225654);
+            this.downloadTorrentMenuItem.InputGestureText = string.Empty;
             this.DeleteMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668485);
-            this.ToolsMenuItem.InputGestureText = MainWindow4.DecodeString(1267225653);
-            this.fileMenuItem.InputGestureText = MainWindow4.LookupString(2046535779);
+            this.deleteSearchMenuItem.InputGestureText = MainWindow4.DecodeString(1267225653);
+            this.editRoverMenuItem.InputGestureText = MainWindow4.LookupString(2046535779);
         }
 
-        private void OnWindowLoaded(object sender, RoutedEventArgs e)
+        private void ApplyRoverMenuTexts(object sender, RoutedEventArgs e)
         {
             this.DeleteMenuItem.InputGestureText = MainWindow4.LookupString(2046535778);
-            this.EditMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668506);
-            this.exitMenuItem.InputGestureText = string.Empty;
-            this.ToolsMenuItem.InputGestureText = MainWindow4.LookupString(2046535781);
-            this.fileMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668507);
+            this.runSearchMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668506);
+            this.downloadTorrentMenuItem.InputGestureText = string.Empty;
+            this.deleteSearchMenuItem.InputGestureText = MainWindow4.LookupString(2046535781);
+            this.editRoverMenuItem.InputGestureText = MainWindow4.LoadCachedString(881668507);
         }
 
         private void OnRoverGridKeyDown(object sender, KeyEventArgs e)
@@ -315,7 +314,7 @@ namespace Ui
             }
         }
 
-        private void OnRoverSortKeyDown(object sender, KeyEventArgs e)
+        private void OnSearchListKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Delete)
             {

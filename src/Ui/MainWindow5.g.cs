@@ -33,15 +33,15 @@ namespace Ui {
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DeleteRover);
             return;
             case 8:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStartAll);
-            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StartAllRovers);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanStartSelectedRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StartSelectedRovers);
             return;
             case 9:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStopAll);
-            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopAllRovers);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanStopSelectedRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopSelectedRovers);
             return;
             case 10:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteRankedRover);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanMoveRoverUp);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.MoveRoverUp);
             return;
             case 11:
@@ -81,19 +81,19 @@ namespace Ui {
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.UnfinishTorrents);
             return;
             case 20:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowComments);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowFiles);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentFiles);
             return;
             case 21:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowFiles);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowComments);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentComments);
             return;
             case 22:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.OnCanExecuteCommand);
-            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnExecutedCommand);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanCloseRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.CloseRovers);
             return;
             case 23:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.OnCanExecuteAction);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanOpenRoverFile);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OpenRoverFile);
             return;
             case 24:
@@ -125,15 +125,15 @@ namespace Ui {
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.DeleteRover);
             return;
             case 31:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStartAll);
-            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StartAllRovers);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanStartSelectedRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StartSelectedRovers);
             return;
             case 32:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteStopAll);
-            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopAllRovers);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanStopSelectedRovers);
+            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.StopSelectedRovers);
             return;
             case 33:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanExecuteRankedRover);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanMoveRoverUp);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.MoveRoverUp);
             return;
             case 34:
@@ -201,11 +201,11 @@ namespace Ui {
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.UnfinishTorrents);
             return;
             case 50:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowComments);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowFiles);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentFiles);
             return;
             case 51:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowFiles);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanShowComments);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ShowTorrentComments);
             return;
             case 52:
@@ -225,7 +225,7 @@ namespace Ui {
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.ToggleCategoryList);
             return;
             case 56:
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanCollapseToolbar);
+            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CanGrowButtons);
             ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.GrowButtons);
             return;
             case 57:
@@ -271,22 +271,22 @@ namespace Ui {
             this.mainMenu = ((System.Windows.Controls.Menu)(target));
             return;
             case 68:
-            this.fileMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.editRoverMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 69:
             this.DeleteMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 70:
-            this.EditMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.runSearchMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 71:
-            this.ToolsMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.deleteSearchMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 72:
-            this.exitMenuItem = ((System.Windows.Controls.MenuItem)(target));
+            this.downloadTorrentMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 73:
-            this.contentGrid2 = ((System.Windows.Controls.Grid)(target));
+            this.toolBarGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 74:
             this.MainToolBar = ((System.Windows.Controls.ToolBar)(target));
@@ -307,7 +307,7 @@ namespace Ui {
             this.refreshButton = ((System.Windows.Controls.Button)(target));
             return;
             case 80:
-            this.clearButton = ((System.Windows.Controls.Button)(target));
+            this.closeRoversButton = ((System.Windows.Controls.Button)(target));
             return;
             case 81:
             this.upButton = ((System.Windows.Controls.Button)(target));
@@ -319,16 +319,16 @@ namespace Ui {
             this.settingsButton = ((System.Windows.Controls.Button)(target));
             return;
             case 84:
-            this.torrentToolButton1 = ((System.Windows.Controls.Button)(target));
+            this.webSearch1Button = ((System.Windows.Controls.Button)(target));
             return;
             case 85:
-            this.actionButton = ((System.Windows.Controls.Button)(target));
+            this.webSearch2Button = ((System.Windows.Controls.Button)(target));
             return;
             case 86:
-            this.torrentToolButton3 = ((System.Windows.Controls.Button)(target));
+            this.webSearch3Button = ((System.Windows.Controls.Button)(target));
             return;
             case 87:
-            this.MenuItemSettings = ((System.Windows.Controls.MenuItem)(target));
+            this.googleSearchMenuItem = ((System.Windows.Controls.MenuItem)(target));
             return;
             case 88:
             ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
@@ -364,10 +364,10 @@ namespace Ui {
             ((System.Windows.Controls.MenuItem)(target)).Click += new System.Windows.RoutedEventHandler(this.OnGoogleSearchClick);
             return;
             case 99:
-            this.torrentToolButton4 = ((System.Windows.Controls.Button)(target));
+            this.googleSearchButton = ((System.Windows.Controls.Button)(target));
             return;
             case 100:
-            this.torrentToolButton5 = ((System.Windows.Controls.Button)(target));
+            this.webSearch4Button = ((System.Windows.Controls.Button)(target));
             return;
             case 101:
             this.spinnerButton = ((System.Windows.Controls.Button)(target));
@@ -382,10 +382,10 @@ namespace Ui {
             this.categoryBox = ((System.Windows.Controls.ComboBox)(target));
             return;
             case 105:
-            this.ActionButton = ((System.Windows.Controls.Button)(target));
+            this.quickAddButton = ((System.Windows.Controls.Button)(target));
             return;
             case 106:
-            this.contentGrid = ((System.Windows.Controls.Grid)(target));
+            this.categoryListGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 107:
             this.roverListBox = ((System.Windows.Controls.ListBox)(target));
@@ -396,147 +396,147 @@ namespace Ui {
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 109:
-            this.StatusText = ((System.Windows.Controls.TextBlock)(target));
+            this.totalCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 110:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 111:
-            this.StatusTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.queuedCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 112:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 113:
-            this.roverSizeText = ((System.Windows.Controls.TextBlock)(target));
+            this.idleCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 114:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 115:
-            this.pathTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.finishedCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 116:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 117:
-            this.AppState = ((System.Windows.Controls.TextBlock)(target));
+            this.waitingCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 118:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 119:
-            this.CountTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.newCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 120:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 121:
-            this.roverDateText = ((System.Windows.Controls.TextBlock)(target));
+            this.currentCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 122:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 123:
-            this.torrentNameText = ((System.Windows.Controls.TextBlock)(target));
+            this.lateCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 124:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 125:
-            this.titleText = ((System.Windows.Controls.TextBlock)(target));
+            this.otherCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 126:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 127:
-            this.countTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.category1CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 128:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 129:
-            this.torrentSpeedText = ((System.Windows.Controls.TextBlock)(target));
+            this.category2CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 130:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 131:
-            this.torrentPeersText = ((System.Windows.Controls.TextBlock)(target));
+            this.category3CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 132:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 133:
-            this.torrentRatioText = ((System.Windows.Controls.TextBlock)(target));
+            this.category4CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 134:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 135:
-            this.torrentDateText = ((System.Windows.Controls.TextBlock)(target));
+            this.category5CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 136:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 137:
-            this.summaryTextBlock = ((System.Windows.Controls.TextBlock)(target));
+            this.category6CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 138:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 139:
-            this.torrentTrackerText = ((System.Windows.Controls.TextBlock)(target));
+            this.category7CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 140:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 141:
-            this.torrentCommentText = ((System.Windows.Controls.TextBlock)(target));
+            this.category8CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 142:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 143:
-            this.commentHeaderText = ((System.Windows.Controls.TextBlock)(target));
+            this.category9CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 144:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 145:
-            this.commentAuthorText = ((System.Windows.Controls.TextBlock)(target));
+            this.category10CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 146:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 147:
-            this.commentDateText = ((System.Windows.Controls.TextBlock)(target));
+            this.category11CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 148:
             ((System.Windows.Controls.StackPanel)(target)).MouseEnter += new System.Windows.Input.MouseEventHandler(this.HighlightStackPanel);
             ((System.Windows.Controls.StackPanel)(target)).MouseLeave += new System.Windows.Input.MouseEventHandler(this.ResetStackPanelBackground);
             return;
             case 149:
-            this.commentBodyText = ((System.Windows.Controls.TextBlock)(target));
+            this.category12CountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 150:
             this.leftSplitter = ((System.Windows.Controls.GridSplitter)(target));
@@ -547,10 +547,10 @@ namespace Ui {
             this.roversGrid.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.SelectSubscriptionRow);
             return;
             case 152:
-            this.roverStatusColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
+            this.roverCategoryColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
             return;
             case 153:
-            this.roverFilterColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
+            this.roverActionColumn = ((System.Windows.Controls.DataGridComboBoxColumn)(target));
             return;
             case 154:
             this.rightSplitter = ((System.Windows.Controls.GridSplitter)(target));
@@ -559,31 +559,31 @@ namespace Ui {
             this.bottomGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 156:
-            this.SubscriptionToolBar = ((System.Windows.Controls.ToolBar)(target));
+            this.SearchToolBar = ((System.Windows.Controls.ToolBar)(target));
             return;
             case 157:
-            this.bottomButton1 = ((System.Windows.Controls.Button)(target));
+            this.previousSeasonButton = ((System.Windows.Controls.Button)(target));
             return;
             case 158:
-            this.refreshButton2 = ((System.Windows.Controls.Button)(target));
+            this.runSearchButton = ((System.Windows.Controls.Button)(target));
             return;
             case 159:
-            this.stopButton2 = ((System.Windows.Controls.Button)(target));
+            this.deleteSearchButton = ((System.Windows.Controls.Button)(target));
             return;
             case 160:
-            this.bottomButton4 = ((System.Windows.Controls.Button)(target));
+            this.previousEpisodeButton = ((System.Windows.Controls.Button)(target));
             return;
             case 161:
-            this.bottomButton5 = ((System.Windows.Controls.Button)(target));
+            this.nextEpisodeButton = ((System.Windows.Controls.Button)(target));
             return;
             case 162:
-            this.bottomButton6 = ((System.Windows.Controls.Button)(target));
+            this.nextSeasonButton = ((System.Windows.Controls.Button)(target));
             return;
             case 163:
             this.searchComboBox = ((System.Windows.Controls.ComboBox)(target));
             return;
             case 164:
-            this.sortLabelText = ((System.Windows.Controls.TextBlock)(target));
+            this.pagesFetchedText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 165:
             this.countLabelText = ((System.Windows.Controls.TextBlock)(target));
@@ -592,7 +592,7 @@ namespace Ui {
             this.statusLabelText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 167:
-            this.totalLabelText = ((System.Windows.Controls.TextBlock)(target));
+            this.pagesTotalText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 168:
             this.torrentGrid = ((System.Windows.Controls.DataGrid)(target));
@@ -601,34 +601,34 @@ namespace Ui {
             this.TorrentToolBar = ((System.Windows.Controls.ToolBar)(target));
             return;
             case 171:
-            this.torrentActionButton1 = ((System.Windows.Controls.Button)(target));
+            this.downloadTorrentButton = ((System.Windows.Controls.Button)(target));
             return;
             case 172:
-            this.torrentIconPath2 = ((System.Windows.Shapes.Path)(target));
+            this.downloadTorrentIconPath = ((System.Windows.Shapes.Path)(target));
             return;
             case 173:
-            this.torrentActionButton2 = ((System.Windows.Controls.Button)(target));
+            this.deleteTorrentButton = ((System.Windows.Controls.Button)(target));
             return;
             case 174:
-            this.torrentActionButton3 = ((System.Windows.Controls.Button)(target));
+            this.unfinishTorrentButton = ((System.Windows.Controls.Button)(target));
             return;
             case 175:
-            this.torrentActionButton4 = ((System.Windows.Controls.Button)(target));
+            this.torrentFilesButton = ((System.Windows.Controls.Button)(target));
             return;
             case 176:
-            this.torrentActionButton5 = ((System.Windows.Controls.Button)(target));
+            this.torrentCommentsButton = ((System.Windows.Controls.Button)(target));
             return;
             case 177:
             this.StatusBarGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 178:
-            this.optionsLabelText1 = ((System.Windows.Controls.TextBlock)(target));
+            this.lastCheckText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 179:
-            this.optionsLabelText2 = ((System.Windows.Controls.TextBlock)(target));
+            this.failureCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 180:
-            this.optionsLabelText3 = ((System.Windows.Controls.TextBlock)(target));
+            this.processedCountText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 181:
             this.EnabledCheckBox = ((System.Windows.Controls.CheckBox)(target));
@@ -646,15 +646,15 @@ namespace Ui {
             this.TimeText = ((System.Windows.Controls.TextBlock)(target));
             return;
             case 186:
-            this.optionsOkButton = ((System.Windows.Controls.Button)(target));
-            this.optionsOkButton.Click += new System.Windows.RoutedEventHandler(this.OnValidateClick);
+            this.detailsButton = ((System.Windows.Controls.Button)(target));
+            this.detailsButton.Click += new System.Windows.RoutedEventHandler(this.OnValidateClick);
             return;
             case 187:
-            this.optionsCancelButton = ((System.Windows.Controls.Button)(target));
-            this.optionsCancelButton.Click += new System.Windows.RoutedEventHandler(this.OnSetServerVarsClick);
+            this.retryButton = ((System.Windows.Controls.Button)(target));
+            this.retryButton.Click += new System.Windows.RoutedEventHandler(this.OnSetServerVarsClick);
             return;
             case 188:
-            this.OptionsGrid = ((System.Windows.Controls.Grid)(target));
+            this.GettingStartedGrid = ((System.Windows.Controls.Grid)(target));
             return;
             case 189:
             ((System.Windows.Controls.TextBlock)(target)).MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.OpenHelpLink);
@@ -684,7 +684,7 @@ namespace Ui {
             ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.ApplyStartupOptions);
             return;
             }
-            this.isBusy = true;
+            this.contentLoaded = true;
         }
     }
 }

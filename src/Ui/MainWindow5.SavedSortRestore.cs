@@ -6,7 +6,6 @@ namespace Ui
     using System.Windows.Controls;
     using System.Windows.Data;
     using System.Windows.Threading;
-    using System.Windows.Controls;
     using System.Windows.Shell;
     using TorrentRover;
     using TorrentRover.Properties;
@@ -102,7 +101,7 @@ namespace Ui
         }
 
         /// <summary>
-        /// Resorts the LvRovers control
+        /// Resorts the rovers grid
         /// </summary>
         public void ApplyRoverSortSettings()
         {
@@ -164,7 +163,7 @@ namespace Ui
         }
 
         /// <summary>
-        /// Resorts the LvTorrents control
+        /// Resorts the torrents grid
         /// </summary>
         public void ApplyTorrentSortSettings()
         {
@@ -214,7 +213,7 @@ namespace Ui
                 return;
             }
 
-            System.ComponentModel.ICollectionView defaultView = System.Windows.Data.CollectionViewSource.GetDefaultView(((System.Windows.Controls.ItemsControl)torrentGrid).ItemsSource);
+            System.ComponentModel.ICollectionView defaultView = System.Windows.Data.CollectionViewSource.GetDefaultView(torrentGrid.ItemsSource);
             // Clearing removes every sort when lvTSorts is empty, and the arrows are reset to
             // match.
             defaultView.SortDescriptions.Clear();

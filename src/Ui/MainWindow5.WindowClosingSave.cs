@@ -21,9 +21,9 @@ namespace Ui
         /// </summary>
         private void HandleWindowClosing(object sender, CancelEventArgs e)
         {
-            // While isDirty2 is set the handler does nothing, so the close goes ahead with no
+            // While closeImmediately is set the handler does nothing, so the close goes ahead with no
             // prompt and no settings saved.
-            if (this.isDirty2)
+            if (this.closeImmediately)
             {
                 return;
             }
@@ -39,9 +39,9 @@ namespace Ui
                 e.Cancel = true;
                 return;
             }
-            // The prompt is shown at most once. contentLoaded is set just below after the user
+            // The prompt is shown at most once. exitConfirmed is set just below after the user
             // agrees, so a close retried after a deferral does not ask again.
-            if (TorrentRover.Properties.Settings.Default.ConfirmOnExit && !this.contentLoaded && MessageBox.Show(MainWindow4.LoadCachedString(881668531), MainWindow4.LookupString(2046535856), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) != MessageBoxResult.Yes)
+            if (TorrentRover.Properties.Settings.Default.ConfirmOnExit && !this.exitConfirmed && MessageBox.Show(MainWindow4.LoadCachedString(881668531), MainWindow4.LookupString(2046535856), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) != MessageBoxResult.Yes)
             {
                 // Clearing IsRefreshing after a "No" lets a later close go back to the tray when
                 // CloseToTray is on.
@@ -51,14 +51,14 @@ namespace Ui
             }
             // Records that exit was confirmed, so the prompt is skipped on later calls to this
             // handler.
-            this.contentLoaded = true;
+            this.exitConfirmed = true;
             // The close is cancelled while the timer runs or an upgrade check is pending.
-            // IsRefreshing and closingCompleted stay set, so the handler can run again once that
+            // IsRefreshing and hasPendingAction stay set, so the handler can run again once that
             // work ends without minimising or prompting.
             if (MainApplication.IsTimerRunning || MainApplication.IsUpgradeChecked)
             {
                 MainApplication.IsRefreshing = true;
-                this.closingCompleted = true;
+                this.hasPendingAction = true;
                 e.Cancel = true;
                 return;
             }
@@ -133,8 +133,8 @@ namespace Ui
                         throw new Exception("Unknown column");
                 }
             }
-            // Builds a comma-separated list of headers in display order. Example: DisplayIndex 0
-            // "Title" and 1 "Site" give "Title,Site," before the trim.
+            // Builds a plus-separated list of headers in display order. Example: DisplayIndex 0
+            // "Title" and 1 "Site" give "Title+Site+" before the trim.
             TorrentRover.Properties.Settings.Default.lvRColumnOrder = string.Empty;
             // Each pass picks the column whose DisplayIndex equals the index, so the result
             // follows what the user sees rather than the declaration order.
@@ -149,7 +149,7 @@ namespace Ui
 
                 }
             }
-            // Drops the trailing comma. This throws if the grid has no columns, because the string
+            // Drops the trailing plus. This throws if the grid has no columns, because the string
             // is then empty.
             TorrentRover.Properties.Settings.Default.lvRColumnOrder = TorrentRover.Properties.Settings.Default.lvRColumnOrder.Substring(0, TorrentRover.Properties.Settings.Default.lvRColumnOrder.Length - 1);
             // Same rule as the first grid: every header must match a case, or the exit throws
@@ -231,7 +231,7 @@ namespace Ui
                     }
                 }
             }
-            // Trims the trailing comma. An empty grid would make this throw.
+            // Trims the trailing plus. An empty grid would make this throw.
             TorrentRover.Properties.Settings.Default.lvTColumnOrder = TorrentRover.Properties.Settings.Default.lvTColumnOrder.Substring(0, TorrentRover.Properties.Settings.Default.lvTColumnOrder.Length - 1);
             // Everything above goes to disk in one Save call, so a throw earlier in the handler
             // leaves the stored settings unchanged.

@@ -34,19 +34,19 @@ namespace Ui
 
         private struct RoverSaveRequest
         {
-            public ObservableCollection<RoverData> rovers2;
-            public string filter;
-            public bool isActive;
+            public ObservableCollection<RoverData> roversCopy;
+            public string filename;
+            public bool showErrors;
         }
 
         #endregion
 
-        private void OnRefreshClick()
+        private void ApplyRoverSortAfterSorting()
         {
             ApplyRoverSortSettings();
         }
 
-        private void OnCancelClick()
+        private void ApplyTorrentSortAfterSorting()
         {
             ApplyTorrentSortSettings();
         }
@@ -92,17 +92,17 @@ namespace Ui
             }
         }
 
-        private void OnCancelKey()
+        private void ApplyTorrentSortAfterSearchChange()
         {
             ApplyTorrentSortSettings();
         }
 
-        private void OnRefreshKey()
+        private void ApplyRoverSortOnLoad()
         {
             ApplyRoverSortSettings();
         }
 
-        private void OnStopKey()
+        private void ApplyTorrentSortOnLoad()
         {
             ApplyTorrentSortSettings();
         }
@@ -111,7 +111,7 @@ namespace Ui
         {
             // Unlike FocusRoverCell there is no null-selection guard here; a null item yields an
             // invalid cell, and the check below then falls through to the deferred attempt.
-            torrentGrid.CurrentCell = new DataGridCellInfo(torrentGrid.SelectedItem as TorrentData, (sortColumn != null) ? (sortColumn) : (torrentGrid.Columns[0]));
+            torrentGrid.CurrentCell = new DataGridCellInfo(torrentGrid.SelectedItem as TorrentData, (torrentCellColumn != null) ? (torrentCellColumn) : (torrentGrid.Columns[0]));
             DataGridCellInfo currentCell = torrentGrid.CurrentCell;
 
             if (currentCell.IsValid && currentCell.Item != null && currentCell.Column.GetCellContent(currentCell.Item) != null)
@@ -136,7 +136,7 @@ namespace Ui
             }
         }
 
-        private void OpenTorrentDetails()
+        private void DownloadSelectedTorrent()
         {
             AppUtilities.BeginDownload(torrentGrid.SelectedItem as TorrentData, true);
         }

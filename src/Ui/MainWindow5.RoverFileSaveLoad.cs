@@ -34,7 +34,7 @@ namespace Ui {
             SetServer(false, false, postSetServerVars);
         }
 
-        public void EditRover(RoverData rover)
+        public void RefreshRoverRow(RoverData rover)
         {
             ((IEditableCollectionView)roversGrid.Items).EditItem(rover);
             ((IEditableCollectionView)roversGrid.Items).CommitEdit();
@@ -62,10 +62,10 @@ namespace Ui {
                     SaveRoversAs(true, null);
                 return;
             }
-            // A save or load already in progress marks closingCompleted and skips this save rather
+            // A save or load already in progress marks hasPendingAction and skips this save rather
             // than writing the file concurrently.
             if (MainApplication.IsTimerRunning || MainApplication.IsUpgradeChecked) {
-                closingCompleted = true;
+                hasPendingAction = true;
                 return;
             }
             // An empty collection is never written as an empty XML file; any existing file at the
@@ -89,10 +89,10 @@ namespace Ui {
                 // The request carries a copy of the rovers collection taken here, so rovers added or
                 // removed while the worker runs do not change the list it serializes.
                 RoverSaveRequest request = default(RoverSaveRequest);
-                request.rovers2 = new ObservableCollection<RoverData>(rovers);
-                request.filter = filename;
-                // isActive carries the showErrors choice to the worker thread.
-                request.isActive = showErrors;
+                request.roversCopy = new ObservableCollection<RoverData>(rovers);
+                request.filename = filename;
+                // showErrors carries the caller's choice to the worker thread.
+                request.showErrors = showErrors;
                 ThreadPool.QueueUserWorkItem(callback, request);
                 return;
             }
@@ -130,12 +130,12 @@ namespace Ui {
         /// </summary>
         private void SaveRoversWorker(object state)
         {
-            bool showErrors = ((RoverSaveRequest)state).isActive;
+            bool showErrors = ((RoverSaveRequest)state).showErrors;
             try {
-                StreamWriter sw = new StreamWriter(((RoverSaveRequest)state).filter);
+                StreamWriter sw = new StreamWriter(((RoverSaveRequest)state).filename);
                 try {
                     XmlSerializer serializer = new XmlSerializer(typeof(ObservableCollection<RoverData>));
-                    serializer.Serialize(sw, ((RoverSaveRequest)state).rovers2);
+                    serializer.Serialize(sw, ((RoverSaveRequest)state).roversCopy);
                 }
                 catch (Exception ex) {
                     if (showErrors)
@@ -164,12 +164,12 @@ namespace Ui {
             }
             if (!AuthenticateClient.PathExistsOrEmpty(filename, 444, 390))
                 return;
-            // While a save runs, the load is only recorded in isRefreshing and currentPath, and
-            // closingCompleted is set.
+            // While a save runs, the load is only recorded in loadPending and pendingLoadPath, and
+            // hasPendingAction is set.
             if (MainApplication.IsTimerRunning) {
-                closingCompleted = true;
-                this.isRefreshing = true;
-                this.currentPath = filename;
+                hasPendingAction = true;
+                this.loadPending = true;
+                this.pendingLoadPath = filename;
                 return;
             }
             // The current collection is saved first so that switching files does not lose unsaved
@@ -255,19 +255,19 @@ namespace Ui {
                 SaveRoversAs(true, null);
         }
 
-        private void OnCanExecuteCommand(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanCloseRovers(object sender, CanExecuteRoutedEventArgs e) {
             e.CanExecute = true;
             e.Handled = true;
         }
 
         /// <summary>
         /// Closes the current collection. While a save runs, the close is only recorded in
-        /// closingCompleted and isDirty.
+        /// hasPendingAction and closeCollectionPending.
         /// </summary>
-        private void OnExecutedCommand(object sender, ExecutedRoutedEventArgs e) {
+        private void CloseRovers(object sender, ExecutedRoutedEventArgs e) {
             if (MainApplication.IsTimerRunning) {
-                closingCompleted = true;
-                isDirty = true;
+                hasPendingAction = true;
+                closeCollectionPending = true;
             }
             else {
                 // With no usable path, the collection is saved through a Save As prompt; otherwise
@@ -290,7 +290,7 @@ namespace Ui {
             }
         }
 
-        private void OnCanExecuteAction(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanOpenRoverFile(object sender, CanExecuteRoutedEventArgs e) {
             e.CanExecute = true;
             e.Handled = true;
         }

@@ -13,7 +13,7 @@ namespace Ui
 {
     public partial class MainWindow5 : Window, IComponentConnector, IStyleConnector
     {
-        private void OnWindowLoaded2(object sender, RoutedEventArgs e)
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
             StateSetter state = new StateSetter();
             state.owner = this;
@@ -24,7 +24,7 @@ namespace Ui
             Settings.Default.Reload();
             if (Settings.Default.ShowGettingStarted)
             {
-                OptionsGrid.Visibility = Visibility.Visible;
+                GettingStartedGrid.Visibility = Visibility.Visible;
             }
             AppUtilities.RefreshJumpList();
             AppUtilities.LogTimestamp(MainWindow4.DecodeString(1267225619));
@@ -39,8 +39,8 @@ namespace Ui
             // only this once.
             Application.Current.Activated += new EventHandler(SaveActivationState);
 
-            roverStatusColumn.ItemsSource = AppUtilities.CategoryNames;
-            roverFilterColumn.ItemsSource = Enum.GetValues(typeof(Actions));
+            roverCategoryColumn.ItemsSource = AppUtilities.CategoryNames;
+            roverActionColumn.ItemsSource = Enum.GetValues(typeof(Actions));
             roversGrid.CellEditEnding += ValidateCellEdit;
 
             // The resource must exist and be a RoutedUICommand; a missing or mistyped key makes
@@ -99,24 +99,24 @@ namespace Ui
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668539));
             // Queued on the dispatcher rather than called directly, so it runs after this Loaded
             // handler returns and the grids have their restored settings.
-            Application.Current.Dispatcher.BeginInvoke(new Action(OnRefreshKey), new object[0]);
+            Application.Current.Dispatcher.BeginInvoke(new Action(ApplyRoverSortOnLoad), new object[0]);
 
             if (!double.IsNaN(Settings.Default.lvRRank))
             {
                 Dictionary<string, double> roverWidths = new Dictionary<string, double>(12)
                 {
-                    { MainWindow4.LookupString(2046535786), (double)Settings.Default.lvRRank },
-                    { MainWindow4.LookupString(2046535789), (double)Settings.Default.lvRSearch },
-                    { MainWindow4.LookupString(2046535800), (double)Settings.Default.lvRCategory },
-                    { MainWindow4.LookupString(2046535788), (double)Settings.Default.lvRHowOften },
-                    { MainWindow4.LookupString(2046535791), (double)Settings.Default.lvRStatus },
-                    { MainWindow4.LookupString(2046535790), (double)Settings.Default.lvRAction },
-                    { MainWindow4.LookupString(2046535761), (double)Settings.Default.lvRCalcLimit },
-                    { MainWindow4.LookupString(2046535760), (double)Settings.Default.lvRActionLimit },
-                    { MainWindow4.LookupString(2046535763), (double)Settings.Default.lvRReady },
-                    { MainWindow4.LookupString(2046535762), (double)Settings.Default.lvRAdded },
-                    { MainWindow4.LoadCachedString(881668508), (double)Settings.Default.lvRLastRan },
-                    { MainWindow4.DecodeString(1267225649), (double)Settings.Default.lvRNextRun }
+                    { MainWindow4.LookupString(2046535786), Settings.Default.lvRRank },
+                    { MainWindow4.LookupString(2046535789), Settings.Default.lvRSearch },
+                    { MainWindow4.LookupString(2046535800), Settings.Default.lvRCategory },
+                    { MainWindow4.LookupString(2046535788), Settings.Default.lvRHowOften },
+                    { MainWindow4.LookupString(2046535791), Settings.Default.lvRStatus },
+                    { MainWindow4.LookupString(2046535790), Settings.Default.lvRAction },
+                    { MainWindow4.LookupString(2046535761), Settings.Default.lvRCalcLimit },
+                    { MainWindow4.LookupString(2046535760), Settings.Default.lvRActionLimit },
+                    { MainWindow4.LookupString(2046535763), Settings.Default.lvRReady },
+                    { MainWindow4.LookupString(2046535762), Settings.Default.lvRAdded },
+                    { MainWindow4.LoadCachedString(881668508), Settings.Default.lvRLastRan },
+                    { MainWindow4.DecodeString(1267225649), Settings.Default.lvRNextRun }
                 };
                 // Saved widths are applied only when the rank width is not NaN, so NaN acts as the
                 // marker for "no widths saved yet". Every column header must be a key in the table
@@ -152,26 +152,26 @@ namespace Ui
             }
             // Also deferred; it runs after the refresh queued above, because dispatcher items of
             // equal priority run in the order they were posted.
-            Application.Current.Dispatcher.BeginInvoke(new Action(OnStopKey), new object[0]);
+            Application.Current.Dispatcher.BeginInvoke(new Action(ApplyTorrentSortOnLoad), new object[0]);
 
             if (!double.IsNaN(Settings.Default.lvTRank))
             {
                 Dictionary<string, double> torrentWidths = new Dictionary<string, double>(14)
                 {
-                    { MainWindow4.DecodeString(1267225825), (double)Settings.Default.lvTSite },
-                    { MainWindow4.DecodeString(1267225615), (double)Settings.Default.lvTRank },
-                    { MainWindow4.DecodeString(1267225605), (double)Settings.Default.lvTTitle },
-                    { MainWindow4.DecodeString(1267225604), (double)Settings.Default.lvTIsBest },
-                    { MainWindow4.DecodeString(1267225603), (double)Settings.Default.lvTPoints },
-                    { MainWindow4.DecodeString(1267225632), (double)Settings.Default.lvTCategory },
-                    { MainWindow4.DecodeString(1267225602), (double)Settings.Default.lvTAge },
-                    { MainWindow4.DecodeString(1267225601), (double)Settings.Default.lvTSize },
-                    { MainWindow4.DecodeString(1267225600), (double)Settings.Default.lvTSeeders },
-                    { MainWindow4.DecodeString(1267225631), (double)Settings.Default.lvTLeechers },
-                    { MainWindow4.LookupString(2046535753), (double)Settings.Default.lvTRating },
-                    { MainWindow4.LoadCachedString(881668536), (double)Settings.Default.lvTComments },
-                    { MainWindow4.DecodeString(1267225621), (double)Settings.Default.lvTFiles },
-                    { MainWindow4.LookupString(2046535752), (double)Settings.Default.lvTSLRatio }
+                    { MainWindow4.DecodeString(1267225825), Settings.Default.lvTSite },
+                    { MainWindow4.DecodeString(1267225615), Settings.Default.lvTRank },
+                    { MainWindow4.DecodeString(1267225605), Settings.Default.lvTTitle },
+                    { MainWindow4.DecodeString(1267225604), Settings.Default.lvTIsBest },
+                    { MainWindow4.DecodeString(1267225603), Settings.Default.lvTPoints },
+                    { MainWindow4.DecodeString(1267225632), Settings.Default.lvTCategory },
+                    { MainWindow4.DecodeString(1267225602), Settings.Default.lvTAge },
+                    { MainWindow4.DecodeString(1267225601), Settings.Default.lvTSize },
+                    { MainWindow4.DecodeString(1267225600), Settings.Default.lvTSeeders },
+                    { MainWindow4.DecodeString(1267225631), Settings.Default.lvTLeechers },
+                    { MainWindow4.LookupString(2046535753), Settings.Default.lvTRating },
+                    { MainWindow4.LoadCachedString(881668536), Settings.Default.lvTComments },
+                    { MainWindow4.DecodeString(1267225621), Settings.Default.lvTFiles },
+                    { MainWindow4.LookupString(2046535752), Settings.Default.lvTSLRatio }
                 };
                 // Same rule as the rovers grid: every torrent column header must be one of the
                 // fourteen keys, or the load aborts with an exception.
@@ -208,7 +208,7 @@ namespace Ui
             categoryBox.SelectedItem = Settings.Default.QuickSearchLabel;
             // Only Button items are resized. Separators and other toolbar content are left alone.
             // Buttons are made square at the saved size.
-            foreach (ItemsControl toolBar in new ItemsControl[] { MainToolBar, SubscriptionToolBar, TorrentToolBar })
+            foreach (ItemsControl toolBar in new ItemsControl[] { MainToolBar, SearchToolBar, TorrentToolBar })
             {
                 for (int i = 0; i < toolBar.Items.Count; i++)
                 {
@@ -220,7 +220,7 @@ namespace Ui
                     }
                 }
             }
-            optionsLabelText1.Text = MainApplication.LastCheckTime.ToString();
+            lastCheckText.Text = MainApplication.LastCheckTime.ToString();
             AppUtilities.LogTimestamp(MainWindow4.LookupString(2046535755));
             AppUtilities.RefreshCounters();
             AppUtilities.LogTimestamp(MainWindow4.LookupString(2046535754));
@@ -232,7 +232,7 @@ namespace Ui
             }
             // Each entry in this menu must be a MenuItem, because the loop casts every item. Only
             // the first header equal to the saved setting gets checked.
-            foreach (MenuItem item in MenuItemSettings.Items)
+            foreach (MenuItem item in googleSearchMenuItem.Items)
             {
                 if ((string)item.Header == Settings.Default.GoogleSearchSetting)
                 {
@@ -248,9 +248,9 @@ namespace Ui
             refreshTimer.Start();
             // Keyboard focus goes to the getting-started grid when it is shown, and otherwise to
             // the search box.
-            if (OptionsGrid.Visibility == Visibility.Visible)
+            if (GettingStartedGrid.Visibility == Visibility.Visible)
             {
-                OptionsGrid.Focus();
+                GettingStartedGrid.Focus();
             }
             else
             {
