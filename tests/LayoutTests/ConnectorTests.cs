@@ -16,7 +16,7 @@ namespace LayoutTests
     public class ConnectorTests
     {
         [Theory]
-        [InlineData("MainWindow5", "src/Ui/MainWindow5.g.cs|src/Ui/MainWindow5.3.xaml.cs")]
+        [InlineData("MainWindow5", "src/Ui/MainWindow5.g.cs|src/Ui/MainWindow5.WindowCommandsAndStyleConnector.cs")]
         [InlineData("CommentsWindow", "src/Ui/CommentsWindow.g.cs")]
         [InlineData("MainWindow2", "src/Ui/Ui.cs")]
         public void LayoutMatchesTrackedConnector(string layout, string trackedFiles)
