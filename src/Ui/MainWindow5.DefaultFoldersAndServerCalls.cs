@@ -185,12 +185,12 @@ namespace Ui
             // The response is a '~'-separated list; the first five fields are read in fixed order,
             // so a reply with fewer than five fields throws when indexing.
             char[] separator = new char[] { '~' };
-            string[] strArray = AppStartupCompletedEventArgs.SplitText(text, separator, 433, 487);
-            MainApplication.MessageTitle = AppUtilities.ReadProtectedValue(strArray[0]);
-            MainApplication.SupportAddress = AppUtilities.ReadProtectedValue(strArray[1]);
-            MainApplication.WebsiteUrl = AppUtilities.ReadProtectedValue(strArray[2]);
-            MainApplication.LoginPath = AppUtilities.ReadProtectedValue(strArray[3]);
-            MainApplication.HelpPath = AppUtilities.ReadProtectedValue(strArray[4]);
+            string[] fields = AppStartupCompletedEventArgs.SplitText(text, separator, 433, 487);
+            MainApplication.MessageTitle = AppUtilities.ReadProtectedValue(fields[0]);
+            MainApplication.SupportAddress = AppUtilities.ReadProtectedValue(fields[1]);
+            MainApplication.WebsiteUrl = AppUtilities.ReadProtectedValue(fields[2]);
+            MainApplication.LoginPath = AppUtilities.ReadProtectedValue(fields[3]);
+            MainApplication.HelpPath = AppUtilities.ReadProtectedValue(fields[4]);
             // The callback is posted to the application dispatcher so it runs on the UI thread,
             // not the service completion thread.
             MainWindow2.GetDispatcher(SubscriptionEditWindow.GetApplication(88, 35), 975, 938).BeginInvoke(callback, new object[0]);

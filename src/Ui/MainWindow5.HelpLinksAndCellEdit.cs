@@ -58,28 +58,26 @@ namespace Ui
         private void ValidateCellEdit(object sender, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
         {
             RoverData rover;
-            System.Windows.Controls.DataGridColumn searchColumn;
-            string cellName;
-            bool bumpOnceChecked = false;
+            string columnHeader;
+            bool rerunColumnEdited = false;
 
             rover = (RoverData)e.Row.DataContext;
 
-            searchColumn = e.Column;
-            cellName = searchColumn.Header.ToString();
+            columnHeader = e.Column.Header.ToString();
 
             // The column is identified by its header text, so renaming a header stops edits in
             // that column from triggering a rerun.
-            if (cellName == MainWindow4.LookupString(2046535789)
-            || cellName == MainWindow4.LoadCachedString(881668499)
-            || cellName == MainWindow4.DecodeString(1267225696)
-            || cellName == MainWindow4.LookupString(2046535857)
-            || cellName == MainWindow4.LoadCachedString(881668530)
+            if (columnHeader == MainWindow4.LookupString(2046535789)
+            || columnHeader == MainWindow4.LoadCachedString(881668499)
+            || columnHeader == MainWindow4.DecodeString(1267225696)
+            || columnHeader == MainWindow4.LookupString(2046535857)
+            || columnHeader == MainWindow4.LoadCachedString(881668530)
             )
-                bumpOnceChecked = true;
+                rerunColumnEdited = true;
 
             // Results refresh only when one of the listed columns was edited and the rover is not
             // already running, so an in-progress search is never restarted by an edit.
-            if (bumpOnceChecked && rover.Status != Statuses.Queued)
+            if (rerunColumnEdited && rover.Status != Statuses.Queued)
             {
                 // Both checks are needed before touching LastRoverSearch; with a null or empty
                 // search list there is nothing to rerun.

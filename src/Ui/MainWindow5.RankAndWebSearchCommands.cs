@@ -22,27 +22,27 @@ namespace Ui
 
             // Sorted by ascending rank (assumed from the true flag and the Rank > 1 test) so the
             // topmost selection moves first and frees the slot for the one below it.
-            var ss = SortRoversByRank(selectedItems, true);
+            var sorted = SortRoversByRank(selectedItems, true);
 
-            for (int i = 0; i < ss.Count; i++)
+            for (int i = 0; i < sorted.Count; i++)
             {
-                if (ss[i].Rank > 1)
+                if (sorted[i].Rank > 1)
                 {
                     // A selection directly below another selection that could not move stays put,
                     // so a block selected at the top keeps its order. Example: ranks 1 and 2
                     // selected leave both unchanged, while ranks 3 and 4 become 2 and 3.
-                    if ((i == 0) || (ss[i].Rank - 1 != ss[i - 1].Rank))
+                    if ((i == 0) || (sorted[i].Rank - 1 != sorted[i - 1].Rank))
                     {
-                        foreach (RoverData rovet in rovers)
+                        foreach (RoverData rover in rovers)
                         {
                             // Only the first entry holding the target rank is swapped; if no entry
                             // holds it, nothing changes.
-                            if (rovet.Rank == ss[i].Rank - 1)
+                            if (rover.Rank == sorted[i].Rank - 1)
                             {
-                                rovet.Rank = rovet.Rank + 1;
-                                ss[i].Rank = ss[i].Rank - 1;
-                                EditRover(rovet);
-                                EditRover(ss[i]);
+                                rover.Rank = rover.Rank + 1;
+                                sorted[i].Rank = sorted[i].Rank - 1;
+                                EditRover(rover);
+                                EditRover(sorted[i]);
                                 break;
                             }
                         }
@@ -67,8 +67,8 @@ namespace Ui
                         firstRankselected = item.Rank;
                 }
 
-                int selectedItems = roversGrid.SelectedItems.Count;
-                if (selectedItems > rovers.Count - firstRankselected)
+                int selectedCount = roversGrid.SelectedItems.Count;
+                if (selectedCount > rovers.Count - firstRankselected)
                     e.CanExecute = false;
                 else
                     e.CanExecute = true;
@@ -89,36 +89,36 @@ namespace Ui
             foreach (RoverData item in roversGrid.SelectedItems)
                 selectedItems.Add(item);
 
-            var ss = SortRoversByRank(selectedItems, false);
+            var sorted = SortRoversByRank(selectedItems, false);
 
             // Finds the largest rank in the whole list, skipping int.MaxValue, so entries holding
             // that value never set the lower bound. Entries already at the last rank do not move.
-            int lastRankselected = 0;
-            foreach (RoverData rovet in rovers)
+            int lastRank = 0;
+            foreach (RoverData rover in rovers)
             {
-                if ((rovet.Rank > lastRankselected) && (rovet.Rank != int.MaxValue))
-                    lastRankselected = rovet.Rank;
+                if ((rover.Rank > lastRank) && (rover.Rank != int.MaxValue))
+                    lastRank = rover.Rank;
             }
 
-            for (int i = 0; i < ss.Count; i++)
+            for (int i = 0; i < sorted.Count; i++)
             {
-                if (ss[i].Rank < lastRankselected)
+                if (sorted[i].Rank < lastRank)
                 {
                     // The check is made against the previous item in the sorted list, so a block
                     // already at the bottom stays together. This assumes the false flag sorts the
                     // list from the bottom rank up.
-                    if ((i == 0) || (ss[i].Rank + 1 != ss[i - 1].Rank))
+                    if ((i == 0) || (sorted[i].Rank + 1 != sorted[i - 1].Rank))
                     {
-                        foreach (RoverData rovet in rovers)
+                        foreach (RoverData rover in rovers)
                         {
-                            if (rovet.Rank == ss[i].Rank + 1)
+                            if (rover.Rank == sorted[i].Rank + 1)
                             {
                                 // Both entries are changed before either is saved, so no save ever
                                 // sees two entries sharing one rank.
-                                rovet.Rank = rovet.Rank - 1;
-                                ss[i].Rank = ss[i].Rank + 1;
-                                EditRover(rovet);
-                                EditRover(ss[i]);
+                                rover.Rank = rover.Rank - 1;
+                                sorted[i].Rank = sorted[i].Rank + 1;
+                                EditRover(rover);
+                                EditRover(sorted[i]);
                                 break;
                             }
                         }

@@ -27,13 +27,11 @@ namespace Ui
 
         private void ExecuteExportResults(object sender, ExecutedRoutedEventArgs e)
         {
-            RoverData rd;
             string searchString;
             // One browser lookup is launched per selected row, so selecting several rows opens
             // several pages.
-            foreach (RoverData _rd in roversGrid.SelectedItems)
+            foreach (RoverData rover in roversGrid.SelectedItems)
             {
-                rd = _rd;
                 searchString = string.Empty;
                
                 // Only the first checked item counts; if none is checked, searchString stays empty
@@ -79,44 +77,44 @@ namespace Ui
                 switch (searchIndex)
                 {
                     case 0:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668456), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668456), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 1:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535819), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535819), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 2:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225810), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225810), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 3:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668457), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668457), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 4:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535818), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535818), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 5:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225809), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225809), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 6:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668462), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668462), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 7:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535821), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535821), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 8:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225808), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.DecodeString(1267225808), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 9:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668463), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LoadCachedString(881668463), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 10:
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     // Reached when no menu item is checked, a header is not in LookupNine, or the
                     // header is null; a report is sent and a fallback URL is still opened, so the
                     // command always launches something.
                     default:
                         AppUtilities.SendCrashReport(null, MainWindow4.LookupString(2046535823), false, null);
-                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535822), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.LaunchUpdater(string.Concat(MainWindow4.LookupString(2046535822), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                 }
             }
@@ -129,9 +127,9 @@ namespace Ui
 
             // Unchecks every sibling first so the menu acts as a single-choice group; the header
             // text saved here is what ExecuteExportResults later matches against.
-            foreach (MenuItem worMenuItem in (menuItem.Parent as MenuItem).Items)
+            foreach (MenuItem item in (menuItem.Parent as MenuItem).Items)
             {
-                worMenuItem.IsChecked = false;
+                item.IsChecked = false;
             }
             menuItem.IsChecked = true;
             TorrentRover.Properties.Settings.Default.GoogleSearchSetting = (string)menuItem.Header;

@@ -101,32 +101,32 @@ namespace Ui
 
             // The tooltip view is reused if one is already attached. A new one is created and
             // attached only when none exists.
-            StatusView ttt = null;
+            StatusView toolTip = null;
 
             if (MainApplication.TrayIcon.TrayToolTip == null)
-                ttt = new StatusView();
+                toolTip = new StatusView();
             else
-                ttt = (StatusView)MainApplication.TrayIcon.TrayToolTip;
+                toolTip = (StatusView)MainApplication.TrayIcon.TrayToolTip;
 
-            ttt.StatusLabel.Text = AppUtilities.GetSecondaryPath();
-            ttt.TitleLabel.Text = MainWindow4.DecodeString(1267225651);
+            toolTip.StatusLabel.Text = AppUtilities.GetSecondaryPath();
+            toolTip.TitleLabel.Text = MainWindow4.DecodeString(1267225651);
 
             if (Settings.Default.ShowRoversFileInTooltip && !string.IsNullOrWhiteSpace(MainApplication.GetCurrentTrfPath()))
-                ttt.TitleLabel.Text = ttt.TitleLabel.Text + MainApplication.GetCurrentTrfPath();
+                toolTip.TitleLabel.Text = toolTip.TitleLabel.Text + MainApplication.GetCurrentTrfPath();
 
             // A line break separates the search from earlier title text. When the title is still
             // blank, the search is added without one.
             if (Settings.Default.ShowSearchInTooltip && searchComboBox.SelectedItem != null)
-                ttt.TitleLabel.Text = ttt.TitleLabel.Text + (string.IsNullOrWhiteSpace(ttt.TitleLabel.Text) ? (searchComboBox.SelectedItem as RoverSearch).Search : "\n" + (searchComboBox.SelectedItem as RoverSearch).Search);
+                toolTip.TitleLabel.Text = toolTip.TitleLabel.Text + (string.IsNullOrWhiteSpace(toolTip.TitleLabel.Text) ? (searchComboBox.SelectedItem as RoverSearch).Search : "\n" + (searchComboBox.SelectedItem as RoverSearch).Search);
 
             // The title label is collapsed when it is empty, so the tooltip shows no blank row.
-            if (!string.IsNullOrEmpty(ttt.TitleLabel.Text))
-                  ttt.TitleLabel.Visibility = Visibility.Visible;
+            if (!string.IsNullOrEmpty(toolTip.TitleLabel.Text))
+                  toolTip.TitleLabel.Visibility = Visibility.Visible;
 
-            else ttt.TitleLabel.Visibility = Visibility.Collapsed;
+            else toolTip.TitleLabel.Visibility = Visibility.Collapsed;
 
             if (MainApplication.TrayIcon.TrayToolTip == null)
-                MainApplication.TrayIcon.TrayToolTip = ttt;
+                MainApplication.TrayIcon.TrayToolTip = toolTip;
 
             // The taskbar description mirrors the tooltip content, with each part on its own line.
             taskbarInfo.Description = AppUtilities.GetSecondaryPath();
@@ -219,9 +219,9 @@ namespace Ui
         /// Blank or whitespace-only text adds nothing. Otherwise a rover is queued as a one-time
         /// search ranked last, so a list of 3 gives rank 4.
         /// </summary>
-        public void AddRover(string str)
+        public void AddRover(string search)
         {
-            if (string.IsNullOrWhiteSpace(str))
+            if (string.IsNullOrWhiteSpace(search))
                 return;
 
             // The box is cleared first, so repeated Return presses cannot add the same text twice.
@@ -232,7 +232,7 @@ namespace Ui
                 Action = Actions.None,
                 HowOften = HowOftens.Once,
                 Category = (string)categoryBox.SelectedItem,
-                Search = str,
+                Search = search,
                 Status = Statuses.Queued,
                 UseAutoActionLimit = false,
                 Rank = (rovers == null ? 0 : rovers.Count) + 1
