@@ -41,7 +41,7 @@ namespace Ui
 
             roverStatusColumn.ItemsSource = AppUtilities.DefaultRoverNames;
             roverFilterColumn.ItemsSource = Enum.GetValues(typeof(Actions));
-            roversGrid.CellEditEnding += ValidateCellEdit;
+            roversGrid.CellEditEnding += OnRoverCellEditEnding;
 
             // The resource must exist and be a RoutedUICommand; a missing or mistyped key makes
             // the cast yield null and the Add call throw.

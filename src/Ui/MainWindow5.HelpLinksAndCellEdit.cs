@@ -55,7 +55,7 @@ namespace Ui
             this.searchBox.Focus();
         }
 
-        private void ValidateCellEdit(object sender, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
+        private void OnRoverCellEditEnding(object sender, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
         {
             RoverData rover;
             string columnHeader;

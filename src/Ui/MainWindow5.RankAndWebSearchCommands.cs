@@ -128,7 +128,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanShowSelectionDetails(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch1(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && (roversGrid.SelectedItems.Count >= 1))
             {
@@ -140,7 +140,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void DownloadSelectedRovers(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch1(object sender, ExecutedRoutedEventArgs e)
         {
             // One page is opened for each selected search, in selection order.
             foreach (RoverData data in roversGrid.SelectedItems)
@@ -155,7 +155,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanDownloadSelectedRovers(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch2(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && ((roversGrid.SelectedItems.Count >= 1)))
                 e.CanExecute = true;
@@ -165,7 +165,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void ScheduleSelectedRovers(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch2(object sender, ExecutedRoutedEventArgs e)
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {
@@ -178,7 +178,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanRequestSelection(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch3(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && ((roversGrid.SelectedItems.Count >= 1)))
                 e.CanExecute = true;
@@ -188,7 +188,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void RequestRoverAuthentication(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch3(object sender, ExecutedRoutedEventArgs e)
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {
@@ -198,7 +198,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanRequestAuthentication(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch4(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && ((roversGrid.SelectedItems.Count >= 1)))
                 e.CanExecute = true;
@@ -208,7 +208,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void PurchaseSelectedRovers(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch4(object sender, ExecutedRoutedEventArgs e)
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {

@@ -150,7 +150,7 @@ namespace Ui {
         /// <summary>
         /// Always enabled, whatever the list holds.
         /// </summary>
-        private void CanExecuteEnabled(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
+        private void CanExecuteSaveRovers(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
             TorrentRover.Services.AppStartupCompletedEventArgs.SetCanExecute(e, true, 7, 127);
             e.Handled = true;
         }
@@ -159,7 +159,7 @@ namespace Ui {
         /// With no usable current file the user is asked for a location, otherwise the list is
         /// written to the current file.
         /// </summary>
-        private void ResetRovers(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
+        private void ExecuteSaveRovers(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
             if (TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(global::Ui.MainApplication.GetCurrentTrfPath(), 390, 447)
                 || !TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(global::Ui.MainApplication.GetCurrentTrfPath(), 375, 333)) {
                 SaveRoversAs(false, null);
@@ -169,7 +169,7 @@ namespace Ui {
             e.Handled = true;
         }
         
-        private void CanExecuteConfirm(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
+        private void CanExecuteSaveRoversAs(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
             TorrentRover.Services.AppStartupCompletedEventArgs.SetCanExecute(e, true, 545, 601);
             e.Handled = true;
         }
@@ -177,17 +177,17 @@ namespace Ui {
         /// <summary>
         /// Always asks for a new location, even when a current file exists.
         /// </summary>
-        private void RefreshAndNotify2(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
+        private void ExecuteSaveRoversAs(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
             SaveRoversAs(false, null);
             TorrentRover.Services.EmailCompletedEventArgs.SetHandled(e, true, 374, 367);
         }
         
-        private void CanExecuteSubscribe(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
+        private void CanExecuteExit(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
             TorrentRover.Services.AppStartupCompletedEventArgs.SetCanExecute(e, true, 858, 802);
             e.Handled = true;
         }
         
-        private void ShowMainNavigation(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
+        private void ExecuteExit(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
             // The flag is set before the window closes so the close handling can tell this apart
             // from an ordinary close.
             global::Ui.MainApplication.IsRefreshing = true;
@@ -195,7 +195,7 @@ namespace Ui {
             e.Handled = true;
         }
         
-        private void CanExecuteRemove(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
+        private void CanExecuteNewRover(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
             TorrentRover.Services.AppStartupCompletedEventArgs.SetCanExecute(e, true, 706, 698);
             e.Handled = true;
         }
@@ -203,12 +203,12 @@ namespace Ui {
         /// <summary>
         /// A new, empty editor is opened, owned by this window so it stays above it.
         /// </summary>
-        private void OpenSettingsWindow(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
+        private void ExecuteNewRover(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
             global::Ui.AppUtilities.ShowOwnedWindow(new global::Ui.SubscriptionEditWindow(), this);
             TorrentRover.Services.EmailCompletedEventArgs.SetHandled(e, true, 375, 366);
         }
         
-        private void CanExecuteWhenRoversAdded(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
+        private void CanExecuteWhenRoverSelected(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e) {
             // Enabled only when at least one row is selected; a null grid during start-up counts
             // as no selection.
             if (roversGrid != null && global::Ui.DoubleToStringConverter.GetSelectedItems(roversGrid, 953, 943).Count >= 1) {

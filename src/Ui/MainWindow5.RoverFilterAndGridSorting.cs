@@ -24,8 +24,8 @@ namespace Ui
    {
    public partial class       MainWindow5 :                             System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
       {
-      #region CanStartRoverSearch
-   Boolean                      CanStartRoverSearch(Object                       parameter)
+      #region MatchesRoverFilter
+   Boolean                      MatchesRoverFilter(Object                       parameter)
       {
       #region Assign RoverData rover from passed param.
       // The cast throws if the parameter is not a RoverData.
@@ -127,7 +127,7 @@ namespace Ui
          }
 
       // With no category selected, only the fixed-entry checks above decide, and having passed
-      // them the search may start.
+      // them the rover is shown.
       if (noCategorySelected)
          {
          return true;

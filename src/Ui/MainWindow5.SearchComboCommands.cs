@@ -10,9 +10,9 @@ namespace Ui
     public partial class MainWindow5 : Window
     {
         /// <summary>
-        /// Deletion is allowed only while the grid exists and at least one row is selected.
+        /// The search is allowed only while the grid exists and at least one row is selected.
         /// </summary>
-        private void CanExecuteDeleteSearch(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecuteGoogleSearch(object sender, CanExecuteRoutedEventArgs e)
         {
             if (roversGrid != null)
             {
@@ -25,7 +25,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void ExecuteExportResults(object sender, ExecutedRoutedEventArgs e)
+        private void ExecuteGoogleSearch(object sender, ExecutedRoutedEventArgs e)
         {
             string searchString;
             // One browser lookup is launched per selected row, so selecting several rows opens
@@ -126,7 +126,7 @@ namespace Ui
             MenuItem menuItem = sender as MenuItem;
 
             // Unchecks every sibling first so the menu acts as a single-choice group; the header
-            // text saved here is what ExecuteExportResults later matches against.
+            // text saved here is what ExecuteGoogleSearch later matches against.
             foreach (MenuItem item in (menuItem.Parent as MenuItem).Items)
             {
                 item.IsChecked = false;
@@ -136,7 +136,7 @@ namespace Ui
             TorrentRover.Properties.Settings.Default.Save();
         }
 
-        private void CanExecuteRoverSearch(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecuteDeleteSearch(object sender, CanExecuteRoutedEventArgs e)
         {
             // Index 0 is excluded, so the first combo-box entry is never treated as a runnable
             // search.
@@ -172,7 +172,7 @@ namespace Ui
             int selRow = searchComboBox.SelectedIndex;
             if (selRow == searchComboBox.Items.Count - 1)
             {
-                // Index 0 is never removed this way, which matches CanExecuteRoverSearch treating
+                // Index 0 is never removed this way, which matches CanExecuteDeleteSearch treating
                 // the first entry as not a real search.
                 if (selRow > 0)
                 {
@@ -195,7 +195,7 @@ namespace Ui
             }        
         }
 
-        private void CanExecuteOpenSearch(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecuteRunSearch(object sender, CanExecuteRoutedEventArgs e)
         {
             if (searchComboBox != null)
             {
@@ -209,7 +209,7 @@ namespace Ui
             e.Handled = true;        
         }
 
-        private void ExecuteOpenSearch(object sender, ExecutedRoutedEventArgs e)
+        private void ExecuteRunSearch(object sender, ExecutedRoutedEventArgs e)
         {
             AppUtilities.StartRoverSearch(searchComboBox.SelectedItem as RoverSearch, true);
             e.Handled = true;
@@ -239,9 +239,9 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanExecuteRefresh(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecutePreviousSeason(object sender, CanExecuteRoutedEventArgs e)
         {
-            // Refresh needs both a selected search and a selected rover; a HowOften of 0 or a
+            // The command needs both a selected search and a selected rover; a HowOften of 0 or a
             // search with Season 1 disables it.
             if (searchComboBox != null && searchComboBox.SelectedItem != null
                 && roversGrid != null && roversGrid.SelectedItem != null

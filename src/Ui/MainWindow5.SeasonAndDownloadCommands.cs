@@ -45,7 +45,7 @@ namespace Ui {
             e.Handled = true;
         }
 
-        private void CanRemoveSearch(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanInsertPreviousEpisode(object sender, CanExecuteRoutedEventArgs e) {
             // Disabled when the rover's HowOften is Never, or when the first entry is episode 0 or
             // 1.
             if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOftens.Once || (this.searchComboBox.SelectedIndex == 0 && (this.searchComboBox.SelectedItem as RoverSearch).Episode < 2)) {
@@ -72,7 +72,7 @@ namespace Ui {
             e.Handled = true;
         }
 
-        private void CanInsertSearch(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanInsertNextEpisode(object sender, CanExecuteRoutedEventArgs e) {
             if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOftens.Once) {
                 e.CanExecute = false;
             } else {
@@ -81,12 +81,12 @@ namespace Ui {
             e.Handled = true;
         }
 
-        private void RemoveSelectedSearch(object sender, ExecutedRoutedEventArgs e) {
+        private void InsertNextEpisode(object sender, ExecutedRoutedEventArgs e) {
             this.AddOrSelectEpisode(this.searchComboBox.SelectedItem as RoverSearch);
             e.Handled = true;
         }
 
-        private void CanEditSearches(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanInsertNextSeason(object sender, CanExecuteRoutedEventArgs e) {
             if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOftens.Once) {
                 e.CanExecute = false;
             } else {
@@ -133,7 +133,7 @@ namespace Ui {
             e.Handled = true;
         }
 
-        private void CanStopDownloads(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanDownloadTorrents(object sender, CanExecuteRoutedEventArgs e) {
             if (this.torrentGrid == null || this.torrentGrid.SelectedItems.Count < 1) {
                 e.CanExecute = false;
             } else {
@@ -151,7 +151,7 @@ namespace Ui {
             e.Handled = true;
         }
 
-        private void StopDownloads(object sender, ExecutedRoutedEventArgs e) {
+        private void DownloadTorrents(object sender, ExecutedRoutedEventArgs e) {
             RoverSearch roverSearch = this.searchComboBox.SelectedItem as RoverSearch;
             ObservableCollection<TorrentData> toDownload = new ObservableCollection<TorrentData>();
             for (int i = 0; i < this.torrentGrid.SelectedItems.Count; ++i) {
@@ -178,7 +178,7 @@ namespace Ui {
             e.Handled = true;
         }
 
-        private void CanRefreshTorrents(object sender, CanExecuteRoutedEventArgs e) {
+        private void CanDeleteTorrents(object sender, CanExecuteRoutedEventArgs e) {
             if (this.torrentGrid == null || this.torrentGrid.SelectedItems.Count < 1) {
                 e.CanExecute = false;
             } else {

@@ -59,7 +59,7 @@ namespace Ui
                 // the context menu.
                 MainApplication.TrayIcon.TrayMouseDoubleClick += OnTrayOpenClicked;
                 UpdateTitleAndTooltip();
-                MainApplication.TrayIcon.TrayBalloonTipClicked += OnRefreshClick;
+                MainApplication.TrayIcon.TrayBalloonTipClicked += OnTrayBalloonTipClicked;
             }
 
             // When this window is minimized, every open window of the application is minimized
@@ -140,7 +140,7 @@ namespace Ui
                     taskbarInfo.Description = taskbarInfo.Description + "\n" + (searchComboBox.SelectedItem as RoverSearch).Search;
         }
 
-        void OnRefreshClick(object sender, RoutedEventArgs e)
+        void OnTrayBalloonTipClicked(object sender, RoutedEventArgs e)
         {
             RestoreWindows();
         }
@@ -196,7 +196,7 @@ namespace Ui
             }
         }
 
-        private void OnSearchBoxKeyDown(object sender, KeyEventArgs e)
+        private void OnCategoryBoxKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return && !string.IsNullOrWhiteSpace(searchBox.Text))
             {
@@ -272,7 +272,7 @@ namespace Ui
             // Selection events can fire before the grid exists, so the filter is applied only once
             // it does.
             if (roversGrid != null)
-                roversGrid.Items.Filter = new Predicate<object>(CanStartRoverSearch);
+                roversGrid.Items.Filter = new Predicate<object>(MatchesRoverFilter);
         }
         #endregion
     }

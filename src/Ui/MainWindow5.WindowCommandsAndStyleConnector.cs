@@ -97,66 +97,66 @@ namespace Ui
         }
         #endregion
         #region Window Commands
-        private void EnableMenuCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenPaymentWindow(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
 
-        private void OpenPrimaryWindow(object sender, ExecutedRoutedEventArgs e)
+        private void OpenPaymentWindow(object sender, ExecutedRoutedEventArgs e)
         {
             AppUtilities.ShowOwnedWindow(new PaymentWindow(), this);
             e.Handled = true;
         }
 
-        private void EnableSecondCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenSettingsWindow(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
 
-        private void OpenSecondaryWindow(object sender, ExecutedRoutedEventArgs e)
+        private void OpenSettingsWindow(object sender, ExecutedRoutedEventArgs e)
         {
             AppUtilities.ShowOwnedWindow(new SettingsWindow(), this);
             e.Handled = true;
         }
 
-        private void EnableThirdCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenWebPage1(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
 
-        private void RefreshAndNotify(object sender, ExecutedRoutedEventArgs e)
+        private void OpenWebPage1(object sender, ExecutedRoutedEventArgs e)
         {
             // Null arguments are passed so the link handler skips setting Handled. This routed
             // event is marked handled below instead.
-            ShowRefreshMessage(null, null);
+            OnWebPage1Click(null, null);
             // The null check lets this method be called directly as well as from a command.
             if (e != null)
                 e.Handled = true;
         }
 
-        private void EnableFourthCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenWebPage2(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
 
-        private void ResetAndNotify(object sender, ExecutedRoutedEventArgs e)
+        private void OpenWebPage2(object sender, ExecutedRoutedEventArgs e)
         {
-            ShowResetMessage(null, null);
+            OnWebPage2Click(null, null);
             e.Handled = true;
         }
 
-        private void EnableFifthCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenWebPage3(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
 
-        private void ClearAndNotify(object sender, ExecutedRoutedEventArgs e)
+        private void OpenWebPage3(object sender, ExecutedRoutedEventArgs e)
         {
-            ShowClearMessage(null, null);
+            OnWebPage3Click(null, null);
             e.Handled = true;
         }
 
-        private void EnableSixthCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenSubscriptionWindow(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
@@ -167,30 +167,30 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void EnableSeventhCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenPurchaseSummaryWindow(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
 
-        private void OpenThirdWindow(object sender, ExecutedRoutedEventArgs e)
+        private void OpenPurchaseSummaryWindow(object sender, ExecutedRoutedEventArgs e)
         {
             AppUtilities.ShowOwnedWindow(new PurchaseSummaryWindow(), this);
             e.Handled = true;
         }
 
-        private void EnableEighthCommand(object sender, CanExecuteRoutedEventArgs e)
+        private void CanOpenAboutWindow(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = true; e.Handled = true;
         }
 
-        private void OpenFourthWindow(object sender, ExecutedRoutedEventArgs e)
+        private void OpenAboutWindow(object sender, ExecutedRoutedEventArgs e)
         {
             AppUtilities.ShowOwnedWindow(new MainWindow3(), this);
             e.Handled = true;
         }
         #endregion
         #region Link Methods
-        private void ShowClearMessage(object sender, RoutedEventArgs e)
+        private void OnWebPage3Click(object sender, RoutedEventArgs e)
         {
             AppUtilities.WriteSettings(MainWindow4.LookupString(2046535922));
             // Command handlers call these link methods with null arguments, so e may be null.
@@ -198,14 +198,14 @@ namespace Ui
                 e.Handled = true;
         }
 
-        private void ShowResetMessage(object sender, RoutedEventArgs e)
+        private void OnWebPage2Click(object sender, RoutedEventArgs e)
         {
             AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668450));
             if (e != null)
                 e.Handled = true;
         }
 
-        private void ShowRefreshMessage(object sender, RoutedEventArgs e)
+        private void OnWebPage1Click(object sender, RoutedEventArgs e)
         {
             AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225772));
             if (e != null)

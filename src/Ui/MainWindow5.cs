@@ -158,7 +158,7 @@ namespace Ui
             roversGrid.Sorting += new DataGridSortingEventHandler(OnDataGridSorting);
             torrentGrid.Sorting += new DataGridSortingEventHandler(OnTorrentGridSorting);
             SettingsWindow.AttachKeyHandler(searchBox, new KeyEventHandler(OnSearchKeyDown), 175, 241);
-            SettingsWindow.AttachKeyHandler(categoryBox, new KeyEventHandler(OnSearchBoxKeyDown), 241, 175);
+            SettingsWindow.AttachKeyHandler(categoryBox, new KeyEventHandler(OnCategoryBoxKeyDown), 241, 175);
             this.ActionButton.Click += new RoutedEventHandler(OnAddButtonClick);
 
             ((Selector)(roversGrid)).SelectionChanged += new SelectionChangedEventHandler(OnShowSelectionChanged);
