@@ -145,9 +145,9 @@ namespace Ui
             // One page is opened for each selected search, in selection order.
             foreach (RoverData data in roversGrid.SelectedItems)
             {
-                // Searches with HowOften of 0, or all searches when the weekly-episodes setting is
+                // Searches with HowOften of Once, or all searches when the weekly-episodes setting is
                 // off, get the plain page. The others get the episode-list form of the address.
-                if ((data.HowOften == 0) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
+                if ((data.HowOften == HowOftens.Once) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
                     AppUtilities.LaunchUpdater(MainWindow4.LoadCachedString(881668439) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815)));
                 else
                     AppUtilities.LaunchUpdater(MainWindow4.LookupString(2046535836) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)) + MainWindow4.DecodeString(1267225813));
@@ -169,7 +169,7 @@ namespace Ui
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {
-                if ((data.HowOften == 0) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
+                if ((data.HowOften == HowOftens.Once) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
                     AppUtilities.LaunchUpdater(MainWindow4.LookupString(2046535839) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)));
                 else
                     AppUtilities.LaunchUpdater(MainWindow4.DecodeString(1267225812) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858)) + MainWindow4.LoadCachedString(881668458));

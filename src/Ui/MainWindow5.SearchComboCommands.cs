@@ -241,11 +241,11 @@ namespace Ui
 
         private void CanExecutePreviousSeason(object sender, CanExecuteRoutedEventArgs e)
         {
-            // The command needs both a selected search and a selected rover; a HowOften of 0 or a
+            // The command needs both a selected search and a selected rover; a HowOften of Once or a
             // search with Season 1 disables it.
             if (searchComboBox != null && searchComboBox.SelectedItem != null
                 && roversGrid != null && roversGrid.SelectedItem != null
-                && (int)(roversGrid.SelectedItem as RoverData).HowOften != 0
+                && (roversGrid.SelectedItem as RoverData).HowOften != HowOftens.Once
                 && (searchComboBox.SelectedItem as RoverSearch).Season != 1)
             {
                 e.CanExecute = true;

@@ -46,7 +46,7 @@ namespace Ui {
         }
 
         private void CanInsertPreviousEpisode(object sender, CanExecuteRoutedEventArgs e) {
-            // Disabled when the rover's HowOften is Never, or when the first entry is episode 0 or
+            // Disabled when the rover's HowOften is Once, or when the first entry is episode 0 or
             // 1.
             if (this.searchComboBox == null || this.searchComboBox.SelectedItem == null || this.roversGrid == null || this.roversGrid.SelectedItem == null || (this.roversGrid.SelectedItem as RoverData).HowOften == HowOftens.Once || (this.searchComboBox.SelectedIndex == 0 && (this.searchComboBox.SelectedItem as RoverSearch).Episode < 2)) {
                 e.CanExecute = false;
@@ -171,7 +171,7 @@ namespace Ui {
                 }
             }
 
-            // The Stopped status is set only for rovers whose HowOften is Never.
+            // The Stopped status is set only for rovers whose HowOften is Once.
             if (roverSearch.Parent.HowOften == HowOftens.Once)
                 roverSearch.Parent.Status = Statuses.Stopped;
 
