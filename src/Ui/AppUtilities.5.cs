@@ -232,7 +232,7 @@ namespace Ui
                 using (WebClient client = new WebClient())
                 {
                     IntSignConverter.SetCachePolicy(client, new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore), 414, 477);
-                    (DoubleToStringConverter.GetMainWindow(SubscriptionEditWindow.GetApplication(608, 539), 449, 405) as MainWindow5).BrowseDownloadDirectory();
+                    (DoubleToStringConverter.GetMainWindow(SubscriptionEditWindow.GetApplication(608, 539), 449, 405) as MainWindow5).EnsureDefaultDownloadDirectory();
                     FileData.AddDownloadCompleted(client, new AsyncCompletedEventHandler(OnFileDownloadCompleted), 619, 539);
                     // The state carries the path, torrent, attempt count and completion flag to
                     // OnFileDownloadCompleted. Title and Url are both set to filePath.

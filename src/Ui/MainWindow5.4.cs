@@ -32,7 +32,7 @@ namespace Ui
             {
                 throw new Exception(MainWindow4.DecodeString(1267225617));
             }
-            EnsureDownloadDirectory();
+            EnsureDefaultTrfPath();
             LoadRovers(MainApplication.GetCurrentTrfPath(), true);
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668527));
             // From here on, every time the application is activated the handler runs again, not
@@ -86,7 +86,7 @@ namespace Ui
             addGesture(MainWindow4.DecodeString(1267225826), new KeyGesture(Key.OemPlus, ModifierKeys.Control));
             addGesture(MainWindow4.LookupString(2046535748), new KeyGesture(Key.OemMinus, ModifierKeys.Control));
 
-            BrowseDownloadDirectory();
+            EnsureDefaultDownloadDirectory();
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668538));
             if (Settings.Default.Maximized)
             {

@@ -191,7 +191,7 @@ namespace Ui {
                     MainApplication.IsUpgradeChecked = false;
                     AppUtilities.UpdateOpenTrfs(MainApplication.GetCurrentTrfPath());
                     MainApplication.ActivateTrf(null);
-                    EnsureDownloadDirectory();
+                    EnsureDefaultTrfPath();
                     AppUtilities.SendExceptionReport(ex, MainWindow4.LoadCachedString(881668441), false);
                     if (showErrors)
                         MessageBox.Show("Due to a problem with this file, we could not load it correctly. Please check the file to see if it exists or if it has been corrupted.", "TorrentRover", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
@@ -281,7 +281,7 @@ namespace Ui {
                 rovers.Clear();
                 AppUtilities.UpdateOpenTrfs(MainApplication.GetCurrentTrfPath());
                 MainApplication.ActivateTrf(null);
-                EnsureDownloadDirectory();
+                EnsureDefaultTrfPath();
                 AppUtilities.RefreshCounters();
             }
             // e can be null when this handler is called directly rather than routed by WPF.

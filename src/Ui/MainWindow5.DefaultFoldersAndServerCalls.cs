@@ -13,7 +13,7 @@ namespace Ui
         /// Sets up the tracked-file location under the user's Personal folder and registers it as
         /// the open file.
         /// </summary>
-        public void EnsureDownloadDirectory()
+        public void EnsureDefaultTrfPath()
         {
             string path;
             // When the check on the current path passes, a folder under Personal is created if
@@ -48,10 +48,10 @@ namespace Ui
         }
 
         /// <summary>
-        /// Same two-branch pattern as EnsureDownloadDirectory, but the result is stored in the
+        /// Same two-branch pattern as EnsureDefaultTrfPath, but the result is stored in the
         /// DownloadDirectory setting.
         /// </summary>
-        public void BrowseDownloadDirectory()
+        public void EnsureDefaultDownloadDirectory()
         {
             string path;
             if (AuthenticateClient.PathExistsOrEmpty(TorrentRover.Properties.Settings.Default.DownloadDirectory, 84, 109))
