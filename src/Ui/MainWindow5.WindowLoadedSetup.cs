@@ -32,7 +32,7 @@ namespace Ui
             {
                 throw new Exception(MainWindow4.DecodeString(1267225617));
             }
-            EnsureDownloadDirectory();
+            EnsureDefaultTrfPath();
             LoadRovers(MainApplication.GetCurrentTrfPath(), true);
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668527));
             // From here on, every time the application is activated the handler runs again, not
@@ -41,7 +41,7 @@ namespace Ui
 
             roverCategoryColumn.ItemsSource = AppUtilities.CategoryNames;
             roverActionColumn.ItemsSource = Enum.GetValues(typeof(Actions));
-            roversGrid.CellEditEnding += ValidateCellEdit;
+            roversGrid.CellEditEnding += OnRoverCellEditEnding;
 
             // The resource must exist and be a RoutedUICommand; a missing or mistyped key makes
             // the cast yield null and the Add call throw.
@@ -86,7 +86,7 @@ namespace Ui
             addGesture(MainWindow4.DecodeString(1267225826), new KeyGesture(Key.OemPlus, ModifierKeys.Control));
             addGesture(MainWindow4.LookupString(2046535748), new KeyGesture(Key.OemMinus, ModifierKeys.Control));
 
-            BrowseDownloadDirectory();
+            EnsureDefaultDownloadDirectory();
             AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668538));
             if (Settings.Default.Maximized)
             {

@@ -22,27 +22,27 @@ namespace Ui
 
             // Sorted by ascending rank (assumed from the true flag and the Rank > 1 test) so the
             // topmost selection moves first and frees the slot for the one below it.
-            var ss = SortRoversByRank(selectedItems, true);
+            var sorted = SortRoversByRank(selectedItems, true);
 
-            for (int i = 0; i < ss.Count; i++)
+            for (int i = 0; i < sorted.Count; i++)
             {
-                if (ss[i].Rank > 1)
+                if (sorted[i].Rank > 1)
                 {
                     // A selection directly below another selection that could not move stays put,
                     // so a block selected at the top keeps its order. Example: ranks 1 and 2
                     // selected leave both unchanged, while ranks 3 and 4 become 2 and 3.
-                    if ((i == 0) || (ss[i].Rank - 1 != ss[i - 1].Rank))
+                    if ((i == 0) || (sorted[i].Rank - 1 != sorted[i - 1].Rank))
                     {
-                        foreach (RoverData rovet in rovers)
+                        foreach (RoverData rover in rovers)
                         {
                             // Only the first entry holding the target rank is swapped; if no entry
                             // holds it, nothing changes.
-                            if (rovet.Rank == ss[i].Rank - 1)
+                            if (rover.Rank == sorted[i].Rank - 1)
                             {
-                                rovet.Rank = rovet.Rank + 1;
-                                ss[i].Rank = ss[i].Rank - 1;
-                                RefreshRoverRow(rovet);
-                                RefreshRoverRow(ss[i]);
+                                rover.Rank = rover.Rank + 1;
+                                sorted[i].Rank = sorted[i].Rank - 1;
+                                RefreshRoverRow(rover);
+                                RefreshRoverRow(sorted[i]);
                                 break;
                             }
                         }
@@ -67,8 +67,8 @@ namespace Ui
                         firstRankselected = item.Rank;
                 }
 
-                int selectedItems = roversGrid.SelectedItems.Count;
-                if (selectedItems > rovers.Count - firstRankselected)
+                int selectedCount = roversGrid.SelectedItems.Count;
+                if (selectedCount > rovers.Count - firstRankselected)
                     e.CanExecute = false;
                 else
                     e.CanExecute = true;
@@ -89,36 +89,36 @@ namespace Ui
             foreach (RoverData item in roversGrid.SelectedItems)
                 selectedItems.Add(item);
 
-            var ss = SortRoversByRank(selectedItems, false);
+            var sorted = SortRoversByRank(selectedItems, false);
 
             // Finds the largest rank in the whole list, skipping int.MaxValue, so entries holding
             // that value never set the lower bound. Entries already at the last rank do not move.
-            int lastRankselected = 0;
-            foreach (RoverData rovet in rovers)
+            int lastRank = 0;
+            foreach (RoverData rover in rovers)
             {
-                if ((rovet.Rank > lastRankselected) && (rovet.Rank != int.MaxValue))
-                    lastRankselected = rovet.Rank;
+                if ((rover.Rank > lastRank) && (rover.Rank != int.MaxValue))
+                    lastRank = rover.Rank;
             }
 
-            for (int i = 0; i < ss.Count; i++)
+            for (int i = 0; i < sorted.Count; i++)
             {
-                if (ss[i].Rank < lastRankselected)
+                if (sorted[i].Rank < lastRank)
                 {
                     // The check is made against the previous item in the sorted list, so a block
                     // already at the bottom stays together. This assumes the false flag sorts the
                     // list from the bottom rank up.
-                    if ((i == 0) || (ss[i].Rank + 1 != ss[i - 1].Rank))
+                    if ((i == 0) || (sorted[i].Rank + 1 != sorted[i - 1].Rank))
                     {
-                        foreach (RoverData rovet in rovers)
+                        foreach (RoverData rover in rovers)
                         {
-                            if (rovet.Rank == ss[i].Rank + 1)
+                            if (rover.Rank == sorted[i].Rank + 1)
                             {
                                 // Both entries are changed before either is saved, so no save ever
                                 // sees two entries sharing one rank.
-                                rovet.Rank = rovet.Rank - 1;
-                                ss[i].Rank = ss[i].Rank + 1;
-                                RefreshRoverRow(rovet);
-                                RefreshRoverRow(ss[i]);
+                                rover.Rank = rover.Rank - 1;
+                                sorted[i].Rank = sorted[i].Rank + 1;
+                                RefreshRoverRow(rover);
+                                RefreshRoverRow(sorted[i]);
                                 break;
                             }
                         }
@@ -128,7 +128,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanShowSelectionDetails(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch1(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && (roversGrid.SelectedItems.Count >= 1))
             {
@@ -140,14 +140,14 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void DownloadSelectedRovers(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch1(object sender, ExecutedRoutedEventArgs e)
         {
             // One page is opened for each selected search, in selection order.
             foreach (RoverData data in roversGrid.SelectedItems)
             {
-                // Searches with HowOften of 0, or all searches when the weekly-episodes setting is
+                // Searches with HowOften of Once, or all searches when the weekly-episodes setting is
                 // off, get the plain page. The others get the episode-list form of the address.
-                if ((data.HowOften == 0) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
+                if ((data.HowOften == HowOftens.Once) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
                     AppUtilities.OpenInBrowser(MainWindow4.LoadCachedString(881668439) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815)));
                 else
                     AppUtilities.OpenInBrowser(MainWindow4.LookupString(2046535836) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)) + MainWindow4.DecodeString(1267225813));
@@ -155,7 +155,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanDownloadSelectedRovers(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch2(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && ((roversGrid.SelectedItems.Count >= 1)))
                 e.CanExecute = true;
@@ -165,11 +165,11 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void ScheduleSelectedRovers(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch2(object sender, ExecutedRoutedEventArgs e)
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {
-                if ((data.HowOften == 0) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
+                if ((data.HowOften == HowOftens.Once) || !TorrentRover.Properties.Settings.Default.ShowWeeklyTorrentsListOfEpisodes)
                     AppUtilities.OpenInBrowser(MainWindow4.LookupString(2046535839) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436)));
                 else
                     AppUtilities.OpenInBrowser(MainWindow4.DecodeString(1267225812) + TitleTextExtensions.ReplaceText(data.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858)) + MainWindow4.LoadCachedString(881668458));
@@ -178,7 +178,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanRequestSelection(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch3(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && ((roversGrid.SelectedItems.Count >= 1)))
                 e.CanExecute = true;
@@ -188,7 +188,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void RequestRoverAuthentication(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch3(object sender, ExecutedRoutedEventArgs e)
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {
@@ -198,7 +198,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanRequestAuthentication(object sender, CanExecuteRoutedEventArgs e)
+        private void CanRunWebSearch4(object sender, CanExecuteRoutedEventArgs e)
         {
             if ((roversGrid != null) && ((roversGrid.SelectedItems.Count >= 1)))
                 e.CanExecute = true;
@@ -208,7 +208,7 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void PurchaseSelectedRovers(object sender, ExecutedRoutedEventArgs e)
+        private void RunWebSearch4(object sender, ExecutedRoutedEventArgs e)
         {
             foreach (RoverData data in roversGrid.SelectedItems)
             {

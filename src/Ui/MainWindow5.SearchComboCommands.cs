@@ -10,9 +10,9 @@ namespace Ui
     public partial class MainWindow5 : Window
     {
         /// <summary>
-        /// Deletion is allowed only while the grid exists and at least one row is selected.
+        /// The search is allowed only while the grid exists and at least one row is selected.
         /// </summary>
-        private void CanExecuteDeleteSearch(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecuteGoogleSearch(object sender, CanExecuteRoutedEventArgs e)
         {
             if (roversGrid != null)
             {
@@ -25,15 +25,13 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void ExecuteExportResults(object sender, ExecutedRoutedEventArgs e)
+        private void ExecuteGoogleSearch(object sender, ExecutedRoutedEventArgs e)
         {
-            RoverData rd;
             string searchString;
             // One browser lookup is launched per selected row, so selecting several rows opens
             // several pages.
-            foreach (RoverData _rd in roversGrid.SelectedItems)
+            foreach (RoverData rover in roversGrid.SelectedItems)
             {
-                rd = _rd;
                 searchString = string.Empty;
                
                 // Only the first checked item counts; if none is checked, searchString stays empty
@@ -79,44 +77,44 @@ namespace Ui
                 switch (searchIndex)
                 {
                     case 0:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668456), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668456), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 1:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535819), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535819), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 2:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225810), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225810), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 3:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668457), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668457), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 4:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535818), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535818), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 5:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225809), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225809), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 6:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668462), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668462), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 7:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535821), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535821), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     case 8:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225808), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.DecodeString(1267225808), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LoadCachedString(881668437), MainWindow4.LookupString(2046535858))));
                         break;
                     case 9:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668463), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LoadCachedString(881668463), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.LookupString(2046535837), MainWindow4.DecodeString(1267225815))));
                         break;
                     case 10:
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535820), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                     // Reached when no menu item is checked, a header is not in SearchSiteIndexes, or the
                     // header is null; a report is sent and a fallback URL is still opened, so the
                     // command always launches something.
                     default:
                         AppUtilities.SendCrashReport(null, MainWindow4.LookupString(2046535823), false, null);
-                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535822), TitleTextExtensions.ReplaceText(rd.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
+                        AppUtilities.OpenInBrowser(string.Concat(MainWindow4.LookupString(2046535822), TitleTextExtensions.ReplaceText(rover.Search, MainWindow4.DecodeString(1267225814), MainWindow4.LoadCachedString(881668436))));
                         break;
                 }
             }
@@ -128,17 +126,17 @@ namespace Ui
             MenuItem menuItem = sender as MenuItem;
 
             // Unchecks every sibling first so the menu acts as a single-choice group; the header
-            // text saved here is what ExecuteExportResults later matches against.
-            foreach (MenuItem worMenuItem in (menuItem.Parent as MenuItem).Items)
+            // text saved here is what ExecuteGoogleSearch later matches against.
+            foreach (MenuItem item in (menuItem.Parent as MenuItem).Items)
             {
-                worMenuItem.IsChecked = false;
+                item.IsChecked = false;
             }
             menuItem.IsChecked = true;
             TorrentRover.Properties.Settings.Default.GoogleSearchSetting = (string)menuItem.Header;
             TorrentRover.Properties.Settings.Default.Save();
         }
 
-        private void CanExecuteRoverSearch(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecuteDeleteSearch(object sender, CanExecuteRoutedEventArgs e)
         {
             // Index 0 is excluded, so the first combo-box entry is never treated as a runnable
             // search.
@@ -174,7 +172,7 @@ namespace Ui
             int selRow = searchComboBox.SelectedIndex;
             if (selRow == searchComboBox.Items.Count - 1)
             {
-                // Index 0 is never removed this way, which matches CanExecuteRoverSearch treating
+                // Index 0 is never removed this way, which matches CanExecuteDeleteSearch treating
                 // the first entry as not a real search.
                 if (selRow > 0)
                 {
@@ -197,7 +195,7 @@ namespace Ui
             }        
         }
 
-        private void CanExecuteOpenSearch(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecuteRunSearch(object sender, CanExecuteRoutedEventArgs e)
         {
             if (searchComboBox != null)
             {
@@ -211,7 +209,7 @@ namespace Ui
             e.Handled = true;        
         }
 
-        private void ExecuteOpenSearch(object sender, ExecutedRoutedEventArgs e)
+        private void ExecuteRunSearch(object sender, ExecutedRoutedEventArgs e)
         {
             AppUtilities.StartRoverSearch(searchComboBox.SelectedItem as RoverSearch, true);
             e.Handled = true;
@@ -241,13 +239,13 @@ namespace Ui
             e.Handled = true;
         }
 
-        private void CanExecuteRefresh(object sender, CanExecuteRoutedEventArgs e)
+        private void CanExecutePreviousSeason(object sender, CanExecuteRoutedEventArgs e)
         {
-            // Refresh needs both a selected search and a selected rover; a HowOften of 0 or a
+            // The command needs both a selected search and a selected rover; a HowOften of Once or a
             // search with Season 1 disables it.
             if (searchComboBox != null && searchComboBox.SelectedItem != null
                 && roversGrid != null && roversGrid.SelectedItem != null
-                && (int)(roversGrid.SelectedItem as RoverData).HowOften != 0
+                && (roversGrid.SelectedItem as RoverData).HowOften != HowOftens.Once
                 && (searchComboBox.SelectedItem as RoverSearch).Season != 1)
             {
                 e.CanExecute = true;

@@ -13,7 +13,7 @@ namespace Ui
         /// Sets up the tracked-file location under the user's Personal folder and registers it as
         /// the open file.
         /// </summary>
-        public void EnsureDownloadDirectory()
+        public void EnsureDefaultTrfPath()
         {
             string path;
             // When the check on the current path passes, a folder under Personal is created if
@@ -48,10 +48,10 @@ namespace Ui
         }
 
         /// <summary>
-        /// Same two-branch pattern as EnsureDownloadDirectory, but the result is stored in the
+        /// Same two-branch pattern as EnsureDefaultTrfPath, but the result is stored in the
         /// DownloadDirectory setting.
         /// </summary>
-        public void BrowseDownloadDirectory()
+        public void EnsureDefaultDownloadDirectory()
         {
             string path;
             if (AuthenticateClient.PathExistsOrEmpty(TorrentRover.Properties.Settings.Default.DownloadDirectory, 84, 109))
@@ -185,12 +185,12 @@ namespace Ui
             // The response is a '~'-separated list; the first five fields are read in fixed order,
             // so a reply with fewer than five fields throws when indexing.
             char[] separator = new char[] { '~' };
-            string[] strArray = AppStartupCompletedEventArgs.SplitText(text, separator, 433, 487);
-            MainApplication.MessageTitle = AppUtilities.ReadProtectedValue(strArray[0]);
-            MainApplication.SupportAddress = AppUtilities.ReadProtectedValue(strArray[1]);
-            MainApplication.WebsiteUrl = AppUtilities.ReadProtectedValue(strArray[2]);
-            MainApplication.LoginPath = AppUtilities.ReadProtectedValue(strArray[3]);
-            MainApplication.HelpPath = AppUtilities.ReadProtectedValue(strArray[4]);
+            string[] fields = AppStartupCompletedEventArgs.SplitText(text, separator, 433, 487);
+            MainApplication.MessageTitle = AppUtilities.ReadProtectedValue(fields[0]);
+            MainApplication.SupportAddress = AppUtilities.ReadProtectedValue(fields[1]);
+            MainApplication.WebsiteUrl = AppUtilities.ReadProtectedValue(fields[2]);
+            MainApplication.LoginPath = AppUtilities.ReadProtectedValue(fields[3]);
+            MainApplication.HelpPath = AppUtilities.ReadProtectedValue(fields[4]);
             // The callback is posted to the application dispatcher so it runs on the UI thread,
             // not the service completion thread.
             MainWindow2.GetDispatcher(SubscriptionEditWindow.GetApplication(88, 35), 975, 938).BeginInvoke(callback, new object[0]);
