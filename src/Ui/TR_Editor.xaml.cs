@@ -75,7 +75,7 @@ namespace Ui
                     this.seasonBox.Text = EditedRover.RoverSearches[0].Season.ToString();
                     this.episodeBox.Text = EditedRover.RoverSearches[0].Episode.ToString();
                     this.howOftenComboBox.IsEnabled = false;
-                    this.scheduleGroupBox.Visibility = (int)EditedRover.HowOften == 0 ? System.Windows.Visibility.Hidden : System.Windows.Visibility.Visible;
+                    this.scheduleGroupBox.Visibility = EditedRover.HowOften == HowOftens.Once ? System.Windows.Visibility.Hidden : System.Windows.Visibility.Visible;
                     this.scheduleGroupBox.IsEnabled = false;
                 }
                 // The search text stays editable while there is at most one search. With two or
@@ -99,7 +99,7 @@ namespace Ui
                 (this.DataContext as RoverData).HowOften = (HowOftens)System.Enum.Parse(typeof(HowOftens), TorrentRover.Properties.Settings.Default.HowOften);
                 (this.DataContext as RoverData).Action = (Actions)System.Enum.Parse(typeof(Actions), TorrentRover.Properties.Settings.Default.Action);
                 (this.DataContext as RoverData).UseAutoActionLimit = 
-                    (int)(this.DataContext as RoverData).HowOften != 0
+                    (this.DataContext as RoverData).HowOften != HowOftens.Once
                     && TorrentRover.Properties.Settings.Default.AutoGenerateAutoActionPointLimit;
                 this.manualLimitBox.Text = TorrentRover.Properties.Settings.Default.AutoActionManualPointLimit.ToString();
             }
@@ -199,7 +199,7 @@ namespace Ui
             }
             // A HowOften of 0 means a one-off search with no season or episode. Those boxes are
             // checked only for new rovers, because when editing they are hidden or disabled.
-            if ((int)(this.DataContext as RoverData).HowOften != 0 && !this.editing)
+            if ((this.DataContext as RoverData).HowOften != HowOftens.Once && !this.editing)
             {
                 if (string.IsNullOrEmpty(this.seasonBox.Text))
                 {
@@ -261,7 +261,7 @@ namespace Ui
                 (this.DataContext as RoverData).RoverSearches = new ObservableCollection<RoverSearch>();
             // Every new rover gets exactly one starting search. Recurring rovers carry the season
             // and episode to begin from.
-            if ((int)(this.DataContext as RoverData).HowOften == 0)
+            if ((this.DataContext as RoverData).HowOften == HowOftens.Once)
             {
                 RoverSearch search = new RoverSearch();
                 // The flag is cleared before the search is added to the rover's list.
@@ -316,7 +316,7 @@ namespace Ui
         {
             // A one-off search has no schedule and no auto limit, so only the manual limit can
             // apply, and only when an action is set.
-            if ((int)(this.DataContext as RoverData).HowOften == 0)
+            if ((this.DataContext as RoverData).HowOften == HowOftens.Once)
             {
                 this.scheduleGroupBox.Visibility = Visibility.Hidden;
                 (this.DataContext as RoverData).UseAutoActionLimit = false;
@@ -349,7 +349,7 @@ namespace Ui
             // edited, matching EditorLoaded.
             if (this.editing && this.EditedRover.RoverSearches != null && this.EditedRover.RoverSearches.Count > 0)
             {
-                if ((int)(this.DataContext as RoverData).HowOften == 0)
+                if ((this.DataContext as RoverData).HowOften == HowOftens.Once)
                 {
                     this.scheduleGroupBox.Visibility = Visibility.Hidden;
                 }
