@@ -17,7 +17,7 @@ namespace Ui
     {
         private bool editing;
         private RoverData EditedRover;
-        private MainWindow5 TRB = Application.Current.MainWindow as MainWindow5;
+        private MainWindow5 mainWindow = Application.Current.MainWindow as MainWindow5;
 
         public SubscriptionEditWindow()
         {
@@ -29,7 +29,7 @@ namespace Ui
 
         public SubscriptionEditWindow(RoverData rd)
         {
-            this.TRB = Application.Current.MainWindow as MainWindow5;
+            this.mainWindow = Application.Current.MainWindow as MainWindow5;
             InitializeComponent();
             this.Loaded += new RoutedEventHandler(this.EditorLoaded);
             editing = true;
@@ -158,7 +158,7 @@ namespace Ui
                     storeNewRover();
                 }
                 AppUtilities.RefreshCounters();
-                this.TRB.SaveRoversToFile(false, false);
+                this.mainWindow.SaveRoversToFile(false, false);
                 if (!editing)
                 {
                     if (this.queueCheckBox.IsChecked == true)
@@ -184,7 +184,7 @@ namespace Ui
                     if (System.DateTime.Now - this.EditedRover.LastRoverSearch.DateAdded > new TimeSpan(0, 0, 5))
                         AppUtilities.ProcessRoverData(this.EditedRover);
                 }
-                this.TRB.UpdateTitleAndTooltip();
+                this.mainWindow.UpdateTitleAndTooltip();
                 Close();
             }
         }
@@ -289,7 +289,7 @@ namespace Ui
             }
             else
                 (this.DataContext as RoverData).Rank = MainWindow5.rovers.Count;
-            this.TRB.roversGrid.SelectedItem = (this.DataContext as RoverData);
+            this.mainWindow.roversGrid.SelectedItem = (this.DataContext as RoverData);
         }
 
         private void Cancel_Click(object sender, RoutedEventArgs e)
