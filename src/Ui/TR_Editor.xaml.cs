@@ -112,7 +112,7 @@ namespace Ui
 
         private void OK_Click(object sender, RoutedEventArgs e)
         {
-            if (checkForSyntaxError())
+            if (isInputValid())
             {
                 AppUtilities.LogRoverData(this.DataContext as RoverData, (this.editing ? logType.edit : logType.add), null);
                 // This must run before the comparisons below, because it is what copies the manual
@@ -190,7 +190,7 @@ namespace Ui
         }
 
         #region *** Error handling ***
-        private bool checkForSyntaxError()
+        private bool isInputValid()
         {
             string msg = null;
             if (string.IsNullOrEmpty((this.DataContext as RoverData).Search))
