@@ -54,24 +54,23 @@ namespace Ui {
         }
         
         internal static string GetText(System.Windows.Controls.TextBox textBox, int key1, int key2) {
-            return ((System.Windows.Controls.TextBox)(textBox)).Text;
+            return textBox.Text;
         }
         
         internal static int AddGesture(System.Windows.Input.InputGestureCollection gestures, System.Windows.Input.InputGesture gesture, int key1, int key2) {
-            return ((System.Windows.Input.InputGestureCollection)(gestures)).Add(gesture);
+            return gestures.Add(gesture);
         }
         
         internal static int CountWindows(System.Windows.WindowCollection windows, int key1, int key2) {
-            return ((System.Windows.WindowCollection)(windows)).Count;
+            return windows.Count;
         }
         
         internal static string FormatInt(ref int value, string format, int key1, int key2) {
-            string tmp = ((string)(value.ToString(format)));
-            return ((string)(tmp));
+            return value.ToString(format);
         }
         
         internal static void AddMouseEnterHandler(System.Windows.UIElement element, System.Windows.Input.MouseEventHandler handler, int key1, int key2) {
-            ((System.Windows.UIElement)(element)).MouseEnter += handler;
+            element.MouseEnter += handler;
         }
     }
 }
