@@ -44,26 +44,26 @@ namespace Ui
                 AvatarImage.Margin = new Thickness(0, 10, 0, 10);
             }
 
-            // The brush on ReputationText colours the bound Score: red below zero, green above. A
+            // The brush on ScoreText colours the bound Score: red below zero, green above. A
             // null or zero score keeps the default foreground.
             if (comment.Score != null && comment.Score < 0)
             {
-                ReputationText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ae2312"));
+                ScoreText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ae2312"));
             }
             else if (comment.Score != null && comment.Score > 0)
             {
-                ReputationText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#058723"));
+                ScoreText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#058723"));
             }
 
-            // Reputation is a string, so only its leading integer decides the colour of ScoreText.
+            // Reputation is a string, so only its leading integer decides the colour of ReputationText.
             // Empty, zero or non-numeric values leave the default brush.
             if (!String.IsNullOrEmpty(comment.Reputation) && TitleTextExtensions.ParseLeadingInt(comment.Reputation) < 0)
             {
-                ScoreText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ae2312"));
+                ReputationText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ae2312"));
             }
             else if (!String.IsNullOrEmpty(comment.Reputation) && TitleTextExtensions.ParseLeadingInt(comment.Reputation) > 0)
             {
-                ScoreText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#058723"));
+                ReputationText.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#058723"));
             }
 
             // Each side field that is empty has its row collapsed, so it takes no space in the
