@@ -30,7 +30,7 @@ namespace Ui
 						AppUtilities.PostTorrentSummaryWithLevel(Torrent, Page, Index);
 						return;
 					}
-					Page.Title = Page.SearchTerm + MainWindow4.LookupString(2046535924);
+					Page.Title = Page.TorrentName + MainWindow4.LookupString(2046535924);
 					return;
 				}
 
@@ -38,7 +38,7 @@ namespace Ui
 				// and nothing is parsed.
 				if (IntTextConverter.MatchText(page, MainWindow4.DecodeString(1267225767), 73, 103))
 				{
-					Page.Title = Page.SearchTerm + MainWindow4.LoadCachedString(881668474);
+					Page.Title = Page.TorrentName + MainWindow4.LoadCachedString(881668474);
 					return;
 				}
 
@@ -52,7 +52,7 @@ namespace Ui
 				}
 				else
 				{
-					Page.FilesTab.Visibility = Visibility.Visible;
+					Page.StatusTab.Visibility = Visibility.Visible;
 					Page.StatusText.Text = TitleTextExtensions.StripQualityTags(
 						TitleTextExtensions.NormalizeTitle(
 							TitleTextExtensions.TrimText(
@@ -85,7 +85,7 @@ namespace Ui
 				}
 				else if (Torrent.NumOfFiles > 0)
 				{
-					Page.Title = Page.SearchTerm + MainWindow4.LookupString(2046535929);
+					Page.Title = Page.TorrentName + MainWindow4.LookupString(2046535929);
 					return;
 				}
 

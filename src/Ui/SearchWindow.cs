@@ -25,22 +25,22 @@ namespace Ui
         /// <summary>
         /// Fixed at construction and used as the prefix of every window title.
         /// </summary>
-        public string SearchTerm;
+        public string TorrentName;
 
         static SearchWindow()
         {
             MainWindow4.Initialize();
         }
 
-        public SearchWindow(string searchTerm)
+        public SearchWindow(string torrentName)
         {
             InitializeComponent();            
             // Both grids get their own empty collections here, before Loaded, so OnLoaded can find
             // the files collection to subscribe to.
             TitleTextExtensions.BindItemsSource(this.FilesGrid, new ObservableCollection<FileData>(), 286, 335);
             TitleTextExtensions.BindItemsSource(this.TrackersGrid, new ObservableCollection<TrackerData>(), 589, 540);            
-            this.SearchTerm = searchTerm;
-            this.Title = AuthenticateClient.ConcatStrings(this.SearchTerm, MainWindow4.LoadCachedString(881668532), 749, 687);
+            this.TorrentName = torrentName;
+            this.Title = AuthenticateClient.ConcatStrings(this.TorrentName, MainWindow4.LoadCachedString(881668532), 749, 687);
             this.Loaded += new RoutedEventHandler(this.OnLoaded);
         }
 
@@ -52,7 +52,7 @@ namespace Ui
         {
             // Rebuilds the title from the search term and the current file count, with a different
             // cached suffix when there is more than one file.
-            this.Title = this.SearchTerm + MainWindow4.LookupString(2046535865) + RecoverSubscription.GetItemCount(TorrentData.GetItems(this.FilesGrid, 257, 305), 621, 536) + ((RecoverSubscription.GetItemCount(TorrentData.GetItems(this.FilesGrid, 744, 728), 878, 795) > 1) ? MainWindow4.LoadCachedString(881668533) : MainWindow4.LookupString(2046535864));
+            this.Title = this.TorrentName + MainWindow4.LookupString(2046535865) + RecoverSubscription.GetItemCount(TorrentData.GetItems(this.FilesGrid, 257, 305), 621, 536) + ((RecoverSubscription.GetItemCount(TorrentData.GetItems(this.FilesGrid, 744, 728), 878, 795) > 1) ? MainWindow4.LoadCachedString(881668533) : MainWindow4.LookupString(2046535864));
         }
 
         internal static void BindChecked(ToggleButton button, RoutedEventHandler handler, int seed1, int seed2)
