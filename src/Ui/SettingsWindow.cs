@@ -338,14 +338,14 @@ namespace Ui
             textBox.SelectionStart = string.IsNullOrEmpty(textAfterCaret) ? textBox.Text.Length : textBox.Text.LastIndexOf(textAfterCaret);
         }
 
-        private void DownloadDirectory_Btn_Click(object sender, RoutedEventArgs e)
+        private void StorageDirectory_Btn_Click(object sender, RoutedEventArgs e)
         {
             // Fills the storage text box with the path from the save-file prompt. The active file
             // switches only on Apply.
             StorageDirectoryTextBox.Text = AppUtilities.PromptSaveFilePath(StorageDirectoryTextBox.Text, null);
         }
 
-        private void DownloadDirectory2_Btn_Click(object sender, RoutedEventArgs e)
+        private void DownloadDirectory_Btn_Click(object sender, RoutedEventArgs e)
         {
             // Fills the download folder text box with the chosen folder. It is stored only on
             // Apply.
