@@ -29,7 +29,7 @@ namespace Ui
         {
             InitializeComponent();
 
-            Loaded += SettingsS_Loading;
+            Loaded += SettingsWindow_Loaded;
 
             HidePeerlessTorrentsCheck.Checked += HidePeerlessTorrents_Changed;
             HidePeerlessTorrentsCheck.Unchecked += HidePeerlessTorrents_Changed;
@@ -157,7 +157,7 @@ namespace Ui
         /// Fills every control from the saved settings when the window loads. It returns early
         /// unless the main window is a MainWindow5, and then the controls keep their XAML defaults.
         /// </summary>
-        private void SettingsS_Loading(object sender, RoutedEventArgs e)
+        private void SettingsWindow_Loaded(object sender, RoutedEventArgs e)
         {
             if (!(Application.Current.MainWindow is MainWindow5))
                 return;
@@ -362,8 +362,8 @@ namespace Ui
             {
                 TorrentRover.Properties.Settings.Default.Reset();
                 TorrentRover.Properties.Settings.Default.Save();
-                SettingsS_Loading(null, null);
-                ResetAllTabsToDefaults();
+                SettingsWindow_Loaded(null, null);
+                ResyncCheckBoxes();
             }
         }
 
@@ -668,7 +668,7 @@ namespace Ui
 
             // Re-syncs the checkboxes with what was just saved. This also re-runs the dependent
             // enable and clear rules.
-            ResetAllTabsToDefaults();
+            ResyncCheckBoxes();
 
             // The warning appears after saving, so the corrected minimums are already stored and
             // visible in the boxes.
@@ -682,7 +682,7 @@ namespace Ui
         /// fire, so the handlers that enable or clear dependent boxes run even when the value did
         /// not change.
         /// </summary>
-        private void ResetAllTabsToDefaults()
+        private void ResyncCheckBoxes()
         {
             ConfirmOnExitCheck.IsChecked = !TorrentRover.Properties.Settings.Default.ConfirmOnExit;
             ConfirmOnExitCheck.IsChecked = TorrentRover.Properties.Settings.Default.ConfirmOnExit;
