@@ -54,11 +54,11 @@ namespace Ui
         /// Any failure while loading options shows a message, closes the window and reports the
         /// exception. The exception may be null when the reply was empty or malformed.
         /// </summary>
-        private void IsntSorted(Exception E)
+        private void ShowLoadFailure(Exception error)
         {
             MainWindow3.ShowMessage(MainWindow4.LookupString(2046535917), 391, 463);
             LongToStringConverter.CloseWindow(this, 3, 48);
-            AppUtilities.ReportException(E, MainWindow4.LookupString(2046535916));
+            AppUtilities.ReportException(error, MainWindow4.LookupString(2046535916));
         }
 
         void client_GetPaymentOptionsCompleted(object sender, GetPaymentOptionsCompletedEventArgs e)
@@ -66,7 +66,7 @@ namespace Ui
             // A service error is checked before e.Result is read.
             if (StatusView.GetError(e, 309, 339) != null)
             {
-                IsntSorted(StatusView.GetError(e, 295, 321));
+                ShowLoadFailure(StatusView.GetError(e, 295, 321));
                 return;
             }
 
@@ -79,7 +79,7 @@ namespace Ui
             // An empty reply counts as a load failure.
             if (AuthenticateClient.PathExistsOrEmpty(result, 268, 309))
             {
-                IsntSorted(null);
+                ShowLoadFailure(null);
                 return;
             }
 
@@ -88,7 +88,7 @@ namespace Ui
             string[] resultArray = AppStartupCompletedEventArgs.SplitText(result, new char[] { '&' }, 95, 9);
             if (resultArray == null || resultArray.Length < 1)
             {
-                IsntSorted(null);
+                ShowLoadFailure(null);
                 return;
             }
 
@@ -151,7 +151,7 @@ namespace Ui
             LongToStringConverter.CloseWindow(this, 41, 26);
         }
 
-        private void PurchaseOptions(object sender, RoutedEventArgs e)
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
         {
             LongToStringConverter.CloseWindow(this, 141, 190);
         }
