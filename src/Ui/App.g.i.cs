@@ -189,8 +189,8 @@ namespace Ui {
                 double.Parse(MainWindow4.DecodeString(1267225878));
                 double.Parse(MainWindow4.LoadCachedString(881668253));
             }
-            catch (System.Exception l_ex) {
-                AppUtilities.SendExceptionReport(l_ex, MainWindow4.LoadCachedString(881668242), false);
+            catch (System.Exception numberEx) {
+                AppUtilities.SendExceptionReport(numberEx, MainWindow4.LoadCachedString(881668242), false);
             }
             try {
                 System.DateTime.Parse(MainWindow4.DecodeString(1267225877));
