@@ -59,15 +59,15 @@ namespace Ui {
 
         public static string DeviceToken = AppUtilities.GetPrimaryPath();
 
-        public static string MessageTitle = MainWindow4.DecodeString(1267225875);
+        public static string SearchResultsRegex = MainWindow4.DecodeString(1267225875);
         
-        public static string SupportAddress = MainWindow4.LookupString(2046536091);
+        public static string CommentsRegex = MainWindow4.LookupString(2046536091);
         
-        public static string WebsiteUrl = MainWindow4.LoadCachedString(881668243);
+        public static string TorrentTitleRegex = MainWindow4.LoadCachedString(881668243);
         
-        public static string LoginPath = MainWindow4.DecodeString(1267225874);
+        public static string TrackersRegex = MainWindow4.DecodeString(1267225874);
         
-        public static string HelpPath = MainWindow4.LookupString(2046536090);
+        public static string FilesRegex = MainWindow4.LookupString(2046536090);
         
         public static string LicensePath = MainWindow4.LoadCachedString(881668240);
         

@@ -41,7 +41,7 @@ namespace Ui
                     return;
                 }
 
-                Regex regex = new Regex(MainApplication.MessageTitle, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
+                Regex regex = new Regex(MainApplication.SearchResultsRegex, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 
                 // Now get a list of each result.
                 MatchCollection matches = regex.Matches(html);

@@ -42,7 +42,7 @@ namespace Ui
 					return;
 				}
 
-				Regex titleRegex = new Regex(MainApplication.WebsiteUrl, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
+				Regex titleRegex = new Regex(MainApplication.TorrentTitleRegex, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 				Match titleMatch = titleRegex.Match(page);
 				string title = titleMatch.Groups[titleRegex.GroupNumberFromName(MainWindow4.LookupString(2046535927))].Value;
 				// An empty or blank title leaves the files tab hidden and clears the status text.
@@ -63,7 +63,7 @@ namespace Ui
 									MainWindow4.DecodeString(1267225660), MainWindow4.LoadCachedString(881668505)))));
 				}
 
-				Regex fileRegex = new Regex(MainApplication.HelpPath, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
+				Regex fileRegex = new Regex(MainApplication.FilesRegex, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 				MatchCollection fileMatches = fileRegex.Matches(page);
 				// With no file rows, the page counts as unusable only when the torrent claims
 				// files; a torrent with zero files continues on to the tracker table.
@@ -89,7 +89,7 @@ namespace Ui
 					return;
 				}
 
-				Regex trackerRegex = new Regex(MainApplication.LoginPath, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
+				Regex trackerRegex = new Regex(MainApplication.TrackersRegex, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 				MatchCollection trackerMatches = trackerRegex.Matches(page);
 				// A page without tracker rows leaves the trackers tab hidden; files already added
 				// stay.
@@ -178,7 +178,7 @@ namespace Ui
 					return;
 				}
 
-				Regex commentRegex = new Regex(MainApplication.SupportAddress, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
+				Regex commentRegex = new Regex(MainApplication.CommentsRegex, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 				MatchCollection commentMatches = commentRegex.Matches(page);
 				// Count taken before adding, so the growth check below can tell whether this page
 				// contributed any comments.

@@ -186,11 +186,11 @@ namespace Ui
             // so a reply with fewer than five fields throws when indexing.
             char[] separator = new char[] { '~' };
             string[] strArray = AppStartupCompletedEventArgs.SplitText(text, separator, 433, 487);
-            MainApplication.MessageTitle = AppUtilities.ReadProtectedValue(strArray[0]);
-            MainApplication.SupportAddress = AppUtilities.ReadProtectedValue(strArray[1]);
-            MainApplication.WebsiteUrl = AppUtilities.ReadProtectedValue(strArray[2]);
-            MainApplication.LoginPath = AppUtilities.ReadProtectedValue(strArray[3]);
-            MainApplication.HelpPath = AppUtilities.ReadProtectedValue(strArray[4]);
+            MainApplication.SearchResultsRegex = AppUtilities.ReadProtectedValue(strArray[0]);
+            MainApplication.CommentsRegex = AppUtilities.ReadProtectedValue(strArray[1]);
+            MainApplication.TorrentTitleRegex = AppUtilities.ReadProtectedValue(strArray[2]);
+            MainApplication.TrackersRegex = AppUtilities.ReadProtectedValue(strArray[3]);
+            MainApplication.FilesRegex = AppUtilities.ReadProtectedValue(strArray[4]);
             // The callback is posted to the application dispatcher so it runs on the UI thread,
             // not the service completion thread.
             MainWindow2.GetDispatcher(SubscriptionEditWindow.GetApplication(88, 35), 975, 938).BeginInvoke(callback, new object[0]);
