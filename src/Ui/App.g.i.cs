@@ -53,11 +53,11 @@ namespace Ui {
 
         public static System.DateTime LastSyncTime;
 
-        public static string SessionId = AppUtilities.GetPrimaryPath();
+        public static string LatestStableVersion = AppUtilities.GetPrimaryPath();
 
-        public static string ClientToken = AppUtilities.GetPrimaryPath();
+        public static string LatestBetaVersion = AppUtilities.GetPrimaryPath();
 
-        public static string DeviceToken = AppUtilities.GetPrimaryPath();
+        public static string LatestEditionVersion = AppUtilities.GetPrimaryPath();
 
         public static string SearchResultsRegex = MainWindow4.DecodeString(1267225875);
         

@@ -118,19 +118,19 @@ namespace Ui {
 		/// </summary>
 		public static bool ShouldCheckForUpdates() {
 			if(TorrentRover.Properties.Settings.Default.CheckForBetaVersions) {
-				if(IsVersionNotNewer(MainApplication.ClientToken, GetPrimaryPath())) {
+				if(IsVersionNotNewer(MainApplication.LatestBetaVersion, GetPrimaryPath())) {
 					return true;
 				}
 			}
 			if(TorrentRover.Properties.Settings.Default.CheckForStableVersions) {
-				if(IsVersionNotNewer(MainApplication.SessionId, GetPrimaryPath())) {
+				if(IsVersionNotNewer(MainApplication.LatestStableVersion, GetPrimaryPath())) {
 					return true;
 				}
 			}
 			// This third test does not depend on either setting; it runs whenever the secondary
 			// path matches, even if both channels are switched off.
 			if(IntTextConverter.MatchText(GetSecondaryPath(), MainWindow4.DecodeString(1267225788), 740, 714)) {
-				if(IsVersionNotNewer(MainApplication.DeviceToken, GetPrimaryPath())) {
+				if(IsVersionNotNewer(MainApplication.LatestEditionVersion, GetPrimaryPath())) {
 					return true;
 				}
 			}

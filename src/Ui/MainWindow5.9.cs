@@ -295,9 +295,9 @@ namespace Ui
                 MainApplication.RetryInterval = IntToStringConverter.ParseTimeSpan(values[5], 368, 300);
                 MainApplication.LastError = values[6];
                 bool active = DownloadCheckCompletedEventArgs.ParseBool(values[7], 887, 820);
-                MainApplication.SessionId = values[8];
-                MainApplication.ClientToken = values[9];
-                MainApplication.DeviceToken = values[10];
+                MainApplication.LatestStableVersion = values[8];
+                MainApplication.LatestBetaVersion = values[9];
+                MainApplication.LatestEditionVersion = values[10];
                 // The spinner and online status are updated before the status text, so the text
                 // shown last stays visible.
                 owner.UpdateSpinner();

@@ -41,9 +41,9 @@ namespace Ui
             if (AppUtilities.GetSecondaryPath() == MainWindow4.DecodeString(1267225788))
             {
                 // The beta link needs the title to match the stored value and all three
-                // comparisons against DeviceToken to hold. If any one fails, the link stays
+                // comparisons against LatestEditionVersion to hold. If any one fails, the link stays
                 // collapsed.
-                if (AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, MainApplication.ClientToken) && AppUtilities.IsVersionNotNewer(MainApplication.DeviceToken, MainApplication.SessionId))
+                if (AppUtilities.IsVersionNotNewer(MainApplication.LatestEditionVersion, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.LatestEditionVersion, MainApplication.LatestBetaVersion) && AppUtilities.IsVersionNotNewer(MainApplication.LatestEditionVersion, MainApplication.LatestStableVersion))
                 {
                     BetaLink.Visibility = Visibility.Visible;
                 }
@@ -51,10 +51,10 @@ namespace Ui
             // Each of these blocks is skipped entirely when its setting is off, whatever the
             // comparisons would return.
             if (TorrentRover.Properties.Settings.Default.CheckForBetaVersions)
-                if (AppUtilities.IsVersionNotNewer(MainApplication.ClientToken, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.ClientToken, MainApplication.SessionId))
+                if (AppUtilities.IsVersionNotNewer(MainApplication.LatestBetaVersion, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.LatestBetaVersion, MainApplication.LatestStableVersion))
                     StableLink.Visibility = Visibility.Visible;
             if (TorrentRover.Properties.Settings.Default.CheckForStableVersions)
-                if (AppUtilities.IsVersionNotNewer(MainApplication.SessionId, AppUtilities.GetPrimaryPath()))
+                if (AppUtilities.IsVersionNotNewer(MainApplication.LatestStableVersion, AppUtilities.GetPrimaryPath()))
                     DonateLink.Visibility = Visibility.Visible;
             // This check must come after the three link checks, because it reads their final
             // visibility. Run earlier, the notice would stay hidden.
