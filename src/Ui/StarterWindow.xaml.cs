@@ -14,9 +14,9 @@ namespace Ui
         {
             InitializeComponent();
             this.Loaded += OnLoaded;
+            EditionLink.PreviewMouseLeftButtonUp += OnEditionLinkClick;
             BetaLink.PreviewMouseLeftButtonUp += OnBetaLinkClick;
-            StableLink.PreviewMouseLeftButtonUp += OnStableLinkClick;
-            DonateLink.MouseLeftButtonUp += OnDonateLinkClick;
+            StableLink.MouseLeftButtonUp += OnStableLinkClick;
 
         }
 
@@ -24,11 +24,11 @@ namespace Ui
         /// Clicking a link only passes its stored value to WriteSettings. No visibility changes
         /// here.
         /// </summary>
-        void OnBetaLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668468)); }
+        void OnEditionLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LoadCachedString(881668468)); }
 
-        void OnDonateLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225789)); }
+        void OnStableLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.DecodeString(1267225789)); }
 
-        void OnStableLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LookupString(2046535933)); }
+        void OnBetaLinkClick(object sender, MouseButtonEventArgs e) { AppUtilities.WriteSettings(MainWindow4.LookupString(2046535933)); }
 
         /// <summary>
         /// Every link starts collapsed in the XAML, and this handler only ever makes things
@@ -40,25 +40,25 @@ namespace Ui
             VersionText.Text = AppUtilities.GetPrimaryPath();
             if (AppUtilities.GetSecondaryPath() == MainWindow4.DecodeString(1267225788))
             {
-                // The beta link needs the title to match the stored value and all three
+                // The edition link needs the title to match the stored value and all three
                 // comparisons against LatestEditionVersion to hold. If any one fails, the link stays
                 // collapsed.
                 if (AppUtilities.IsVersionNotNewer(MainApplication.LatestEditionVersion, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.LatestEditionVersion, MainApplication.LatestBetaVersion) && AppUtilities.IsVersionNotNewer(MainApplication.LatestEditionVersion, MainApplication.LatestStableVersion))
                 {
-                    BetaLink.Visibility = Visibility.Visible;
+                    EditionLink.Visibility = Visibility.Visible;
                 }
             }
             // Each of these blocks is skipped entirely when its setting is off, whatever the
             // comparisons would return.
             if (TorrentRover.Properties.Settings.Default.CheckForBetaVersions)
                 if (AppUtilities.IsVersionNotNewer(MainApplication.LatestBetaVersion, AppUtilities.GetPrimaryPath()) && AppUtilities.IsVersionNotNewer(MainApplication.LatestBetaVersion, MainApplication.LatestStableVersion))
-                    StableLink.Visibility = Visibility.Visible;
+                    BetaLink.Visibility = Visibility.Visible;
             if (TorrentRover.Properties.Settings.Default.CheckForStableVersions)
                 if (AppUtilities.IsVersionNotNewer(MainApplication.LatestStableVersion, AppUtilities.GetPrimaryPath()))
-                    DonateLink.Visibility = Visibility.Visible;
+                    StableLink.Visibility = Visibility.Visible;
             // This check must come after the three link checks, because it reads their final
             // visibility. Run earlier, the notice would stay hidden.
-            if (BetaLink.Visibility == Visibility.Visible || StableLink.Visibility == Visibility.Visible || DonateLink.Visibility == Visibility.Visible)
+            if (EditionLink.Visibility == Visibility.Visible || BetaLink.Visibility == Visibility.Visible || StableLink.Visibility == Visibility.Visible)
                 UpdateNotice.Visibility = Visibility.Visible;
         }
     }
