@@ -18,7 +18,7 @@ namespace LayoutTests
         [Theory]
         [InlineData("MainWindow5", "src/Ui/MainWindow5.g.cs|src/Ui/MainWindow5.3.xaml.cs")]
         [InlineData("CommentsWindow", "src/Ui/CommentsWindow.g.cs")]
-        [InlineData("MainWindow2", "src/Ui/Ui.cs")]
+        [InlineData("MainWindow2", "src/Ui/MainWindow2.xaml.cs")]
         public void LayoutMatchesTrackedConnector(string layout, string trackedFiles)
         {
             string root = FindRoot();
