@@ -11,7 +11,7 @@ namespace Ui {
         
         private bool shouldShutdown;
         
-        public static bool isFaulted;
+        public static bool IsStartupComplete;
         
         public static bool IsUpgradeChecked;
         
@@ -177,7 +177,7 @@ namespace Ui {
                 TorrentRover.Properties.Settings.Default.LastTrfClosed = (ActiveTrfIndex > 0 ? GetCurrentTrfPath() : null);
                 TorrentRover.Properties.Settings.Default.Save();
             }
-            if (AppUtilities.ShouldCheckForUpdates() && !isFaulted) {
+            if (AppUtilities.ShouldCheckForUpdates() && !IsStartupComplete) {
                 TorrentRover.Properties.Settings.Default.LastTrfClosed = null;
                 TorrentRover.Properties.Settings.Default.Save();
                 System.Windows.MessageBox.Show(MainWindow4.LoadCachedString(881668252), MainWindow4.LookupString(2046536087), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation, System.Windows.MessageBoxResult.OK);

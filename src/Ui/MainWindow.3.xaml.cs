@@ -151,7 +151,7 @@ namespace Ui
                     Close();
                     MainApplication.IsRefreshing = false;
                 }
-                else if (MainApplication.isFaulted)
+                else if (MainApplication.IsStartupComplete)
                 {
                     SaveRovers(false);
                 }
@@ -160,7 +160,7 @@ namespace Ui
             }
 
             // The IsSyncing flag keeps a second sync from starting while one is still running.
-            if (MainApplication.isFaulted && !MainApplication.IsSyncing)
+            if (MainApplication.IsStartupComplete && !MainApplication.IsSyncing)
             {
                 MainApplication.IsSyncing = true;
                 AppUtilities.SyncRoverSearches();

@@ -13,7 +13,7 @@ using Properties = TorrentRover.Properties;
 namespace Ui {
 	public partial class MainWindow5 : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
 		private void OnTorrentGridSorting(object sender, System.Windows.Controls.DataGridSortingEventArgs e) {
-			if (!MainApplication.isFaulted)
+			if (!MainApplication.IsStartupComplete)
 				return;
 
 			#region Multiple Column Sorting CODE

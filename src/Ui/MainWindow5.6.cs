@@ -47,9 +47,9 @@ namespace Ui {
 
         public void SaveRoversToFile(bool synchronous, bool showErrors)
         {
-            // Saving proceeds only while MainApplication.isFaulted is true; otherwise the call
+            // Saving proceeds only while MainApplication.IsStartupComplete is true; otherwise the call
             // does nothing at all.
-            if (!MainApplication.isFaulted)
+            if (!MainApplication.IsStartupComplete)
                 return;
             string directory = AppUtilities.GetSafeDirectoryName(MainApplication.GetCurrentTrfPath());
             if (!AuthenticateClient.PathExistsOrEmpty(directory, 79, 116))

@@ -189,7 +189,7 @@ namespace Ui
 
                 if (hasStarted && isReady)
                 {
-                    MainApplication.isFaulted = true;
+                    MainApplication.IsStartupComplete = true;
                     AppUtilities.LogTimestamp(MainWindow4.LookupString(2046535798));
                     AppUtilities.CheckElapsed(MainWindow4.LoadCachedString(881668495));
                 }
@@ -201,7 +201,7 @@ namespace Ui
 
                 if (isReady)
                 {
-                    MainApplication.isFaulted = true;
+                    MainApplication.IsStartupComplete = true;
                     AppUtilities.LogTimestamp(MainWindow4.LoadCachedString(881668495));
                     AppUtilities.CheckElapsed(MainWindow4.DecodeString(1267225637));
                 }
