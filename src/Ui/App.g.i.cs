@@ -15,7 +15,7 @@ namespace Ui {
         
         public static bool IsUpgradeChecked;
         
-        public static bool IsTimerRunning;
+        public static bool IsSavingRovers;
         
         public static bool IsSyncing;
         

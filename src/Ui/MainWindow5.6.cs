@@ -64,7 +64,7 @@ namespace Ui {
             }
             // A save or load already in progress marks closingCompleted and skips this save rather
             // than writing the file concurrently.
-            if (MainApplication.IsTimerRunning || MainApplication.IsUpgradeChecked) {
+            if (MainApplication.IsSavingRovers || MainApplication.IsUpgradeChecked) {
                 closingCompleted = true;
                 return;
             }
@@ -76,14 +76,14 @@ namespace Ui {
                     oldFile.Delete();
                 return;
             }
-            // IsTimerRunning acts as the busy flag. It is set after the read-only check, before the
+            // IsSavingRovers acts as the busy flag. It is set after the read-only check, before the
             // worker is queued, and cleared at the end of the synchronous path or by
             // SaveRoversWorker.
             FileInfo file = new FileInfo(filename);
             // The read-only attribute is cleared so the StreamWriter can overwrite the file.
             if (file.Exists)
                 file.IsReadOnly = false;
-            MainApplication.IsTimerRunning = true;
+            MainApplication.IsSavingRovers = true;
             if (!synchronous) {
                 WaitCallback callback = new WaitCallback(SaveRoversWorker);
                 // The request carries a copy of the rovers collection taken here, so rovers added or
@@ -120,12 +120,12 @@ namespace Ui {
             }
             // Reached after both success and handled failure, so the busy flag never stays set
             // after a synchronous save.
-            MainApplication.IsTimerRunning = false;
+            MainApplication.IsSavingRovers = false;
         }
 
         /// <summary>
         /// Runs on a thread-pool thread and mirrors the synchronous path of SaveRoversToFile. It
-        /// must clear IsTimerRunning on every path, or later saves and loads will keep being
+        /// must clear IsSavingRovers on every path, or later saves and loads will keep being
         /// deferred.
         /// </summary>
         private void SaveRoversWorker(object state)
@@ -150,7 +150,7 @@ namespace Ui {
                     MessageBox.Show("Due to an unforeseen error your torrents could not be saved.", "TorrentRover", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 AppUtilities.SendExceptionReport(ex, MainWindow4.LookupString(2046535855), false);
             }
-            MainApplication.IsTimerRunning = false;
+            MainApplication.IsSavingRovers = false;
         }
 
         private void LoadRovers(string filename, bool showErrors)
@@ -166,7 +166,7 @@ namespace Ui {
                 return;
             // While a save runs, the load is only recorded in isRefreshing and currentPath, and
             // closingCompleted is set.
-            if (MainApplication.IsTimerRunning) {
+            if (MainApplication.IsSavingRovers) {
                 closingCompleted = true;
                 this.isRefreshing = true;
                 this.currentPath = filename;
@@ -265,7 +265,7 @@ namespace Ui {
         /// closingCompleted and isDirty.
         /// </summary>
         private void OnExecutedCommand(object sender, ExecutedRoutedEventArgs e) {
-            if (MainApplication.IsTimerRunning) {
+            if (MainApplication.IsSavingRovers) {
                 closingCompleted = true;
                 isDirty = true;
             }
