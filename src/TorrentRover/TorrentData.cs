@@ -470,11 +470,11 @@ namespace TorrentRover
 
         /// <summary>
         /// This reacts to a property change with follow-up work. It does nothing while
-        /// MainApplication.IsUpgradeChecked is set or when the main window is not a MainWindow5.
+        /// MainApplication.IsLoadingRovers is set or when the main window is not a MainWindow5.
         /// </summary>
         private void SetProperty(string propertyName)
         {
-            if (MainApplication.IsUpgradeChecked)
+            if (MainApplication.IsLoadingRovers)
                 return;
             if (!(Application.Current.MainWindow is MainWindow5))
                 return;

@@ -13,7 +13,7 @@ namespace Ui {
         
         public static bool IsStartupComplete;
         
-        public static bool IsUpgradeChecked;
+        public static bool IsLoadingRovers;
         
         public static bool IsSavingRovers;
         

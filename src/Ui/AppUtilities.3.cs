@@ -10,7 +10,7 @@ namespace Ui {
 		/// set or when the main window is not a MainWindow5.
 		/// </summary>
 		public static void RefreshCounters() {
-			if(MainApplication.IsUpgradeChecked) {
+			if(MainApplication.IsLoadingRovers) {
 				return;
 			}
 			MainWindow5 window = Application.Current.MainWindow as MainWindow5;

@@ -131,7 +131,7 @@ namespace Ui
 
             // At most one pending action runs per tick, in this order of priority. The flag is
             // then cleared, and any other pending flags wait for a later pass.
-            if (closingCompleted && !MainApplication.IsSavingRovers && !MainApplication.IsUpgradeChecked)
+            if (closingCompleted && !MainApplication.IsSavingRovers && !MainApplication.IsLoadingRovers)
             {
                 if (isRefreshing && !string.IsNullOrEmpty(currentPath))
                 {

@@ -55,7 +55,7 @@ namespace Ui
             // The close is cancelled while the timer runs or an upgrade check is pending.
             // IsRefreshing and closingCompleted stay set, so the handler can run again once that
             // work ends without minimising or prompting.
-            if (MainApplication.IsSavingRovers || MainApplication.IsUpgradeChecked)
+            if (MainApplication.IsSavingRovers || MainApplication.IsLoadingRovers)
             {
                 MainApplication.IsRefreshing = true;
                 this.closingCompleted = true;

@@ -64,7 +64,7 @@ namespace Ui {
             }
             // A save or load already in progress marks closingCompleted and skips this save rather
             // than writing the file concurrently.
-            if (MainApplication.IsSavingRovers || MainApplication.IsUpgradeChecked) {
+            if (MainApplication.IsSavingRovers || MainApplication.IsLoadingRovers) {
                 closingCompleted = true;
                 return;
             }
@@ -175,9 +175,9 @@ namespace Ui {
             // The current collection is saved first so that switching files does not lose unsaved
             // edits.
             SaveRovers(true);
-            // IsUpgradeChecked blocks SaveRoversToFile while the collection is being replaced.
+            // IsLoadingRovers blocks SaveRoversToFile while the collection is being replaced.
             // Every exit below resets it.
-            MainApplication.IsUpgradeChecked = true;
+            MainApplication.IsLoadingRovers = true;
             ObservableCollection<RoverData> loaded = null;
             try {
                 FileStream stream = new FileStream(filename, FileMode.Open);
@@ -188,7 +188,7 @@ namespace Ui {
                 catch (Exception ex) {
                     stream.Close();
                     stream.Dispose();
-                    MainApplication.IsUpgradeChecked = false;
+                    MainApplication.IsLoadingRovers = false;
                     AppUtilities.UpdateOpenTrfs(MainApplication.GetCurrentTrfPath());
                     MainApplication.ActivateTrf(null);
                     EnsureDownloadDirectory();
@@ -204,7 +204,7 @@ namespace Ui {
                 if (showErrors)
                     MessageBox.Show("Due to a problem with this file, we could not load it correctly. Please check the file to see if it exists or if it has been corrupted.", "TorrentRover", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 AppUtilities.SendExceptionReport(ex, MainWindow4.LookupString(2046535824), false);
-                MainApplication.IsUpgradeChecked = false;
+                MainApplication.IsLoadingRovers = false;
                 return;
             }
             // The previously open path is recorded before the new file becomes the active one.
@@ -228,7 +228,7 @@ namespace Ui {
                 roversGrid.SelectedIndex = 0;
             // The flag is cleared before UpdateAllTorrents, so saves triggered from there or later
             // are allowed again.
-            MainApplication.IsUpgradeChecked = false;
+            MainApplication.IsLoadingRovers = false;
             AppUtilities.UpdateAllTorrents();
             ApplyVisibilitySettings();
             AppUtilities.RefreshCounters();

@@ -106,7 +106,7 @@ namespace Ui {
                             // This flag is raised for the whole import and lowered after the
                             // searches and counters have been rebuilt, or by the handler below when
                             // deserializing throws.
-                            global::Ui.MainApplication.IsUpgradeChecked = true;
+                            global::Ui.MainApplication.IsLoadingRovers = true;
                             System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(TorrentRover.Services.AppStartupCompletedEventArgs.ResolveType(typeof(System.Collections.ObjectModel.ObservableCollection<TorrentRover.RoverData>).TypeHandle, 82, 90));
                             System.Collections.ObjectModel.ObservableCollection<TorrentRover.RoverData> importedRovers = (System.Collections.ObjectModel.ObservableCollection<TorrentRover.RoverData>)TorrentRover.Services.DownloadCheckCompletedEventArgs.DeserializeStream(serializer, stream, 54, 50);
                             foreach (TorrentRover.RoverData rover in importedRovers) {
@@ -118,10 +118,10 @@ namespace Ui {
                             }
                             global::Ui.AppUtilities.InitializeRoverSearches();
                             global::Ui.AppUtilities.RefreshCounters();
-                            global::Ui.MainApplication.IsUpgradeChecked = false;
+                            global::Ui.MainApplication.IsLoadingRovers = false;
                             global::Ui.AppUtilities.UpdateAllTorrents();
                         } catch (System.Exception ex) {
-                            global::Ui.MainApplication.IsUpgradeChecked = false;
+                            global::Ui.MainApplication.IsLoadingRovers = false;
                             global::Ui.AppUtilities.SendExceptionReport(ex, global::Ui.MainWindow4.LookupString(2046535831), false);
                             System.Windows.MessageBox.Show(global::Ui.MainWindow4.DecodeString(1267225817) + dialog.FileNames[index] + global::Ui.MainWindow4.LookupString(2046535830));
                         }
