@@ -33,7 +33,7 @@ namespace Ui {
         
         private static string currentTrfPath = MainWindow4.DecodeString(1267225618);
         
-        public static int ActiveTrfIndex = -1;
+        public static int RoverCount = -1;
         
         public static System.TimeSpan RetryInterval;
         
@@ -174,7 +174,7 @@ namespace Ui {
                     TrayIcon.Dispose();
                 }
                 AppUtilities.UpdateOpenTrfs(GetCurrentTrfPath());
-                TorrentRover.Properties.Settings.Default.LastTrfClosed = (ActiveTrfIndex > 0 ? GetCurrentTrfPath() : null);
+                TorrentRover.Properties.Settings.Default.LastTrfClosed = (RoverCount > 0 ? GetCurrentTrfPath() : null);
                 TorrentRover.Properties.Settings.Default.Save();
             }
             if (AppUtilities.ShouldCheckForUpdates() && !IsStartupComplete) {

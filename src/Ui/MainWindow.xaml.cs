@@ -20,7 +20,7 @@ namespace Ui
         /// </summary>
         void OnRoversChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            MainApplication.ActiveTrfIndex = rovers.Count;
+            MainApplication.RoverCount = rovers.Count;
 
             // Queued through the dispatcher so the grid gets focus after the collection change has
             // finished, not while it is still being raised.
