@@ -7,7 +7,7 @@ namespace Ui {
         
         public static int PendingCount;
         
-        public static string StatusMessage = string.Empty;
+        public static string ActivityLog = string.Empty;
         
         private bool shouldShutdown;
         

@@ -22,7 +22,7 @@ static public partial class AppUtilities
         if (Exception != null) ex += MainWindow4.LookupString(2046535949) + (Exception.Message == null ? "n/a" : Exception.Message) + MainWindow4.LoadCachedString(881668404) + (Exception.InnerException == null ? "n/a" : Exception.InnerException.ToString()) + MainWindow4.LoadCachedString(881668405) + (Exception.StackTrace == null ? MainWindow4.DecodeString(1267225926) : Exception.StackTrace) + MainWindow4.DecodeString(1267225925) + (Exception.Source == null ? MainWindow4.LookupString(2046535948) : Exception.Source);
         // Only the last 1000 characters of the status log are kept, so a 1500-character log is cut
         // with Substring(500) and the newest entries survive.
-        ex += MainWindow4.LookupString(2046535951) + (MainApplication.StatusMessage.Length > 1000 ? MainApplication.StatusMessage.Substring(MainApplication.StatusMessage.Length - 1000) : MainApplication.StatusMessage);
+        ex += MainWindow4.LookupString(2046535951) + (MainApplication.ActivityLog.Length > 1000 ? MainApplication.ActivityLog.Substring(MainApplication.ActivityLog.Length - 1000) : MainApplication.ActivityLog);
         if (!string.IsNullOrEmpty(HelpInfo)) ex += MainWindow4.LoadCachedString(881668298) + HelpInfo;
 
         string signature = BuildClientSignature();

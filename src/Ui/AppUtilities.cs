@@ -30,17 +30,17 @@ namespace Ui
         /// </summary>
         public static void LogRoverData(TorrentRover.RoverData data, TorrentRover.logType type, string message)
         {
-            MainApplication.StatusMessage = MainApplication.StatusMessage + MainWindow4.DecodeString(1267225756) + data + MainWindow4.LoadCachedString(881668355) + DateTime.Now.ToString() + MainWindow4.LoadCachedString(881668352) + type + MainWindow4.DecodeString(1267225755) + (TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(message, 154, 163) ? MainWindow4.LookupString(2046535888) : message);
+            MainApplication.ActivityLog = MainApplication.ActivityLog + MainWindow4.DecodeString(1267225756) + data + MainWindow4.LoadCachedString(881668355) + DateTime.Now.ToString() + MainWindow4.LoadCachedString(881668352) + type + MainWindow4.DecodeString(1267225755) + (TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(message, 154, 163) ? MainWindow4.LookupString(2046535888) : message);
         }
 
         public static void LogRoverSearch(TorrentRover.RoverSearch search, TorrentRover.logType type, string message)
         {
-            MainApplication.StatusMessage = MainApplication.StatusMessage + MainWindow4.LookupString(2046535891) + search + MainWindow4.DecodeString(1267225754) + DateTime.Now.ToString() + MainWindow4.DecodeString(1267225753) + type + MainWindow4.LookupString(2046535890) + (TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(message, 362, 339) ? MainWindow4.LoadCachedString(881668353) : message);
+            MainApplication.ActivityLog = MainApplication.ActivityLog + MainWindow4.LookupString(2046535891) + search + MainWindow4.DecodeString(1267225754) + DateTime.Now.ToString() + MainWindow4.DecodeString(1267225753) + type + MainWindow4.LookupString(2046535890) + (TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(message, 362, 339) ? MainWindow4.LoadCachedString(881668353) : message);
         }
 
         public static void LogTorrentData(TorrentRover.TorrentData torrent, TorrentRover.logType type, string message)
         {
-            MainApplication.StatusMessage = MainApplication.StatusMessage + MainWindow4.LoadCachedString(881668358) + torrent + MainWindow4.LookupString(2046535893) + DateTime.Now.ToString() + MainWindow4.LookupString(2046535892) + type + MainWindow4.LoadCachedString(881668359) + (TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(message, 779, 818) ? MainWindow4.DecodeString(1267225752) : message);
+            MainApplication.ActivityLog = MainApplication.ActivityLog + MainWindow4.LoadCachedString(881668358) + torrent + MainWindow4.LookupString(2046535893) + DateTime.Now.ToString() + MainWindow4.LookupString(2046535892) + type + MainWindow4.LoadCachedString(881668359) + (TorrentRover.Services.AuthenticateClient.PathExistsOrEmpty(message, 779, 818) ? MainWindow4.DecodeString(1267225752) : message);
         }
 
         /// <summary>
