@@ -19,7 +19,7 @@ namespace Ui {
         
         public static bool IsSyncing;
         
-        public static bool IsRefreshing;
+        public static bool IsExiting;
         
         public static bool IsPaused;
         

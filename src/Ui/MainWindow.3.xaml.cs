@@ -146,10 +146,10 @@ namespace Ui
                     OnExecutedCommand(null, null);
                     isDirty = false;
                 }
-                else if (MainApplication.IsRefreshing)
+                else if (MainApplication.IsExiting)
                 {
                     Close();
-                    MainApplication.IsRefreshing = false;
+                    MainApplication.IsExiting = false;
                 }
                 else if (MainApplication.IsStartupComplete)
                 {

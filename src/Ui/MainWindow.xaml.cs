@@ -182,7 +182,7 @@ namespace Ui
         {
             // Set before Close so the close path can tell this exit apart from an ordinary window
             // close.
-            MainApplication.IsRefreshing = true;
+            MainApplication.IsExiting = true;
             Close();
         }
 

@@ -27,10 +27,10 @@ namespace Ui
             {
                 return;
             }
-            // Closing to the tray applies only when IsRefreshing is false. Once a close has been
-            // deferred below, IsRefreshing is set, so the next call skips this branch and goes on
+            // Closing to the tray applies only when IsExiting is false. Once a close has been
+            // deferred below, IsExiting is set, so the next call skips this branch and goes on
             // to exit.
-            if (!MainApplication.IsRefreshing && TorrentRover.Properties.Settings.Default.CloseToTray)
+            if (!MainApplication.IsExiting && TorrentRover.Properties.Settings.Default.CloseToTray)
             {
                 // Work is paused while the window sits in the tray, and the close is cancelled so
                 // the window and its state stay alive.
@@ -43,9 +43,9 @@ namespace Ui
             // agrees, so a close retried after a deferral does not ask again.
             if (TorrentRover.Properties.Settings.Default.ConfirmOnExit && !this.contentLoaded && MessageBox.Show(MainWindow4.LoadCachedString(881668531), MainWindow4.LookupString(2046535856), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) != MessageBoxResult.Yes)
             {
-                // Clearing IsRefreshing after a "No" lets a later close go back to the tray when
+                // Clearing IsExiting after a "No" lets a later close go back to the tray when
                 // CloseToTray is on.
-                MainApplication.IsRefreshing = false;
+                MainApplication.IsExiting = false;
                 e.Cancel = true;
                 return;
             }
@@ -53,11 +53,11 @@ namespace Ui
             // handler.
             this.contentLoaded = true;
             // The close is cancelled while the timer runs or an upgrade check is pending.
-            // IsRefreshing and closingCompleted stay set, so the handler can run again once that
+            // IsExiting and closingCompleted stay set, so the handler can run again once that
             // work ends without minimising or prompting.
             if (MainApplication.IsSavingRovers || MainApplication.IsLoadingRovers)
             {
-                MainApplication.IsRefreshing = true;
+                MainApplication.IsExiting = true;
                 this.closingCompleted = true;
                 e.Cancel = true;
                 return;

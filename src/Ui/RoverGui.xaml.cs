@@ -190,7 +190,7 @@ namespace Ui {
         private void ShowMainNavigation(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
             // The flag is set before the window closes so the close handling can tell this apart
             // from an ordinary close.
-            global::Ui.MainApplication.IsRefreshing = true;
+            global::Ui.MainApplication.IsExiting = true;
             global::Ui.LongToStringConverter.CloseWindow(this, 837, 886);
             e.Handled = true;
         }
