@@ -21,11 +21,11 @@ namespace Ui {
         
         public static bool IsExiting;
         
-        public static bool IsPaused;
+        public static bool IsClosedToTray;
         
         public static Hardcodet.Wpf.TaskbarNotification.TaskbarIcon TrayIcon;
         
-        public static bool IsMonitoring;
+        public static bool IsTrayNoticeShown;
         
         public static int ProcessedItems;
         

@@ -71,20 +71,20 @@ namespace Ui
                     item.WindowState = WindowState.Minimized;
 
             // Hidden from the taskbar while paused, or while minimized with MinimizeToTray on.
-            ShowInTaskbar = !MainApplication.IsPaused && (!Settings.Default.MinimizeToTray || !IsMinimized);
+            ShowInTaskbar = !MainApplication.IsClosedToTray && (!Settings.Default.MinimizeToTray || !IsMinimized);
             // AlwaysShowTray wins. Otherwise the icon shows only when MinimizeToTray is on and the
             // window is minimized.
             MainApplication.TrayIcon.Visibility = Settings.Default.AlwaysShowTray ? Visibility.Visible : Settings.Default.MinimizeToTray ? IsMinimized ? Visibility.Visible : Visibility.Collapsed : Visibility.Collapsed;
 
             if (IsMinimized)
             {
-                // IsMonitoring is set after the first balloon, so the notice appears only once and
+                // IsTrayNoticeShown is set after the first balloon, so the notice appears only once and
                 // not on every minimize.
-                if (!MainApplication.IsMonitoring)
+                if (!MainApplication.IsTrayNoticeShown)
                     if (Settings.Default.MinimizeToTray)
                     {
                         MainApplication.TrayIcon.ShowBalloonTip("Torrent Rover", "Torrent Rover has been minimized to the tray!", BalloonIcon.Info);
-                        MainApplication.IsMonitoring = true;
+                        MainApplication.IsTrayNoticeShown = true;
                     }
             }
         }
@@ -167,7 +167,7 @@ namespace Ui
         void RestoreWindows()
         {
             // Restoring clears the paused state before the windows are brought back.
-            MainApplication.IsPaused = false;
+            MainApplication.IsClosedToTray = false;
 
             foreach (Window window in Application.Current.Windows)
             {

@@ -34,7 +34,7 @@ namespace Ui
             {
                 // Work is paused while the window sits in the tray, and the close is cancelled so
                 // the window and its state stay alive.
-                MainApplication.IsPaused = true;
+                MainApplication.IsClosedToTray = true;
                 this.WindowState = WindowState.Minimized;
                 e.Cancel = true;
                 return;
