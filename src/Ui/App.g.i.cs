@@ -201,7 +201,7 @@ namespace Ui {
             AppUtilities.SendExceptionReport(e.Exception, MainWindow4.LookupString(2046536089), true);
         }
         
-        public void LoadMainWindow() {
+        public void InitializeComponent() {
             if (contentLoaded) {
                 return;
             }
@@ -214,7 +214,7 @@ namespace Ui {
         public static void Main() {
             MainWindow4.RegisterResourceResolver();
             MainApplication app = new MainApplication();
-            app.LoadMainWindow();
+            app.InitializeComponent();
             app.Run();
         }
     }
