@@ -7,25 +7,25 @@ namespace Ui {
         
         public static int PendingCount;
         
-        public static string StatusMessage = string.Empty;
+        public static string ActivityLog = string.Empty;
         
         private bool shouldShutdown;
         
-        public static bool isFaulted;
+        public static bool IsStartupComplete;
         
-        public static bool IsUpgradeChecked;
+        public static bool IsLoadingRovers;
         
-        public static bool IsTimerRunning;
+        public static bool IsSavingRovers;
         
         public static bool IsSyncing;
         
-        public static bool IsRefreshing;
+        public static bool IsExiting;
         
-        public static bool IsPaused;
+        public static bool IsClosedToTray;
         
         public static Hardcodet.Wpf.TaskbarNotification.TaskbarIcon TrayIcon;
         
-        public static bool IsMonitoring;
+        public static bool IsTrayNoticeShown;
         
         public static int ProcessedItems;
         
@@ -33,7 +33,7 @@ namespace Ui {
         
         private static string currentTrfPath = MainWindow4.DecodeString(1267225618);
         
-        public static int ActiveTrfIndex = -1;
+        public static int RoverCount = -1;
         
         public static System.TimeSpan RetryInterval;
         
@@ -53,21 +53,21 @@ namespace Ui {
 
         public static System.DateTime LastSyncTime;
 
-        public static string SessionId = AppUtilities.GetProductVersion();
+        public static string LatestStableVersion = AppUtilities.GetProductVersion();
 
-        public static string ClientToken = AppUtilities.GetProductVersion();
+        public static string LatestBetaVersion = AppUtilities.GetProductVersion();
 
-        public static string DeviceToken = AppUtilities.GetProductVersion();
+        public static string LatestEditionVersion = AppUtilities.GetProductVersion();
 
-        public static string MessageTitle = MainWindow4.DecodeString(1267225875);
+        public static string SearchResultsRegex = MainWindow4.DecodeString(1267225875);
         
-        public static string SupportAddress = MainWindow4.LookupString(2046536091);
+        public static string CommentsRegex = MainWindow4.LookupString(2046536091);
         
-        public static string WebsiteUrl = MainWindow4.LoadCachedString(881668243);
+        public static string TorrentTitleRegex = MainWindow4.LoadCachedString(881668243);
         
-        public static string LoginPath = MainWindow4.DecodeString(1267225874);
+        public static string TrackersRegex = MainWindow4.DecodeString(1267225874);
         
-        public static string HelpPath = MainWindow4.LookupString(2046536090);
+        public static string FilesRegex = MainWindow4.LookupString(2046536090);
         
         public static string LicensePath = MainWindow4.LoadCachedString(881668240);
         
@@ -174,10 +174,10 @@ namespace Ui {
                     TrayIcon.Dispose();
                 }
                 AppUtilities.UpdateOpenTrfs(GetCurrentTrfPath());
-                TorrentRover.Properties.Settings.Default.LastTrfClosed = (ActiveTrfIndex > 0 ? GetCurrentTrfPath() : null);
+                TorrentRover.Properties.Settings.Default.LastTrfClosed = (RoverCount > 0 ? GetCurrentTrfPath() : null);
                 TorrentRover.Properties.Settings.Default.Save();
             }
-            if (AppUtilities.IsUpdateAvailable() && !isFaulted) {
+            if (AppUtilities.IsUpdateAvailable() && !IsStartupComplete) {
                 TorrentRover.Properties.Settings.Default.LastTrfClosed = null;
                 TorrentRover.Properties.Settings.Default.Save();
                 System.Windows.MessageBox.Show(MainWindow4.LoadCachedString(881668252), MainWindow4.LookupString(2046536087), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation, System.Windows.MessageBoxResult.OK);
@@ -189,8 +189,8 @@ namespace Ui {
                 double.Parse(MainWindow4.DecodeString(1267225878));
                 double.Parse(MainWindow4.LoadCachedString(881668253));
             }
-            catch (System.Exception l_ex) {
-                AppUtilities.SendExceptionReport(l_ex, MainWindow4.LoadCachedString(881668242), false);
+            catch (System.Exception numberEx) {
+                AppUtilities.SendExceptionReport(numberEx, MainWindow4.LoadCachedString(881668242), false);
             }
             try {
                 System.DateTime.Parse(MainWindow4.DecodeString(1267225877));
@@ -201,7 +201,7 @@ namespace Ui {
             AppUtilities.SendExceptionReport(e.Exception, MainWindow4.LookupString(2046536089), true);
         }
         
-        public void LoadMainWindow() {
+        public void InitializeComponent() {
             if (contentLoaded) {
                 return;
             }
@@ -214,7 +214,7 @@ namespace Ui {
         public static void Main() {
             MainWindow4.RegisterResourceResolver();
             MainApplication app = new MainApplication();
-            app.LoadMainWindow();
+            app.InitializeComponent();
             app.Run();
         }
     }

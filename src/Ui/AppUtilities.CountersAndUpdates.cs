@@ -10,7 +10,7 @@ namespace Ui {
 		/// set or when the main window is not a MainWindow5.
 		/// </summary>
 		public static void RefreshCounters() {
-			if(MainApplication.IsUpgradeChecked) {
+			if(MainApplication.IsLoadingRovers) {
 				return;
 			}
 			MainWindow5 window = Application.Current.MainWindow as MainWindow5;
@@ -118,19 +118,19 @@ namespace Ui {
 		/// </summary>
 		public static bool IsUpdateAvailable() {
 			if(TorrentRover.Properties.Settings.Default.CheckForBetaVersions) {
-				if(IsVersionNewer(MainApplication.ClientToken, GetProductVersion())) {
+				if(IsVersionNewer(MainApplication.LatestBetaVersion, GetProductVersion())) {
 					return true;
 				}
 			}
 			if(TorrentRover.Properties.Settings.Default.CheckForStableVersions) {
-				if(IsVersionNewer(MainApplication.SessionId, GetProductVersion())) {
+				if(IsVersionNewer(MainApplication.LatestStableVersion, GetProductVersion())) {
 					return true;
 				}
 			}
 			// This third test does not depend on either setting; it runs whenever the product
 			// name matches, even if both channels are switched off.
 			if(IntTextConverter.MatchText(GetProductName(), MainWindow4.DecodeString(1267225788), 740, 714)) {
-				if(IsVersionNewer(MainApplication.DeviceToken, GetProductVersion())) {
+				if(IsVersionNewer(MainApplication.LatestEditionVersion, GetProductVersion())) {
 					return true;
 				}
 			}

@@ -47,9 +47,9 @@ namespace Ui {
 
         public void SaveRoversToFile(bool synchronous, bool showErrors)
         {
-            // Saving proceeds only while MainApplication.isFaulted is true; otherwise the call
+            // Saving proceeds only while MainApplication.IsStartupComplete is true; otherwise the call
             // does nothing at all.
-            if (!MainApplication.isFaulted)
+            if (!MainApplication.IsStartupComplete)
                 return;
             string directory = AppUtilities.GetSafeDirectoryName(MainApplication.GetCurrentTrfPath());
             if (!AuthenticateClient.PathExistsOrEmpty(directory, 79, 116))
@@ -64,7 +64,7 @@ namespace Ui {
             }
             // A save or load already in progress marks hasPendingAction and skips this save rather
             // than writing the file concurrently.
-            if (MainApplication.IsTimerRunning || MainApplication.IsUpgradeChecked) {
+            if (MainApplication.IsSavingRovers || MainApplication.IsLoadingRovers) {
                 hasPendingAction = true;
                 return;
             }
@@ -76,14 +76,14 @@ namespace Ui {
                     oldFile.Delete();
                 return;
             }
-            // IsTimerRunning acts as the busy flag. It is set after the read-only check, before the
+            // IsSavingRovers acts as the busy flag. It is set after the read-only check, before the
             // worker is queued, and cleared at the end of the synchronous path or by
             // SaveRoversWorker.
             FileInfo file = new FileInfo(filename);
             // The read-only attribute is cleared so the StreamWriter can overwrite the file.
             if (file.Exists)
                 file.IsReadOnly = false;
-            MainApplication.IsTimerRunning = true;
+            MainApplication.IsSavingRovers = true;
             if (!synchronous) {
                 WaitCallback callback = new WaitCallback(SaveRoversWorker);
                 // The request carries a copy of the rovers collection taken here, so rovers added or
@@ -120,12 +120,12 @@ namespace Ui {
             }
             // Reached after both success and handled failure, so the busy flag never stays set
             // after a synchronous save.
-            MainApplication.IsTimerRunning = false;
+            MainApplication.IsSavingRovers = false;
         }
 
         /// <summary>
         /// Runs on a thread-pool thread and mirrors the synchronous path of SaveRoversToFile. It
-        /// must clear IsTimerRunning on every path, or later saves and loads will keep being
+        /// must clear IsSavingRovers on every path, or later saves and loads will keep being
         /// deferred.
         /// </summary>
         private void SaveRoversWorker(object state)
@@ -150,7 +150,7 @@ namespace Ui {
                     MessageBox.Show("Due to an unforeseen error your torrents could not be saved.", "TorrentRover", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 AppUtilities.SendExceptionReport(ex, MainWindow4.LookupString(2046535855), false);
             }
-            MainApplication.IsTimerRunning = false;
+            MainApplication.IsSavingRovers = false;
         }
 
         private void LoadRovers(string filename, bool showErrors)
@@ -166,7 +166,7 @@ namespace Ui {
                 return;
             // While a save runs, the load is only recorded in loadPending and pendingLoadPath, and
             // hasPendingAction is set.
-            if (MainApplication.IsTimerRunning) {
+            if (MainApplication.IsSavingRovers) {
                 hasPendingAction = true;
                 this.loadPending = true;
                 this.pendingLoadPath = filename;
@@ -175,9 +175,9 @@ namespace Ui {
             // The current collection is saved first so that switching files does not lose unsaved
             // edits.
             SaveRovers(true);
-            // IsUpgradeChecked blocks SaveRoversToFile while the collection is being replaced.
+            // IsLoadingRovers blocks SaveRoversToFile while the collection is being replaced.
             // Every exit below resets it.
-            MainApplication.IsUpgradeChecked = true;
+            MainApplication.IsLoadingRovers = true;
             ObservableCollection<RoverData> loaded = null;
             try {
                 FileStream stream = new FileStream(filename, FileMode.Open);
@@ -188,7 +188,7 @@ namespace Ui {
                 catch (Exception ex) {
                     stream.Close();
                     stream.Dispose();
-                    MainApplication.IsUpgradeChecked = false;
+                    MainApplication.IsLoadingRovers = false;
                     AppUtilities.UpdateOpenTrfs(MainApplication.GetCurrentTrfPath());
                     MainApplication.ActivateTrf(null);
                     EnsureDefaultTrfPath();
@@ -204,7 +204,7 @@ namespace Ui {
                 if (showErrors)
                     MessageBox.Show("Due to a problem with this file, we could not load it correctly. Please check the file to see if it exists or if it has been corrupted.", "TorrentRover", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.OK);
                 AppUtilities.SendExceptionReport(ex, MainWindow4.LookupString(2046535824), false);
-                MainApplication.IsUpgradeChecked = false;
+                MainApplication.IsLoadingRovers = false;
                 return;
             }
             // The previously open path is recorded before the new file becomes the active one.
@@ -228,7 +228,7 @@ namespace Ui {
                 roversGrid.SelectedIndex = 0;
             // The flag is cleared before UpdateAllTorrents, so saves triggered from there or later
             // are allowed again.
-            MainApplication.IsUpgradeChecked = false;
+            MainApplication.IsLoadingRovers = false;
             AppUtilities.UpdateAllTorrents();
             ApplyVisibilitySettings();
             AppUtilities.RefreshCounters();
@@ -265,7 +265,7 @@ namespace Ui {
         /// hasPendingAction and closeCollectionPending.
         /// </summary>
         private void CloseRovers(object sender, ExecutedRoutedEventArgs e) {
-            if (MainApplication.IsTimerRunning) {
+            if (MainApplication.IsSavingRovers) {
                 hasPendingAction = true;
                 closeCollectionPending = true;
             }

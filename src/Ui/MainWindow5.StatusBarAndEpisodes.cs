@@ -131,7 +131,7 @@ namespace Ui
 
             // At most one pending action runs per tick, in this order of priority. The flag is
             // then cleared, and any other pending flags wait for a later pass.
-            if (hasPendingAction && !MainApplication.IsTimerRunning && !MainApplication.IsUpgradeChecked)
+            if (hasPendingAction && !MainApplication.IsSavingRovers && !MainApplication.IsLoadingRovers)
             {
                 if (loadPending && !string.IsNullOrEmpty(pendingLoadPath))
                 {
@@ -146,12 +146,12 @@ namespace Ui
                     CloseRovers(null, null);
                     closeCollectionPending = false;
                 }
-                else if (MainApplication.IsRefreshing)
+                else if (MainApplication.IsExiting)
                 {
                     Close();
-                    MainApplication.IsRefreshing = false;
+                    MainApplication.IsExiting = false;
                 }
-                else if (MainApplication.isFaulted)
+                else if (MainApplication.IsStartupComplete)
                 {
                     SaveRovers(false);
                 }
@@ -160,7 +160,7 @@ namespace Ui
             }
 
             // The IsSyncing flag keeps a second sync from starting while one is still running.
-            if (MainApplication.isFaulted && !MainApplication.IsSyncing)
+            if (MainApplication.IsStartupComplete && !MainApplication.IsSyncing)
             {
                 MainApplication.IsSyncing = true;
                 AppUtilities.SyncRoverSearches();
