@@ -6,8 +6,8 @@ namespace Ui {
 	public static partial class AppUtilities {
 		/// <summary>
 		/// Recomputes every counter from scratch on each call and writes all of them to the main
-		/// window, then reapplies the rover filter. It does nothing while the upgrade check flag is
-		/// set or when the main window is not a MainWindow5.
+		/// window, then reapplies the rover filter. It does nothing while a rovers file is being loaded
+		/// or when the main window is not a MainWindow5.
 		/// </summary>
 		public static void RefreshCounters() {
 			if(MainApplication.IsLoadingRovers) {

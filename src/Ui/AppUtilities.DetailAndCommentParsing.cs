@@ -45,7 +45,7 @@ namespace Ui
 				Regex titleRegex = new Regex(MainApplication.TorrentTitleRegex, RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 				Match titleMatch = titleRegex.Match(page);
 				string title = titleMatch.Groups[titleRegex.GroupNumberFromName(MainWindow4.LookupString(2046535927))].Value;
-				// An empty or blank title leaves the files tab hidden and clears the status text.
+				// An empty or blank title leaves the status tab hidden and clears the status text.
 				if (AuthenticateClient.PathExistsOrEmpty(TitleTextExtensions.TrimText(title), 758, 719))
 				{
 					View.StatusText.Text = string.Empty;

@@ -15,8 +15,8 @@ namespace Ui
         #region Private Event Handlers
 
         /// <summary>
-        /// Keeps each rover's Rank contiguous after a removal and records the new count as the
-        /// active index. With ranks 1..5, removing rank 2 turns 3, 4 and 5 into 2, 3 and 4.
+        /// Keeps each rover's Rank contiguous after a removal and records the new count as
+        /// RoverCount. With ranks 1..5, removing rank 2 turns 3, 4 and 5 into 2, 3 and 4.
         /// </summary>
         void OnRoversChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
@@ -70,7 +70,7 @@ namespace Ui
                 foreach (Window item in Application.Current.Windows)
                     item.WindowState = WindowState.Minimized;
 
-            // Hidden from the taskbar while paused, or while minimized with MinimizeToTray on.
+            // Hidden from the taskbar while closed to the tray, or while minimized with MinimizeToTray on.
             ShowInTaskbar = !MainApplication.IsClosedToTray && (!Settings.Default.MinimizeToTray || !IsMinimized);
             // AlwaysShowTray wins. Otherwise the icon shows only when MinimizeToTray is on and the
             // window is minimized.
@@ -166,7 +166,7 @@ namespace Ui
 
         void RestoreWindows()
         {
-            // Restoring clears the paused state before the windows are brought back.
+            // Restoring clears the closed-to-tray state before the windows are brought back.
             MainApplication.IsClosedToTray = false;
 
             foreach (Window window in Application.Current.Windows)

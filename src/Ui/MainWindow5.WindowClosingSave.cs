@@ -16,7 +16,7 @@ namespace Ui
     {
         /// <summary>
         /// Runs as the Closing handler. It cancels the close to minimise to the tray, when the exit
-        /// prompt is declined, or while a timer or upgrade check is still running. Otherwise it
+        /// prompt is declined, or while rovers are still being saved or loaded. Otherwise it
         /// saves state, removes the tray icon and closes every other window.
         /// </summary>
         private void HandleWindowClosing(object sender, CancelEventArgs e)
@@ -32,7 +32,7 @@ namespace Ui
             // to exit.
             if (!MainApplication.IsExiting && TorrentRover.Properties.Settings.Default.CloseToTray)
             {
-                // Work is paused while the window sits in the tray, and the close is cancelled so
+                // The window sits in the tray, and the close is cancelled so
                 // the window and its state stay alive.
                 MainApplication.IsClosedToTray = true;
                 this.WindowState = WindowState.Minimized;
@@ -52,7 +52,7 @@ namespace Ui
             // Records that exit was confirmed, so the prompt is skipped on later calls to this
             // handler.
             this.exitConfirmed = true;
-            // The close is cancelled while the timer runs or an upgrade check is pending.
+            // The close is cancelled while rovers are being saved or loaded.
             // IsExiting and hasPendingAction stay set, so the handler can run again once that
             // work ends without minimising or prompting.
             if (MainApplication.IsSavingRovers || MainApplication.IsLoadingRovers)
