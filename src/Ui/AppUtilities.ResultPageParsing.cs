@@ -95,7 +95,7 @@ namespace Ui
                     }
 
                     // The size text and every count below are normalized before they are parsed,
-                    // and ParseInt reads only the leading digits of its input.
+                    // and ParseInt converts the whole text that is left.
                     torrent.FileSizeLong = ParseByteSize(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.DecodeString(1267225662))));
                     torrent.Leechers = TitleTextExtensions.ParseInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LoadCachedString(881668482))));
                     torrent.NumOfComments = TitleTextExtensions.ParseInt(TitleTextExtensions.NormalizeTitle(groupValue(MainWindow4.LookupString(2046535803))));
